@@ -1,0 +1,107 @@
+using System;using System.Reflection;
+using System.Collections;
+using System.ComponentModel;
+using System.Collections.Generic;
+
+namespace DrameMex
+{
+	
+	/// <summary>
+	/// This class has been automatically generated. Do not modify.
+	/// </summary>	
+	[Serializable]
+    public class DiaryCollection : BindingList<Diary>
+	{
+		[NonSerialized]
+		private DiaryFactory _factory;
+		private bool _isSorted = false;
+		[NonSerialized]
+		private ListSortDirection _currentDirection = ListSortDirection.Ascending;
+		[NonSerialized]
+		private PropertyDescriptor _currentSortProp = null;
+		
+		public DiaryCollection(){}
+		
+		public DiaryCollection(DiaryFactory pFactory)
+		{
+			_factory = pFactory;
+		}
+		
+		
+        public void AddRange(IList pList)
+        {
+        	foreach(Diary item in pList)
+                Add(item);
+        }
+
+	    /// <summary>
+	    /// Removing an item from the list also deletes it through the factory, so a collection
+	    /// built with the parameterless constructor throws here.
+	    /// </summary>
+	    protected override void RemoveItem(int pIndex)
+        {
+			Diary lDiary = base.Items[pIndex];
+			_factory.Delete(lDiary);
+            base.RemoveItem(pIndex);
+        }
+        
+        protected override void InsertItem(int pIndex, Diary pDiary)
+        {
+	        base.InsertItem(pIndex, pDiary);
+        }
+        
+		protected override bool SupportsSortingCore
+        {
+            get { return true; }
+        }
+
+		protected override bool IsSortedCore
+		{
+			get	{ return _isSorted; }
+		}
+
+        protected override void ApplySortCore(PropertyDescriptor pProperty, ListSortDirection pDirection)
+        {
+			if (Items is List<Diary>)
+			{
+				List<Diary> lItemsList = (List<Diary>)Items;
+				// Sorts in the stored direction and then flips it, so repeated sort requests
+				// alternate between ascending and descending whatever direction is passed in.
+				PropertyComparer<Diary> lPropertyComparer = new PropertyComparer<Diary>(pProperty, _currentDirection);
+				lItemsList.Sort(lPropertyComparer);
+				SwitchDirection();
+				_isSorted = true;
+			}
+
+            _currentSortProp = pProperty;
+
+            // Reset tells bound controls to reread the whole list after the in-place sort.
+            OnListChanged(new ListChangedEventArgs(ListChangedType.Reset, -1));
+        }
+
+        private void SwitchDirection()
+        {
+            if (_currentDirection == ListSortDirection.Ascending)
+                _currentDirection = ListSortDirection.Descending;
+            else
+                _currentDirection = ListSortDirection.Ascending;
+        }
+
+        protected override void RemoveSortCore()
+        {
+			_isSorted = false;
+        }
+
+        protected override PropertyDescriptor SortPropertyCore
+        {
+            get { return _currentSortProp; }
+        }
+
+        protected override ListSortDirection SortDirectionCore
+        {
+            get { return _currentDirection; }
+        }
+		
+
+	}
+}

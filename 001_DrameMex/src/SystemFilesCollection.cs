@@ -1,0 +1,136 @@
+using System;
+using System.Collections;
+using System.ComponentModel;
+using System.Collections.Generic;
+using System.Xml.Serialization;
+
+namespace DrameMex
+{
+	#region SystemFilesCollection
+	
+	/// <summary>
+	/// This is strongly typed version of the System.ComponentModel.BindingList class.
+	/// </summary>
+	[Serializable]
+	public class SystemFilesCollection : BindingList<SystemFiles>
+	{
+		#region Declarations		
+		
+		[NonSerialized]
+		private SystemFilesFactory _factory;
+		
+		private bool _isSorted = false;	
+		
+		[NonSerialized]
+		private System.ComponentModel.ListSortDirection _currentDirection = ListSortDirection.Ascending;
+		[NonSerialized]
+		private System.ComponentModel.PropertyDescriptor _currentSortProp = null;
+		#endregion	
+		#region Constructors
+		
+		/// <summary>
+		/// Default constructor.
+		/// </summary>
+		public SystemFilesCollection()
+		{
+		}
+		
+		/// <summary>
+		/// Creates a new instance of the SystemFilesCollection class.
+		/// </summary>
+		public SystemFilesCollection(SystemFilesFactory pFactory)
+		{
+			_factory = pFactory;
+		}
+		
+		#endregion
+		#region Methods
+		
+		/// <summary>
+		/// Adds the elements of the specified collection to the end of the SystemFilesCollection.
+		/// </summary>
+		public void AddRange(IList pList)
+		{
+			// Each element is cast to SystemFiles; any other type throws InvalidCastException part
+			// way, leaving earlier items added.
+			foreach(SystemFiles _item in pList)
+			{
+				this.Add(_item);
+			}
+		}
+		#endregion		
+		#region Properties
+		
+		protected override void RemoveItem(int pIndex)
+		{
+			SystemFiles _systemFiles = this.Items[pIndex];
+			// The row is deleted through the factory before the item leaves the list; without a
+			// factory this throws NullReferenceException.
+			_factory.Delete(_systemFiles);
+			base.RemoveItem(pIndex);
+		}
+		
+		protected override void InsertItem(int pIndex, SystemFiles pSystemFiles)
+		{
+			base.InsertItem(pIndex, pSystemFiles);
+		}
+		#endregion		
+		#region Sorting - Binding Support
+		
+		protected override bool SupportsSortingCore
+		{
+			get { return true; }
+		}
+		
+		protected override bool IsSortedCore
+		{
+			get { return this._isSorted; }
+		}
+
+		protected override void ApplySortCore(PropertyDescriptor pProperty, ListSortDirection pDirection) 
+		{ 		
+			List<SystemFiles> itemsList = this.Items as List<SystemFiles>; 
+			if (itemsList != null) 
+			{ 
+				// Uses the stored direction instead of pDirection, then flips it, so sorting the
+				// same property again reverses the order.
+				PropertyComparer<SystemFiles> pc = new PropertyComparer<SystemFiles>(pProperty, _currentDirection); 
+				itemsList.Sort(pc); 
+				this.SwitchDirection();
+				this._isSorted = true; 
+			}			
+			// Recorded even when the list could not be sorted.
+			this._currentSortProp = pProperty; 
+			// A Reset tells bound controls to redraw everything.
+			OnListChanged(new ListChangedEventArgs(ListChangedType.Reset, -1)); 
+		} 
+		
+		private void SwitchDirection()
+		{
+			if(this._currentDirection == ListSortDirection.Ascending)
+				this._currentDirection = ListSortDirection.Descending;
+			else
+				this._currentDirection = ListSortDirection.Ascending;
+		}
+		
+		protected override void RemoveSortCore() 
+		{ 
+			// Only the flag changes; the existing order is not restored.
+			this._isSorted = false; 
+		}
+		
+		protected override PropertyDescriptor SortPropertyCore
+		{
+			get { return _currentSortProp; }
+		}
+		
+        protected override ListSortDirection SortDirectionCore
+        {
+            get { return _currentDirection; }
+        }
+		#endregion
+
+	}
+	
+	#endregion
+}

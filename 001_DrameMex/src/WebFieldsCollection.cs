@@ -1,0 +1,114 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using NHibernate;
+using NHibernate.Expression;
+
+namespace DrameMex
+{
+    /// <summary>
+    /// The factory is not serialized; after deserialization or with the parameterless constructor
+    /// it is null and RemoveItem throws.
+    /// </summary>
+    [Serializable]
+    public class WebFieldsCollection : System.ComponentModel.BindingList<WebFields>
+    {
+        [NonSerialized]
+        private WebFieldsFactory _factory;
+
+        public WebFieldsCollection()
+        {
+        }
+
+        public WebFieldsCollection(WebFieldsFactory pFactory)
+        {
+            _factory = pFactory;
+        }
+
+        public void AddRange(IList pList)
+        {
+            foreach (WebFields item in pList)
+            {
+                this.Add(item);
+            }
+        }
+
+        /// <summary>
+        /// Removing a row from the list deletes it in the database first; if the delete throws, the
+        /// row stays in the list.
+        /// </summary>
+        protected override void RemoveItem(int pIndex)
+        {
+            WebFields lItem = this.Items[pIndex];
+            _factory.Delete(lItem);
+            base.RemoveItem(pIndex);
+        }
+
+        protected override void InsertItem(int pIndex, WebFields pWebFields)
+        {
+            base.InsertItem(pIndex, pWebFields);
+        }
+        #region sorting
+
+        private bool _isSorted = false;
+
+        [NonSerialized]
+        private ListSortDirection _currentDirection = ListSortDirection.Ascending;
+        [NonSerialized]
+        private PropertyDescriptor _currentSortProp = null;
+
+        protected override bool SupportsSortingCore
+        {
+            get { return true; }
+        }
+
+        protected override bool IsSortedCore
+        {
+            get { return _isSorted; }
+        }
+
+        /// <summary>
+        /// The requested direction is ignored: each call sorts by the stored direction and then
+        /// flips it, so repeated sorts alternate ascending and descending.
+        /// </summary>
+        protected override void ApplySortCore(PropertyDescriptor pProperty, ListSortDirection pDirection)
+        {
+            List<WebFields> lItems = this.Items as List<WebFields>;
+            if (lItems != null)
+            {
+                PropertyComparer<WebFields> lPropertyComparer = new PropertyComparer<WebFields>(pProperty, _currentDirection);
+                lItems.Sort(lPropertyComparer);
+                SwitchDirection();
+                _isSorted = true;
+            }
+            _currentSortProp = pProperty;
+            // Reset tells bound controls to redraw the whole list after the in-place sort.
+            OnListChanged(new ListChangedEventArgs(ListChangedType.Reset, -1));
+        }
+
+        private void SwitchDirection()
+        {
+            if (_currentDirection == ListSortDirection.Ascending)
+                _currentDirection = ListSortDirection.Descending;
+            else
+                _currentDirection = ListSortDirection.Ascending;
+        }
+
+        protected override void RemoveSortCore()
+        {
+            _isSorted = false;
+        }
+
+        protected override PropertyDescriptor SortPropertyCore
+        {
+            get { return _currentSortProp; }
+        }
+
+        protected override ListSortDirection SortDirectionCore
+        {
+            get { return _currentDirection; }
+        }
+        #endregion
+    }
+}

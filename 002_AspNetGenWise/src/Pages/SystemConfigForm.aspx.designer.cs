@@ -1,0 +1,11 @@
+namespace AspNet_GenWise.Pages
+{
+    public partial class SystemConfigForm
+    {
+        protected global::System.Web.UI.ScriptManager scriptManager1;
+        protected global::System.Web.UI.UpdatePanel UpdatePanel1;
+        protected global::System.Web.UI.WebControls.DetailsView FormSystemConfig;
+        protected global::GenWise.Web.Controls.ValidationSummary ValidationSummary1;
+        protected global::System.Web.UI.WebControls.ObjectDataSource ObjectDataSource1;
+    }
+}
