@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Collections.Generic;
-using DrameMex.Exceptions;
 using DrameMex.Validation;
 
 namespace DrameMex

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 using System.ComponentModel;
 using NHibernate;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 
 namespace DrameMex
 {
@@ -215,8 +215,8 @@ namespace DrameMex
             {
                 // Defer the session start point here.
 				ICriteria aCriteria = this.GetBasicCriteria();
-				aCriteria.Add(new EqExpression("Worktype", pWorktype));
-				aCriteria.Add(new EqExpression("Actioncode", pActioncode));
+				aCriteria.Add(Restrictions.Eq("Worktype", pWorktype));
+				aCriteria.Add(Restrictions.Eq("Actioncode", pActioncode));
 				// UniqueResult expects at most one row for the full two-part key. A null result is
 				// passed back to the caller, not thrown.
 				aActionWorkTypes = (ActionWorkTypes) aCriteria.UniqueResult();

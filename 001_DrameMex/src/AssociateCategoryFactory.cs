@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using NHibernate;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 
 namespace DrameMex
 {
@@ -28,7 +28,7 @@ namespace DrameMex
 		/// Criteria in this list are added to every query built by the multi-argument GetAll
 		/// overloads, but not by GetAll(ICriteria) alone.
 		/// </summary>
-		public List<NHibernate.Expression.ICriterion> Filters
+		public List<NHibernate.Criterion.ICriterion> Filters
 		{
 			set
 			{
@@ -39,7 +39,7 @@ namespace DrameMex
 			}
 			get { return _filters; }
 		}
-		private List<NHibernate.Expression.ICriterion> _filters = new List<NHibernate.Expression.ICriterion>();
+		private List<NHibernate.Criterion.ICriterion> _filters = new List<NHibernate.Criterion.ICriterion>();
 
 		public AssociateCategoryFactory()
 		{
@@ -156,7 +156,7 @@ namespace DrameMex
 			try
 			{
 				ICriteria lCriteria = GetBasicCriteria();
-				lCriteria.Add(new EqExpression("Category", pCategory));
+				lCriteria.Add(Restrictions.Eq("Category", pCategory));
 				lResult = (AssociateCategory)lCriteria.UniqueResult();
 				if (lResult == null)
 				{
@@ -267,7 +267,7 @@ namespace DrameMex
 			{
 				if (!string.IsNullOrEmpty(pSQLExpression))
 				{
-					pCriteria.Add(NHibernate.Expression.Expression.Sql(pSQLExpression));
+					pCriteria.Add(NHibernate.Criterion.Expression.Sql(pSQLExpression));
 				}
 
 				foreach (var lFilter in Filters)

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using DrameMex.Validation;
 using System.Collections;
 using NHibernate;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 
 namespace DrameMex{
 	/// <summary>

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using NHibernate;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 
 namespace DrameMex
 {
@@ -80,7 +80,7 @@ namespace DrameMex
         /// </summary>
         private void BeginTransaction(bool pForce)
         {
-            if (!(_sessionScope == SessionScope.Integral && !pForce && _lastTransaction != null))
+            if (!(_sessionScope == SessionScope.FactoryScope && !pForce && _lastTransaction != null))
             {
                 _lastTransaction = SessionFactory.BeginTransaction();
             }
@@ -112,7 +112,7 @@ namespace DrameMex
         {
             // The if guards the whole try/finally, so a skipped commit also keeps
             // _lastTransaction.
-            if (!(_sessionScope == SessionScope.Integral && !pForce))
+            if (!(_sessionScope == SessionScope.FactoryScope && !pForce))
             try
             {
                 SessionFactory.CommitTransaction();
@@ -139,7 +139,7 @@ namespace DrameMex
         /// </summary>
         public void CloseSession(bool pForce)
         {
-            if (!(_sessionScope == SessionScope.Integral && !pForce))
+            if (!(_sessionScope == SessionScope.FactoryScope && !pForce))
             {
                 SessionFactory.CloseSession();
                 _lastTransaction = null;
@@ -160,7 +160,7 @@ namespace DrameMex
             try
             {
                 ICriteria lCriteria = GetBasicCriteria();
-                lCriteria.Add(new EqExpression("Code", pCode));
+                lCriteria.Add(Restrictions.Eq("Code", pCode));
                 lAssociateTypes = (AssociateTypes)lCriteria.UniqueResult();
 
                 if (lAssociateTypes == null)

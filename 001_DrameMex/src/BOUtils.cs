@@ -1,7 +1,7 @@
 using System;
 using System.Web;
 using NHibernate;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 using DrameMex.MatterConfig;
 
 namespace DrameMex
@@ -30,7 +30,7 @@ namespace DrameMex
 
 			////Si el predicado NO se inicializa, el criterio será EXACTAMENTE el que esté definido
 			////en el GetAll.  
-			NHibernate.Expression.ICriterion crit = null; 
+			NHibernate.Criterion.ICriterion crit = null; 
         
 			// Chars 66 to 90 are 'B' to 'Z'. Together with the "A" term, this excludes any code
 			// containing a letter, in either case, so int.Parse below only sees codes without
@@ -42,12 +42,12 @@ namespace DrameMex
 				if(crit == null) //Si esta vacío el predicado.
 				{
 
-					crit = new AndExpression(new NotExpression(new LikeExpression("Code","A",MatchMode.Anywhere).IgnoreCase()),
-						new NotExpression(new LikeExpression("Code",charValue,MatchMode.Anywhere).IgnoreCase()));
+					crit = new AndExpression(new NotExpression(new LikeExpression("Code","A",MatchMode.Anywhere, null, true)),
+						new NotExpression(new LikeExpression("Code",charValue,MatchMode.Anywhere, null, true)));
 				}
 				else
 				{
-					crit = new AndExpression(new NotExpression(new LikeExpression("Code",charValue,MatchMode.Anywhere).IgnoreCase()),crit);
+					crit = new AndExpression(new NotExpression(new LikeExpression("Code",charValue,MatchMode.Anywhere, null, true)),crit);
 				}
 			}
 
@@ -291,10 +291,11 @@ namespace DrameMex
 		{
 			DiaryFactory factory = new DiaryFactory();
 			
-			Diary curDiary = factory.GetAll("Actionid DESC", 0, 1)[0]; 
+			DiaryCollection coll = factory.GetAll("Actionid DESC", 0, 1);
 			
+			if(coll == null || coll.Count == 0) return 1;
 			
-			if(curDiary == null) return 1;
+			Diary curDiary = coll[0];
 
 			return (decimal) curDiary.Actionid + 1; 
 		}
@@ -415,7 +416,7 @@ namespace DrameMex
             NHibernate.ICriteria crit = fty.GetBasicCriteria();
             // Counts failures between now minus pMinutes and now. The bounds are inclusive, as in
             // SQL BETWEEN.
-            crit.Add(new EqExpression("ContactCode",pContactCode))
+            crit.Add(Restrictions.Eq("ContactCode",pContactCode))
                 .Add(new BetweenExpression("TimeLoginFailed",DateTime.Now.AddMinutes(pMinutes * -1),DateTime.Now));
 
             crit.SetProjection(Projections.RowCount());

@@ -1,5 +1,4 @@
 using System; 
-using GenWise; 
 using DrameMex.Validation;
 namespace DrameMex
 {
@@ -309,9 +308,9 @@ namespace DrameMex
 		/// <summary>
 		/// No rules are defined, so IsValid is always true for contacts.
 		/// </summary>
-		public virtual System.Collections.Generic.List<DrameMex.Validation.Error> Validate()
+		public virtual System.Collections.Generic.List<DrameMex.Error> Validate()
 		{
-			var errors = new System.Collections.Generic.List<DrameMex.Validation.Error>();
+			var errors = new System.Collections.Generic.List<DrameMex.Error>();
 			
 			return errors;
  		}

@@ -2,7 +2,7 @@ namespace DrameMex {
     using System;
     using System.Collections;
     using System.Collections.Generic;
-    using NHibernate.Expression;
+    using NHibernate.Criterion;
     using System.ComponentModel;
     using NHibernate;
     using NHibernate.Impl;
@@ -136,7 +136,7 @@ namespace DrameMex {
             CaseAssociatesContacts tempCaseAssociatesContacts = default(CaseAssociatesContacts);
             try {
                 ICriteria tempICriteria = this.GetBasicCriteria();
-                tempICriteria.Add(new EqExpression("Keyid", pKeyid));
+                tempICriteria.Add(Restrictions.Eq("Keyid", pKeyid));
                 tempCaseAssociatesContacts = ((CaseAssociatesContacts)(tempICriteria.UniqueResult()));
                 if ((tempCaseAssociatesContacts == null)) {
                     return null;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using NHibernate;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 using NHibernate.Impl;
 
 namespace DrameMex
@@ -69,7 +69,7 @@ namespace DrameMex
 		{
 			// In Session scope, a non-forced call reuses the tracked transaction and only starts
 			// one when none is held; other scopes always start a new one.
-			if ((_sessionScope != SessionScope.Session || pForce) || (_lastTransaction == null))
+			if ((_sessionScope != SessionScope.FactoryScope || pForce) || (_lastTransaction == null))
 				_lastTransaction = SessionFactory.BeginTransaction();
 		}
 
@@ -92,7 +92,7 @@ namespace DrameMex
 		{
 			// In Session scope a non-forced commit does nothing, so several writes share one
 			// transaction until Commit() is called.
-			if (_sessionScope != SessionScope.Session || pForce)
+			if (_sessionScope != SessionScope.FactoryScope || pForce)
 				try
 				{
 					SessionFactory.CommitTransaction();
@@ -118,7 +118,7 @@ namespace DrameMex
 		public void CloseSession(bool pForce)
 		{
 			// Same scope rule as Commit: in Session scope the session stays open unless forced.
-			if (_sessionScope != SessionScope.Session || pForce)
+			if (_sessionScope != SessionScope.FactoryScope || pForce)
 			{
 				SessionFactory.CloseSession();
 				_lastTransaction = null;
@@ -136,7 +136,7 @@ namespace DrameMex
 			try
 			{
 				ICriteria lCriteria = GetBasicCriteria();
-				lCriteria.Add( new EqExpression("Code",pCode));
+				lCriteria.Add( Restrictions.Eq("Code",pCode));
 				// UniqueResult throws when more than one row matches the code.
 				lReturnCaseAssociatesNames = (CaseAssociatesNames) lCriteria.UniqueResult();
 				if (lReturnCaseAssociatesNames == null)
@@ -186,7 +186,7 @@ namespace DrameMex
 		{
 			ICriteria lCriteria = GetBasicCriteria();
 			// Matched exactly as given; a null value is passed straight to EqExpression.
-			lCriteria.Add(new EqExpression("CONTACTNO", pContactno));
+			lCriteria.Add(Restrictions.Eq("CONTACTNO", pContactno));
 			return GetAll(lCriteria);
 		}
 
@@ -195,7 +195,7 @@ namespace DrameMex
 			ICriteria lCriteria = GetBasicCriteria();
 			// Padded to 10 characters; a null search string throws here.
 			pSearch = pSearch.PadRight(10,' ');
-			lCriteria.Add(new EqExpression("SEARCH", pSearch));
+			lCriteria.Add(Restrictions.Eq("SEARCH", pSearch));
 			return GetAll(lCriteria);
 		}
 
@@ -204,9 +204,9 @@ namespace DrameMex
 			ICriteria lCriteria = GetBasicCriteria();
 			// Type is padded to 12 and code to 6 so both compare against space-padded values.
 			pType = pType.PadRight(12,' ');
-			lCriteria.Add(new EqExpression("TYPE", pType));
+			lCriteria.Add(Restrictions.Eq("TYPE", pType));
 			pCode = pCode.PadRight(6,' ');
-			lCriteria.Add(new EqExpression("CODE", pCode));
+			lCriteria.Add(Restrictions.Eq("CODE", pCode));
 			return GetAll(lCriteria);
 		}
 
@@ -221,7 +221,7 @@ namespace DrameMex
 
 			// The row-count projection is removed again afterwards so the same criteria can still
 			// be listed.
-			pCriteria.SetProjection(NHibernate.Expression.Projections.RowCount());
+			pCriteria.SetProjection(NHibernate.Criterion.Projections.RowCount());
 			int lReturnValue = pCriteria.UniqueResult<int>();
 			pCriteria.SetProjection(null);
 			return lReturnValue;

@@ -10,8 +10,8 @@ namespace DrameMex
 	{	
 		ITransaction _lastTransaction = null;
 
-		List<NHibernate.Expression.ICriterion> _filters = new List<NHibernate.Expression.ICriterion>();
-		public List<NHibernate.Expression.ICriterion> Filters
+		List<NHibernate.Criterion.ICriterion> _filters = new List<NHibernate.Criterion.ICriterion>();
+		public List<NHibernate.Criterion.ICriterion> Filters
 		{
 			get
 			{
@@ -67,7 +67,7 @@ namespace DrameMex
 			// A fresh transaction starts when forced, when the scope is not FactoryTransaction, or
 			// when none is open yet; under FactoryTransaction an unforced call joins the existing
 			// one, so several operations share a transaction.
-			if ( !(_sessionScope == SessionScope.FactoryTransaction && !pForce) || _lastTransaction == null)
+			if ( !(_sessionScope == SessionScope.FactoryScope && !pForce) || _lastTransaction == null)
 			{
 				_lastTransaction = SessionFactory.BeginTransaction();
 			}
@@ -94,7 +94,7 @@ namespace DrameMex
 		{
 			// Under FactoryTransaction an unforced commit is skipped so the caller commits the
 			// shared transaction with Commit(); the field is cleared even when the commit throws.
-			if (!(_sessionScope == SessionScope.FactoryTransaction && !pForce))
+			if (!(_sessionScope == SessionScope.FactoryScope && !pForce))
 			{
 				try
 				{
@@ -129,7 +129,7 @@ namespace DrameMex
 		{
 			// Under FactoryTransaction an unforced close keeps the session open for the next
 			// operation in the shared transaction.
-			if (!(_sessionScope == SessionScope.FactoryTransaction && !pForce))
+			if (!(_sessionScope == SessionScope.FactoryScope && !pForce))
 			{
 				SessionFactory.CloseSession();
 				_lastTransaction = null;
@@ -160,8 +160,8 @@ namespace DrameMex
 			{
 				ICriteria crit = GetBasicCriteria();
 
-				crit.Add(new NHibernate.Expression.EqExpression("Namecode", pNamecode));
-				crit.Add(new NHibernate.Expression.EqExpression("Typecode", pTypecode));
+				crit.Add(Restrictions.Eq("Namecode", pNamecode));
+				crit.Add(Restrictions.Eq("Typecode", pTypecode));
 
 				entity = (CaseAssoicatesTypes)crit.UniqueResult();
 				if (entity == null)
@@ -189,10 +189,10 @@ namespace DrameMex
 			// spaces before the equality test; a longer value is left as is and will not match a
 			// padded column.
 			pTypecode = pTypecode.PadRight(12, (char)32);
-			crit.Add(new NHibernate.Expression.EqExpression("TYPECODE", pTypecode));
+			crit.Add(Restrictions.Eq("TYPECODE", pTypecode));
 			
 			pSearchcode = pSearchcode.PadRight(10, (char)32);
-			crit.Add(new NHibernate.Expression.EqExpression("SEARCHCODE", pSearchcode));
+			crit.Add(Restrictions.Eq("SEARCHCODE", pSearchcode));
 			
 			
 			return GetAll(crit);
@@ -226,7 +226,7 @@ namespace DrameMex
 			// The row-count projection is set on the caller's criteria and then cleared with
 			// SetProjection(null), so the same criteria can be listed afterwards; if UniqueResult
 			// throws, the projection stays on it.
-			pCriteria.SetProjection(NHibernate.Expression.Projections.RowCount());
+			pCriteria.SetProjection(NHibernate.Criterion.Projections.RowCount());
 			int count = pCriteria.UniqueResult<int>();
 			pCriteria.SetProjection(null);
 			return count;
@@ -278,12 +278,12 @@ namespace DrameMex
 			{
 				if (!string.IsNullOrEmpty(pSQLExpression))
 				{
-					pCriteria.Add(NHibernate.Expression.Expression.Sql(pSQLExpression));
+					pCriteria.Add(NHibernate.Criterion.Expression.Sql(pSQLExpression));
 				}
 
 				// Every filter in Filters is added to each criteria passed in, so reusing the same
 				// criteria object adds the filters again.
-				foreach (NHibernate.Expression.ICriterion filter in Filters)
+				foreach (NHibernate.Criterion.ICriterion filter in Filters)
 				{
 					pCriteria.Add(filter);					
 				}
@@ -360,7 +360,7 @@ namespace DrameMex
 		
 				if (path.Length < 2)
 				{
-					pCriteria.AddOrder(new NHibernate.Expression.Order(col, !desc));
+					pCriteria.AddOrder(new NHibernate.Criterion.Order(col, !desc));
 				}
 				else 
 				{
@@ -372,7 +372,7 @@ namespace DrameMex
 					{
 						if (t.Alias == criteriaName)
 						{
-							t.AddOrder(new NHibernate.Expression.Order(col, !desc));
+							t.AddOrder(new NHibernate.Criterion.Order(col, !desc));
 						}
 				
 					}

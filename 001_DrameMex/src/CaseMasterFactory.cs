@@ -1,6 +1,6 @@
 using System;
 using NHibernate;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 using NHibernate.Impl;
 
 using System.ComponentModel;
@@ -20,7 +20,7 @@ namespace DrameMex{
 		private ITransaction _lastTransaction;
 		private List<ICriterion> _filters = new List<ICriterion>(); 
 
-		public List<NHibernate.Expression.ICriterion> Filters
+		public List<NHibernate.Criterion.ICriterion> Filters
 		{
 			get { return _filters; }
 			set {
@@ -65,7 +65,7 @@ namespace DrameMex{
 		{
 			// Under PerCall a new transaction is always begun; otherwise one is begun only when
 			// none is held, so repeated calls share the first transaction.
-			if(_sessionScope == SessionScope.PerCall || pForce || _lastTransaction == null)
+			if(_sessionScope == SessionScope.PerOperation || pForce || _lastTransaction == null)
 				_lastTransaction = SessionFactory.BeginTransaction();										
 		}
 
@@ -88,7 +88,7 @@ namespace DrameMex{
 		{
 			// The reference is cleared even when the commit throws, so the next
 			// BeginTransaction(false) starts a fresh transaction.
-			if(_sessionScope == SessionScope.PerCall || pForce) {
+			if(_sessionScope == SessionScope.PerOperation || pForce) {
                 try {
                     SessionFactory.CommitTransaction();
                 } finally {
@@ -110,7 +110,7 @@ namespace DrameMex{
 
 		public void CloseSession(bool pForce)
 		{
-			if(_sessionScope == SessionScope.PerCall || pForce) {
+			if(_sessionScope == SessionScope.PerOperation || pForce) {
 				SessionFactory.CloseSession();			    				
                 _lastTransaction = null;
             }
@@ -134,7 +134,7 @@ namespace DrameMex{
 			try
 			{
 				ICriteria lCriteria = GetBasicCriteria();
-                lCriteria.Add(new EqExpression("Cscode", pCscode));			
+                lCriteria.Add(Restrictions.Eq("Cscode", pCscode));			
 				lreturn = (CaseMaster)lCriteria.UniqueResult();
 				if(lreturn==null){
 					return null;
@@ -258,7 +258,7 @@ namespace DrameMex{
             {
                 if (!string.IsNullOrEmpty(pSQLExpression))
                 {
-                    pCriteria.Add(NHibernate.Expression.Expression.Sql(pSQLExpression));
+                    pCriteria.Add(NHibernate.Criterion.Expression.Sql(pSQLExpression));
                 }
 
                 foreach (ICriterion filter in Filters)

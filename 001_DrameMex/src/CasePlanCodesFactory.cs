@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using NHibernate;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 
 namespace DrameMex
 {
@@ -29,7 +29,7 @@ namespace DrameMex
 		/// Criteria in this list are added to every query built by the multi-argument GetAll
 		/// overloads. GetAll(ICriteria) alone does not add them.
 		/// </summary>
-		public List<NHibernate.Expression.ICriterion> Filters
+		public List<NHibernate.Criterion.ICriterion> Filters
 		{
 			set
 			{
@@ -40,7 +40,7 @@ namespace DrameMex
 			}
 			get { return _filters; }
 		}
-		private List<NHibernate.Expression.ICriterion> _filters = new List<NHibernate.Expression.ICriterion>();
+		private List<NHibernate.Criterion.ICriterion> _filters = new List<NHibernate.Criterion.ICriterion>();
 
 		public CasePlanCodesFactory()
 		{
@@ -161,7 +161,7 @@ namespace DrameMex
 			try
 			{
 				ICriteria lCriteria = GetBasicCriteria();
-				lCriteria.Add(new EqExpression("Cpcode", pCpcode));
+				lCriteria.Add(Restrictions.Eq("Cpcode", pCpcode));
 				lResult = (CasePlanCodes)lCriteria.UniqueResult();
 				if (lResult == null)
 				{
@@ -273,7 +273,7 @@ namespace DrameMex
 			{
 				if (!string.IsNullOrEmpty(pSQLExpression))
 				{
-					pCriteria.Add(NHibernate.Expression.Expression.Sql(pSQLExpression));
+					pCriteria.Add(NHibernate.Criterion.Expression.Sql(pSQLExpression));
 				}
 
 				foreach (var lFilter in Filters)

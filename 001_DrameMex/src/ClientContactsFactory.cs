@@ -4,7 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Web;
 using NHibernate;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 namespace DrameMex
 {
 /// <summary>
@@ -212,8 +212,8 @@ public class ClientContactsFactory
             // Both key parts are required to match. UniqueResult throws if more than one row
             // matches.
             vClientContacts = (ClientContacts) this.GetBasicCriteria()
-                .Add(new EqExpression("Clcode", pClcode))
-                .Add(new EqExpression("Clnumcontact", pClnumcontact))
+                .Add(Restrictions.Eq("Clcode", pClcode))
+                .Add(Restrictions.Eq("Clnumcontact", pClnumcontact))
                 .UniqueResult();
             if (vClientContacts == null)
             {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using DrameMex.NHibernateDAO;
 using DrameMex.Validation;
 using System.Resources;
 

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using NHibernate;
 using NHibernate.Cfg;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 using NHibernate.Impl;
 using System.ComponentModel;
 
@@ -46,7 +46,7 @@ namespace DrameMex
         /// <summary>
         /// Constructor, sets the SessionScope to the given value.
         /// </summary>
-        /// <param name="pSessionScope">SessionScope.SessionFactory or SessionScope.Transaction</param>
+        /// <param name="pSessionScope">SessionScope.SessionFactory or SessionScope.PerOperation</param>
         public ClientDiaryFactory(SessionScope pSessionScope)
         {
             _sessionScope = pSessionScope;
@@ -131,7 +131,7 @@ namespace DrameMex
         /// Commits the previously began transaction.
         /// </summary>
         /// <remarks>
-        /// If the SessionFactory is created with SessionScope.Transaction
+        /// If the SessionFactory is created with SessionScope.PerOperation
         /// it's your responsibility to commit and test your code for bugs.
         /// If you don't Const. throws an Exception in Destructor
         /// </remarks>

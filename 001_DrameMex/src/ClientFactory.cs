@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Collections.Generic;
 using NHibernate;
 using NHibernate.Impl;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 using System.Linq;
 
 namespace DrameMex
@@ -93,13 +93,13 @@ namespace DrameMex
         /// Begins a transaction on the underlying session.
         /// </summary>
         /// <param name="pForce">
-        /// If set to <b>true</b>, this call will always create a new transaction. Even if the factory was not instantiated with the SessionScope.FactoryManaged
+        /// If set to <b>true</b>, this call will always create a new transaction. Even if the factory was not instantiated with the SessionScope.PerOperation
         /// In any other case, the current transaction <b>must</b> be committed or rolled back.
         /// </param>
         private void BeginTransaction(bool pForce)
         {
             // A held transaction is reused only in the default scope with pForce false.
-            if ((_sessionScope == SessionScope.FactoryManaged || pForce) || _lastTransaction == null)
+            if ((_sessionScope == SessionScope.PerOperation || pForce) || _lastTransaction == null)
                 _lastTransaction = SessionFactory.BeginTransaction();
         }
 
@@ -129,13 +129,13 @@ namespace DrameMex
         /// Commits the current transaction, flushing all changes to the database.
         /// </summary>
         /// <param name="pForce">
-        /// If set to <b>true</b>, this call will always commit the transaction. Even if the factory was not instantiated with the SessionScope.FactoryManaged 
+        /// If set to <b>true</b>, this call will always commit the transaction. Even if the factory was not instantiated with the SessionScope.PerOperation 
         /// In any other case this call may be ignored to be later handled explicitly.
         /// </param>
         private void Commit(bool pForce)
         {
             // Commit(false) does nothing outside the FactoryManaged scope.
-            if (_sessionScope == SessionScope.FactoryManaged || pForce)
+            if (_sessionScope == SessionScope.PerOperation || pForce)
             {
                 try
                 {
@@ -184,7 +184,7 @@ namespace DrameMex
         {
             // The write methods pass false, so they close the session only in the FactoryManaged
             // scope.
-            if (_sessionScope == SessionScope.FactoryManaged || pForce)
+            if (_sessionScope == SessionScope.PerOperation || pForce)
             {
                 SessionFactory.CloseSession();
                 _lastTransaction = null;
@@ -210,7 +210,7 @@ namespace DrameMex
             try
             {
                 ICriteria criteria = GetBasicCriteria();
-                criteria.Add(new EqExpression("Clcode", pClcode));
+                criteria.Add(Restrictions.Eq("Clcode", pClcode));
                 // This returns null when no row matches and throws if more than one matches.
                 item = (Client)criteria.UniqueResult();
                 if (item == null) return null;

@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Collections.Generic;
 using DrameMex.Validation;
 using NHibernate;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 
 namespace DrameMex{
 	/// <summary>

@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Collections.Generic;
 using NHibernate;
 using NHibernate.Impl;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 using System.Linq;
 
 namespace DrameMex
@@ -106,7 +106,7 @@ namespace DrameMex
         /// Begins a transaction on the underlying session.
         /// </summary>
         /// <param name="pForce">
-        /// If set to <b>true</b>, this call will always create a new transaction. Even if the factory was not instantiated with the SessionScope.FactoryManaged
+        /// If set to <b>true</b>, this call will always create a new transaction. Even if the factory was not instantiated with the SessionScope.PerOperation
         /// In any other case, the current transaction <b>must</b> be committed or rolled back.
         /// </param>
         private void BeginTransaction(bool pForce)
@@ -114,7 +114,7 @@ namespace DrameMex
             // A new transaction is opened when the scope is FactoryManaged, when pForce is true,
             // or when none is held. With pForce false in the default scope, a held transaction is
             // reused, so several writes share one commit.
-            if ((_sessionScope == SessionScope.FactoryManaged || pForce) || _lastTransaction == null)
+            if ((_sessionScope == SessionScope.PerOperation || pForce) || _lastTransaction == null)
                 _lastTransaction = SessionFactory.BeginTransaction();
         }
 
@@ -150,14 +150,14 @@ namespace DrameMex
         /// Commits the current transaction, flushing all changes to the database.
         /// </summary>
         /// <param name="pForce">
-        /// If set to <b>true</b>, this call will always commit the transaction. Even if the factory was not instantiated with the SessionScope.FactoryManaged 
+        /// If set to <b>true</b>, this call will always commit the transaction. Even if the factory was not instantiated with the SessionScope.PerOperation 
         /// In any other case this call may be ignored to be later handled explicitly.
         /// </param>
         private void Commit(bool pForce)
         {
             // In the default scope, Commit(false) does nothing. Changes stay pending until the
             // public Commit() runs.
-            if (_sessionScope == SessionScope.FactoryManaged || pForce)
+            if (_sessionScope == SessionScope.PerOperation || pForce)
             {
                 try
                 {
@@ -208,7 +208,7 @@ namespace DrameMex
         {
             // The write methods call this with false, so the session is closed after each write
             // only in the FactoryManaged scope.
-            if (_sessionScope == SessionScope.FactoryManaged || pForce)
+            if (_sessionScope == SessionScope.PerOperation || pForce)
             {
                 SessionFactory.CloseSession();
                 // Closing the session drops any transaction it held, so the reference is cleared
@@ -245,9 +245,9 @@ namespace DrameMex
             try
             {
                 ICriteria criteria = GetBasicCriteria();
-                criteria.Add(new EqExpression("Contact", pContact));
-                criteria.Add(new EqExpression("Categorytype", pCategorytype));
-                criteria.Add(new EqExpression("Category", pCategory));
+                criteria.Add(Restrictions.Eq("Contact", pContact));
+                criteria.Add(Restrictions.Eq("Categorytype", pCategorytype));
+                criteria.Add(Restrictions.Eq("Category", pCategory));
                 // UniqueResult throws if more than one row matches, and it returns null if none
                 // match.
                 item = (ContactCategories)criteria.UniqueResult();
@@ -283,15 +283,15 @@ namespace DrameMex
             pCategorytype = pCategorytype.PadRight(6, ' ');
             // These criteria use upper-case names, while Fetch uses "Categorytype" and similar.
             // They only work if the mapping exposes properties under these exact names.
-            criteria.Add(new EqExpression("CATEGORYTYPE", pCategorytype));
+            criteria.Add(Restrictions.Eq("CATEGORYTYPE", pCategorytype));
 
             // There is no null check here. A null argument throws NullReferenceException from
             // PadRight, not ArgumentException. The padding widths are the same as in Fetch.
             pCategory = pCategory.PadRight(10, ' ');
-            criteria.Add(new EqExpression("CATEGORY", pCategory));
+            criteria.Add(Restrictions.Eq("CATEGORY", pCategory));
 
             pContact = pContact.PadRight(6, ' ');
-            criteria.Add(new EqExpression("CONTACT", pContact));
+            criteria.Add(Restrictions.Eq("CONTACT", pContact));
 
 
             
@@ -314,13 +314,13 @@ namespace DrameMex
             pContact = pContact.PadRight(6, ' ');
             // This applies the same three equality tests as GetByCOC_CATCON in a different order,
             // so both methods return the same rows.
-            criteria.Add(new EqExpression("CONTACT", pContact));
+            criteria.Add(Restrictions.Eq("CONTACT", pContact));
 
             pCategorytype = pCategorytype.PadRight(6, ' ');
-            criteria.Add(new EqExpression("CATEGORYTYPE", pCategorytype));
+            criteria.Add(Restrictions.Eq("CATEGORYTYPE", pCategorytype));
 
             pCategory = pCategory.PadRight(10, ' ');
-            criteria.Add(new EqExpression("CATEGORY", pCategory));
+            criteria.Add(Restrictions.Eq("CATEGORY", pCategory));
 
 
             

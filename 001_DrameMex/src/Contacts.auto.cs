@@ -3,7 +3,6 @@ namespace DrameMex {
     using System.Collections;
     using System.Collections.Generic;
     using System.ComponentModel;
-    using GenWise = DrameMex.Utility.GenWise;
     
     
     /// <summary>
@@ -1703,7 +1702,7 @@ namespace DrameMex {
             // Runs a full Validate on every read and builds a new error list each time, so the
             // result always reflects the current Code with nothing cached.
             get {
-                List<DrameMex.Validation.Error> theErrors = this.Validate();
+                List<DrameMex.Error> theErrors = this.Validate();
                 if(theErrors.Count > 0)
                     return false;
                 else
@@ -1779,7 +1778,7 @@ namespace DrameMex {
             {
                 // The message joins the fixed text with every error the case master reports, so
                 // Validate runs a second time here after IsValid has already run it.
-                throw new System.Exception("pCaseMaster failed on the Validate() method." + Validation.Error.ErrorsToString(pCaseMaster.Validate()));
+                throw new System.Exception("pCaseMaster failed on the Validate() method." + Error.ErrorsToString(pCaseMaster.Validate()));
             }
 
             // Adding the same case master twice stores it twice; the list does no duplicate check.
@@ -1808,12 +1807,12 @@ namespace DrameMex {
         /// Validate this instance.
         /// </summary>
         /// <returns>Generic List of type Error.</returns>
-        public virtual List<DrameMex.Validation.Error> Validate() {
+        public virtual List<DrameMex.Error> Validate() {
             // Collects every failure instead of stopping at the first one. An empty list means
             // valid, and IsValid relies on that.
-            List<DrameMex.Validation.Error> theErrors = new List<DrameMex.Validation.Error> ();
+            List<DrameMex.Error> theErrors = new List<DrameMex.Error> ();
             
-            DrameMex.Validation.Error theError = this.ValidateCodeIsRequired();
+            DrameMex.Error theError = this.ValidateCodeIsRequired();
             if(theError != null)
             {
                 theErrors.Add(theError);
@@ -1822,7 +1821,7 @@ namespace DrameMex {
             // list holds two errors for that single cause.
             if(string.IsNullOrEmpty(this.Code) == true)
             {
-            	   theErrors.Add(new DrameMex.Validation.Error("The PK Column (Code) can not be null!. "));
+            	   theErrors.Add(new DrameMex.Error("The PK Column (Code) can not be null!. "));
             }
             return theErrors;
         }
@@ -1831,11 +1830,11 @@ namespace DrameMex {
         /// Validate the Code property of type String.
         /// </summary>
         /// <returns>Error instance with the results of the validation.</returns>
-        public virtual DrameMex.Validation.Error ValidateCodeIsRequired() {
+        public virtual DrameMex.Error ValidateCodeIsRequired() {
         			// Only null or empty counts as missing; a code made only of spaces passes.
         			if(string.IsNullOrEmpty(this.Code))
 			{
-				var theError = new DrameMex.Validation.Error();
+				var theError = new DrameMex.Error();
             	theError.ErrorMessage = "Code is required and therefore must have a value.";
             	return theError;
 			}

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Collections;
 using System.ComponentModel;
 using NHibernate;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 using NHibernate.Impl;
 using System.Xml.Serialization;
 using System.Linq;
@@ -230,7 +230,7 @@ namespace DrameMex
 			{
 				
 				ICriteria criteria = GetBasicCriteria();
-				criteria.Add(new NHibernate.Expression.EqExpression("RoleID",pRoleID));
+				criteria.Add(Restrictions.Eq("RoleID",pRoleID));
 				result=(Sec_Roles)criteria.UniqueResult();	
 
 				if (result == null)
@@ -303,7 +303,7 @@ namespace DrameMex
 			
 			// The row-count projection is set on the caller's criteria and removed afterwards, so
 			// the same criteria can still list full entities.
-			pCriteria.SetProjection(NHibernate.Expression.Projections.RowCount());
+			pCriteria.SetProjection(NHibernate.Criterion.Projections.RowCount());
 			int count=pCriteria.UniqueResult<int>();
 			//clean up custom projection so we can return full entities
 			pCriteria.SetProjection(null);
@@ -408,7 +408,7 @@ namespace DrameMex
 				{
 					// The string is inserted as raw SQL into the WHERE clause, so it must be valid
 					// for the database dialect in use.
-					pCriteria.Add(NHibernate.Expression.Expression.Sql(pSQLExpression));
+					pCriteria.Add(NHibernate.Criterion.Expression.Sql(pSQLExpression));
 				}
 				
 				// Every stored filter is added to the passed criteria, which is modified in place.
@@ -491,7 +491,7 @@ namespace DrameMex
 				
 				if (path.Length < 2) 
 				{
-					pCriteria.AddOrder(new NHibernate.Expression.Order(property, !desc));
+					pCriteria.AddOrder(new NHibernate.Criterion.Order(property, !desc));
 				}
 				else 
 				{
@@ -504,7 +504,7 @@ namespace DrameMex
 					{
 						if (subImpl.Alias == subCriteria)
 						{
-							subImpl.AddOrder(new NHibernate.Expression.Order(property, !desc));
+							subImpl.AddOrder(new NHibernate.Criterion.Order(property, !desc));
 						}
 					}
 				}
@@ -946,7 +946,7 @@ namespace DrameMex
 			{
 				
 				ICriteria criteria = GetBasicCriteria();
-				criteria.Add(new NHibernate.Expression.EqExpression("Code",pCode));
+				criteria.Add(Restrictions.Eq("Code",pCode));
 				result=(Contacts)criteria.UniqueResult();	
 
 				if (result == null)
@@ -1022,7 +1022,7 @@ namespace DrameMex
 			
 			// The row-count projection is set on the caller's criteria and removed afterwards, so
 			// the same criteria can still list full entities.
-			pCriteria.SetProjection(NHibernate.Expression.Projections.RowCount());
+			pCriteria.SetProjection(NHibernate.Criterion.Projections.RowCount());
 			int count=pCriteria.UniqueResult<int>();
 			//clean up custom projection so we can return full entities
 			pCriteria.SetProjection(null);
@@ -1127,7 +1127,7 @@ namespace DrameMex
 				{
 					// The string is inserted as raw SQL into the WHERE clause, so it must be valid
 					// for the database dialect in use.
-					pCriteria.Add(NHibernate.Expression.Expression.Sql(pSQLExpression));
+					pCriteria.Add(NHibernate.Criterion.Expression.Sql(pSQLExpression));
 				}
 				
 				// Every stored filter is added to the passed criteria, which is modified in place.
@@ -1210,7 +1210,7 @@ namespace DrameMex
 				
 				if (path.Length < 2) 
 				{
-					pCriteria.AddOrder(new NHibernate.Expression.Order(property, !desc));
+					pCriteria.AddOrder(new NHibernate.Criterion.Order(property, !desc));
 				}
 				else 
 				{
@@ -1223,7 +1223,7 @@ namespace DrameMex
 					{
 						if (subImpl.Alias == subCriteria)
 						{
-							subImpl.AddOrder(new NHibernate.Expression.Order(property, !desc));
+							subImpl.AddOrder(new NHibernate.Criterion.Order(property, !desc));
 						}
 					}
 				}

@@ -2,7 +2,7 @@ namespace DrameMex {
     using System;
     using System.Collections;
     using System.Collections.Generic;
-    using NHibernate.Expression;
+    using NHibernate.Criterion;
     using System.ComponentModel;
     using NHibernate;
     using NHibernate.Impl;
@@ -136,7 +136,7 @@ namespace DrameMex {
             DebtCostingLedger tempDebtCostingLedger = default(DebtCostingLedger);
             try {
                 ICriteria tempICriteria = this.GetBasicCriteria();
-                tempICriteria.Add(new EqExpression("Postingref", pPostingref));
+                tempICriteria.Add(Restrictions.Eq("Postingref", pPostingref));
                 tempDebtCostingLedger = ((DebtCostingLedger)(tempICriteria.UniqueResult()));
                 if ((tempDebtCostingLedger == null)) {
                     return null;

@@ -5,10 +5,9 @@ using System.ComponentModel;
 using NHibernate;
 using NHibernate.Impl;
 using NHibernate.Cfg;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 using System.Collections;
 
-using DrameMex.Search;
 using System.Collections.Generic;
 
 namespace DrameMex
@@ -155,7 +154,7 @@ namespace DrameMex
                 ICriteria criteria = GetBasicCriteria();
                 
                 // Always queries the database; throws if more than one row matches.
-                criteria.Add(new EqExpression("Code", pCode));
+                criteria.Add(Restrictions.Eq("Code", pCode));
                 
                 item = (Departments) criteria.UniqueResult();
 
@@ -286,7 +285,7 @@ namespace DrameMex
             {
                 // The SQL fragment is added as written.
                 if (!String.IsNullOrEmpty(pSQLExpression))
-                    pCriteria.Add(NHibernate.Expression.Expression.Sql(pSQLExpression));
+                    pCriteria.Add(NHibernate.Criterion.Expression.Sql(pSQLExpression));
 
                 // Added to the caller's criteria, so reusing it adds the filters again.
                 foreach (ICriterion filter in Filters)

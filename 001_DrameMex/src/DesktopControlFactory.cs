@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using NHibernate;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 using NHibernate.Impl;
 
 namespace DrameMex
@@ -69,7 +69,7 @@ namespace DrameMex
 		{
 			// A new transaction is started when this factory owns its session, when the caller
 			// forces one, or when none has been started yet; otherwise writes join the last one.
-			if (_sessionScope == SessionScope.FactoryOwnSession || pForce 
+			if (_sessionScope == SessionScope.PerOperation || pForce 
 				|| _lastTransaction == null)
 			{
 				_lastTransaction = SessionFactory.BeginTransaction();
@@ -99,7 +99,7 @@ namespace DrameMex
 		{
 			// With pForce false and the shared scope, the commit is left to the caller through the
 			// public Commit, so several writes can share one transaction.
-			if (_sessionScope == SessionScope.FactoryOwnSession || pForce)
+			if (_sessionScope == SessionScope.PerOperation || pForce)
 			{
 				try
 				{
@@ -141,7 +141,7 @@ namespace DrameMex
 		{
 			// Closing is skipped for the shared scope unless forced, because other factories may
 			// still use that session.
-			if (_sessionScope == SessionScope.FactoryOwnSession || pForce)
+			if (_sessionScope == SessionScope.PerOperation || pForce)
 			{
 				SessionFactory.CloseSession();
 				_lastTransaction = null;
@@ -160,7 +160,7 @@ namespace DrameMex
 			{
 				ICriteria criteria = GetBasicCriteria();
 				// The property name "Recordid" must match the mapped property, not the column.
-				criteria.Add(new EqExpression("Recordid", pRecordid));
+				criteria.Add(Restrictions.Eq("Recordid", pRecordid));
 				// UniqueResult throws when more than one row matches the key.
 				result = (DesktopControl)criteria.UniqueResult();
 

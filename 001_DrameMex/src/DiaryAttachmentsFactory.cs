@@ -1,5 +1,5 @@
 using System;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 using NHibernate;
 using NHibernate.Impl;
 using System.ComponentModel;
@@ -141,7 +141,7 @@ namespace DrameMex
                 ICriteria wCrit = GetBasicCriteria();
                 // The property name here is "Trackreference", while GetByKeyCaseCode uses
                 // "TRACKREFERENCE"; each name must match the mapped property exactly.
-                wCrit.Add(new NHibernate.Expression.EqExpression("Trackreference", pTrackreference));
+                wCrit.Add(Restrictions.Eq("Trackreference", pTrackreference));
                 wElem = (DiaryAttachments)wCrit.UniqueResult();
                 if (wElem == null) return null;
             }
@@ -189,8 +189,8 @@ namespace DrameMex
             // spaces for an 11-character case code, so they equal the stored padded values. A null
             // argument throws NullReferenceException here.
             pCasecode = pCasecode.PadRight(11, ' ');
-            crit.Add(new NHibernate.Expression.EqExpression("CASECODE", pCasecode ));
-            crit.Add(new NHibernate.Expression.EqExpression("TRACKREFERENCE", pTrackreference ));
+            crit.Add(Restrictions.Eq("CASECODE", pCasecode ));
+            crit.Add(Restrictions.Eq("TRACKREFERENCE", pTrackreference ));
             return GetAll(crit);
         }
 
@@ -199,7 +199,7 @@ namespace DrameMex
             NHibernate.ICriteria crit = GetBasicCriteria();
             // Document class is padded to 3 characters.
             pDocclass = pDocclass.PadRight(3, ' ');
-            crit.Add(new NHibernate.Expression.EqExpression("DOCCLASS", pDocclass ));
+            crit.Add(Restrictions.Eq("DOCCLASS", pDocclass ));
             return GetAll(crit);
         }
 
@@ -208,8 +208,8 @@ namespace DrameMex
             NHibernate.ICriteria crit = GetBasicCriteria();
             // Name is padded to 10 characters.
             pName = pName.PadRight(10, ' ');
-            crit.Add(new NHibernate.Expression.EqExpression("NAME", pName ));
-            crit.Add(new NHibernate.Expression.EqExpression("DIARYID", pDiaryid ));
+            crit.Add(Restrictions.Eq("NAME", pName ));
+            crit.Add(Restrictions.Eq("DIARYID", pDiaryid ));
             return GetAll(crit);
         }
 
@@ -217,10 +217,10 @@ namespace DrameMex
         {
             NHibernate.ICriteria crit = GetBasicCriteria();
             pName = pName.PadRight(10, ' ');
-            crit.Add(new NHibernate.Expression.EqExpression("NAME", pName ));
+            crit.Add(Restrictions.Eq("NAME", pName ));
             pCasecode = pCasecode.PadRight(11, ' ');
-            crit.Add(new NHibernate.Expression.EqExpression("CASECODE", pCasecode ));
-            crit.Add(new NHibernate.Expression.EqExpression("TRACKREFERENCE", pTrackreference ));
+            crit.Add(Restrictions.Eq("CASECODE", pCasecode ));
+            crit.Add(Restrictions.Eq("TRACKREFERENCE", pTrackreference ));
             return GetAll(crit);
         }
 
@@ -229,7 +229,7 @@ namespace DrameMex
             NHibernate.ICriteria crit = GetBasicCriteria();
             // Type is padded to 3 characters.
             pType = pType.PadRight(3, ' ');
-            crit.Add(new NHibernate.Expression.EqExpression("TYPE", pType ));
+            crit.Add(Restrictions.Eq("TYPE", pType ));
             return GetAll(crit);
         }
 
@@ -257,7 +257,7 @@ namespace DrameMex
 			// The count projection is set on the caller's criteria and removed afterwards, so the
 			// same criteria can still list rows. If UniqueResult throws, the projection stays in
 			// place.
-			pCriteria.SetProjection(NHibernate.Expression.Projections.RowCount());
+			pCriteria.SetProjection(NHibernate.Criterion.Projections.RowCount());
 			int count = (int) pCriteria.UniqueResult<int>();
 			pCriteria.SetProjection(null);
 			return count;
@@ -327,7 +327,7 @@ namespace DrameMex
                 if (!string.IsNullOrEmpty(pSQLExpression))
                 {
                     // Apply Sql Expression
-                    pCriteria.Add(NHibernate.Expression.Expression.Sql(pSQLExpression));
+                    pCriteria.Add(NHibernate.Criterion.Expression.Sql(pSQLExpression));
                 }
                 // Filters are added to the criteria passed in, so calling twice with the same
                 // criteria adds them twice.
@@ -419,7 +419,7 @@ namespace DrameMex
 
                 if (wParams.Length < 2)
                 {
-                    pCriteria.AddOrder(new global::NHibernate.Expression.Order(wPropertyName, wIsOrderByAsc));
+                    pCriteria.AddOrder(new global::NHibernate.Criterion.Order(wPropertyName, wIsOrderByAsc));
                 }
                 else
                 {
@@ -431,7 +431,7 @@ namespace DrameMex
                     {
                         if (wCrit.Alias == wAlias)
                         {
-                            wCrit.AddOrder(new global::NHibernate.Expression.Order(wPropertyName, wIsOrderByAsc));
+                            wCrit.AddOrder(new global::NHibernate.Criterion.Order(wPropertyName, wIsOrderByAsc));
                         }
                     }
                 }
@@ -662,14 +662,14 @@ namespace DrameMex
         /// Criteria here are added to every query built by the five-argument GetAll. Setting null
         /// makes that GetAll throw.
         /// </summary>
-        public System.Collections.Generic.List<NHibernate.Expression.ICriterion> Filters { 
+        public System.Collections.Generic.List<NHibernate.Criterion.ICriterion> Filters { 
                 get { return _filters; }
                 set
                 {
                     if (_filters != value) _filters = value;
                 }
             }
-            System.Collections.Generic.List<NHibernate.Expression.ICriterion> _filters = new System.Collections.Generic.List<NHibernate.Expression.ICriterion>();
+            System.Collections.Generic.List<NHibernate.Criterion.ICriterion> _filters = new System.Collections.Generic.List<NHibernate.Criterion.ICriterion>();
 
             SessionScope _sessionScope = SessionScope.SessionFactory;
 		/// <summary>

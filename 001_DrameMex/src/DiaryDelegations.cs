@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data.OleDb;
-using DrameMex.Data;
 using DrameMex.Validation;
 
 namespace DrameMex

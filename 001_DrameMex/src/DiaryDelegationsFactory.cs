@@ -4,7 +4,7 @@ namespace DrameMex
     using System.Collections;
     using System.Collections.Generic;
     using NHibernate;
-    using NHibernate.Expression;
+    using NHibernate.Criterion;
 
     /// <summary>
     /// FactoryClass 'DiaryDelegationsFactory'
@@ -207,7 +207,7 @@ namespace DrameMex
             try
             {
                 ICriteria crit = GetBasicCriteria();
-                crit.Add(new EqExpression("AssignNo", pAssignNo));
+                crit.Add(Restrictions.Eq("AssignNo", pAssignNo));
                 // UniqueResult throws if more than one row matches, and gives null if none does.
                 item = (DiaryDelegations)crit.UniqueResult();
                 if (item == null)
@@ -261,9 +261,9 @@ namespace DrameMex
 
             // The property names here are upper case, while AssignNo is mixed case. Each must
             // match the mapped property name exactly.
-            criteria.Add(new EqExpression("ACTIONID", pActionid));
+            criteria.Add(Restrictions.Eq("ACTIONID", pActionid));
 
-            criteria.Add(new EqExpression("AssignNo", pAssignNo));
+            criteria.Add(Restrictions.Eq("AssignNo", pAssignNo));
 
             return GetAll(criteria);
         }
@@ -279,17 +279,17 @@ namespace DrameMex
             // matched as "AB ". A null handler throws NullReferenceException here before any query
             // runs.
             pHandler = pHandler.PadRight(3);
-            criteria.Add(new EqExpression("HANDLER", pHandler));
+            criteria.Add(Restrictions.Eq("HANDLER", pHandler));
 
             // A null date is passed into the equality as is.
-            criteria.Add(new EqExpression("DATE", pDate));
+            criteria.Add(Restrictions.Eq("DATE", pDate));
 
             // Time is padded to 10 characters the same way, so "9:00" is matched as "9:00"
             // followed by six spaces.
             pTime = pTime.PadRight(10);
-            criteria.Add(new EqExpression("TIME", pTime));
+            criteria.Add(Restrictions.Eq("TIME", pTime));
 
-            criteria.Add(new EqExpression("ACTIONID", pActionid));
+            criteria.Add(Restrictions.Eq("ACTIONID", pActionid));
 
             return GetAll(criteria);
         }
@@ -303,15 +303,15 @@ namespace DrameMex
 
             // Same 3-character padding for the handler as in GetByKeyHandler.
             pHandler = pHandler.PadRight(3);
-            criteria.Add(new EqExpression("HANDLER", pHandler));
+            criteria.Add(Restrictions.Eq("HANDLER", pHandler));
 
-            criteria.Add(new EqExpression("DUEDATE", pDuedate));
+            criteria.Add(Restrictions.Eq("DUEDATE", pDuedate));
 
             // Due time is padded to 10 characters, like Time.
             pDuetime = pDuetime.PadRight(10);
-            criteria.Add(new EqExpression("DUETIME", pDuetime));
+            criteria.Add(Restrictions.Eq("DUETIME", pDuetime));
 
-            criteria.Add(new EqExpression("ACTIONID", pActionid));
+            criteria.Add(Restrictions.Eq("ACTIONID", pActionid));
 
             return GetAll(criteria);
         }
@@ -324,17 +324,17 @@ namespace DrameMex
             ICriteria criteria = GetBasicCriteria();
 
             pHandler = pHandler.PadRight(3);
-            criteria.Add(new EqExpression("HANDLER", pHandler));
+            criteria.Add(Restrictions.Eq("HANDLER", pHandler));
 
             // A null status is passed into the equality as is.
-            criteria.Add(new EqExpression("STATUS", pStatus));
+            criteria.Add(Restrictions.Eq("STATUS", pStatus));
 
-            criteria.Add(new EqExpression("DUEDATE", pDuedate));
+            criteria.Add(Restrictions.Eq("DUEDATE", pDuedate));
 
             pDuetime = pDuetime.PadRight(10);
-            criteria.Add(new EqExpression("DUETIME", pDuetime));
+            criteria.Add(Restrictions.Eq("DUETIME", pDuetime));
 
-            criteria.Add(new EqExpression("ACTIONID", pActionid));
+            criteria.Add(Restrictions.Eq("ACTIONID", pActionid));
 
             return GetAll(criteria);
         }
@@ -347,16 +347,16 @@ namespace DrameMex
             ICriteria criteria = GetBasicCriteria();
 
             pHandler = pHandler.PadRight(3);
-            criteria.Add(new EqExpression("HANDLER", pHandler));
+            criteria.Add(Restrictions.Eq("HANDLER", pHandler));
 
-            criteria.Add(new EqExpression("STATUS", pStatus));
+            criteria.Add(Restrictions.Eq("STATUS", pStatus));
 
-            criteria.Add(new EqExpression("DATE", pDate));
+            criteria.Add(Restrictions.Eq("DATE", pDate));
 
             pTime = pTime.PadRight(10);
-            criteria.Add(new EqExpression("TIME", pTime));
+            criteria.Add(Restrictions.Eq("TIME", pTime));
 
-            criteria.Add(new EqExpression("ACTIONID", pActionid));
+            criteria.Add(Restrictions.Eq("ACTIONID", pActionid));
 
             return GetAll(criteria);
         }
@@ -368,11 +368,11 @@ namespace DrameMex
         {
             ICriteria criteria = GetBasicCriteria();
 
-            criteria.Add(new EqExpression("ACTIONID", pActionid));
+            criteria.Add(Restrictions.Eq("ACTIONID", pActionid));
 
             // Owner is padded to one character, so an empty string is matched as a single space.
             pOwner = pOwner.PadRight(1);
-            criteria.Add(new EqExpression("OWNER", pOwner));
+            criteria.Add(Restrictions.Eq("OWNER", pOwner));
 
             return GetAll(criteria);
         }
@@ -386,15 +386,15 @@ namespace DrameMex
 
             // Team is padded to 3 characters, like the handler.
             pTeam = pTeam.PadRight(3);
-            criteria.Add(new EqExpression("TEAM", pTeam));
+            criteria.Add(Restrictions.Eq("TEAM", pTeam));
 
-            criteria.Add(new EqExpression("DATE", pDate));
+            criteria.Add(Restrictions.Eq("DATE", pDate));
 
             // Time is padded to 10 characters, like in the handler lookups.
             pTime = pTime.PadRight(10);
-            criteria.Add(new EqExpression("TIME", pTime));
+            criteria.Add(Restrictions.Eq("TIME", pTime));
 
-            criteria.Add(new EqExpression("ACTIONID", pActionid));
+            criteria.Add(Restrictions.Eq("ACTIONID", pActionid));
 
             return GetAll(criteria);
         }
@@ -408,16 +408,16 @@ namespace DrameMex
 
             // Team is padded to 3 characters, like the handler.
             pTeam = pTeam.PadRight(3);
-            criteria.Add(new EqExpression("TEAM", pTeam));
+            criteria.Add(Restrictions.Eq("TEAM", pTeam));
 
-            criteria.Add(new EqExpression("STATUS", pStatus));
+            criteria.Add(Restrictions.Eq("STATUS", pStatus));
 
-            criteria.Add(new EqExpression("DATE", pDate));
+            criteria.Add(Restrictions.Eq("DATE", pDate));
 
             pTime = pTime.PadRight(10);
-            criteria.Add(new EqExpression("TIME", pTime));
+            criteria.Add(Restrictions.Eq("TIME", pTime));
 
-            criteria.Add(new EqExpression("ACTIONID", pActionid));
+            criteria.Add(Restrictions.Eq("ACTIONID", pActionid));
 
             return GetAll(criteria);
         }
@@ -431,17 +431,17 @@ namespace DrameMex
 
             // Team is padded to 3 characters, like the handler.
             pTeam = pTeam.PadRight(3);
-            criteria.Add(new EqExpression("TEAM", pTeam));
+            criteria.Add(Restrictions.Eq("TEAM", pTeam));
 
-            criteria.Add(new EqExpression("STATUS", pStatus));
+            criteria.Add(Restrictions.Eq("STATUS", pStatus));
 
-            criteria.Add(new EqExpression("DUEDATE", pDuedate));
+            criteria.Add(Restrictions.Eq("DUEDATE", pDuedate));
 
             // Due time is padded to 10 characters, like Time.
             pDuetime = pDuetime.PadRight(10);
-            criteria.Add(new EqExpression("DUETIME", pDuetime));
+            criteria.Add(Restrictions.Eq("DUETIME", pDuetime));
 
-            criteria.Add(new EqExpression("ACTIONID", pActionid));
+            criteria.Add(Restrictions.Eq("ACTIONID", pActionid));
 
             return GetAll(criteria);
         }
@@ -471,7 +471,7 @@ namespace DrameMex
             if (pCriteria == null) throw new ArgumentNullException("pCriteria");
             // The row-count projection is removed after the query so the same criteria can still
             // be listed as entities afterwards.
-            pCriteria.SetProjection(NHibernate.Expression.Projections.RowCount());
+            pCriteria.SetProjection(NHibernate.Criterion.Projections.RowCount());
             int count = pCriteria.UniqueResult<int>();
             pCriteria.SetProjection(null);
             return count;

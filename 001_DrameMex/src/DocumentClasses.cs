@@ -1,5 +1,4 @@
 using System; 
-using GenWise; 
 using DrameMex.Validation;
 namespace DrameMex
 {
@@ -104,11 +103,11 @@ namespace DrameMex
 		#endregion
 		#region Validate Functions
 
-		public virtual System.Collections.Generic.List<DrameMex.Validation.Error> Validate()
+		public virtual System.Collections.Generic.List<DrameMex.Error> Validate()
 		{
-			var errors = new System.Collections.Generic.List<DrameMex.Validation.Error>();
+			var errors = new System.Collections.Generic.List<DrameMex.Error>();
 			
-			DrameMex.Validation.Error e = ValidateCLASSCODEIsRequired();
+			DrameMex.Error e = ValidateCLASSCODEIsRequired();
 			if (e != null)
 			{
 				errors.Add(e);
@@ -118,7 +117,7 @@ namespace DrameMex
 			// two errors.
 			if(string.IsNullOrEmpty(this.Classcode))
 			{
-				errors.Add(new DrameMex.Validation.Error("The PK Column (CLASSCODE) can not be null!. "));
+				errors.Add(new DrameMex.Error("The PK Column (CLASSCODE) can not be null!. "));
 			}
 
 			

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using NHibernate;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 using NHibernate.SqlCommand;
 using System.Security.Principal;
 using System.Threading;
@@ -50,7 +50,7 @@ namespace DrameMex
 		{
 			// An unforced call in Settings scope reuses the open transaction so grouped writes
 			// commit together.
-			if(!((_sessionScope == SessionScope.Settings && !pForce) && _lastTransaction != null))
+			if(!((_sessionScope == SessionScope.FactoryScope && !pForce) && _lastTransaction != null))
 			{
 				_lastTransaction = SessionFactory.BeginTransaction();
 			}
@@ -70,7 +70,7 @@ namespace DrameMex
 		{
 			// Unforced commits in Settings scope are deferred to the public Commit; the
 			// transaction field is always cleared after a commit attempt.
-			if(!(_sessionScope == SessionScope.Settings && !pForce))
+			if(!(_sessionScope == SessionScope.FactoryScope && !pForce))
 			{
 				try{SessionFactory.CommitTransaction();}finally{_lastTransaction = null;}
 			}
@@ -83,7 +83,7 @@ namespace DrameMex
 		public void CloseSession(bool pForce)
 		{
 			// Settings scope keeps the session open across writes unless forced.
-			if(!(_sessionScope == SessionScope.Settings && !pForce))
+			if(!(_sessionScope == SessionScope.FactoryScope && !pForce))
 			{
 				SessionFactory.CloseSession();
 				_lastTransaction = null;
@@ -100,7 +100,7 @@ namespace DrameMex
             try
             {
                 ICriteria pCriteria = GetBasicCriteria();
-                pCriteria.Add(new EqExpression("Classcode", pClasscode));
+                pCriteria.Add(Restrictions.Eq("Classcode", pClasscode));
                 // More than one match throws from UniqueResult; none returns null.
                 obj = (DocumentClasses)pCriteria.UniqueResult();
                 if(obj == null)
@@ -195,7 +195,7 @@ namespace DrameMex
           {
              if(!string.IsNullOrEmpty(pSQLExpression))
              {
-                pCriteria.Add(NHibernate.Expression.Expression.Sql(pSQLExpression));
+                pCriteria.Add(NHibernate.Criterion.Expression.Sql(pSQLExpression));
              }//End If
 
              // Filters are added to the criteria on each call, so reusing a criteria repeats them.

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 
 using NHibernate;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 
 namespace DrameMex
 {
@@ -95,7 +95,7 @@ namespace DrameMex
         {
             // A transaction that is already held is joined unless the scope is Transaction or the
             // start is forced.
-            if (_sessionScope == SessionScope.Transaction || pForce || _lastTransaction == null)
+            if (_sessionScope == SessionScope.PerOperation || pForce || _lastTransaction == null)
             {
                 _lastTransaction = SessionFactory.BeginTransaction();
             }
@@ -128,7 +128,7 @@ namespace DrameMex
         /// </summary>
         private void Commit(bool pForce)
         {
-            if (_sessionScope == SessionScope.Transaction || pForce)
+            if (_sessionScope == SessionScope.PerOperation || pForce)
             {
                 try
                 {
@@ -162,7 +162,7 @@ namespace DrameMex
         public void CloseSession(bool pForce)
         {
             // The transaction reference is dropped together with the session it belonged to.
-            if (_sessionScope == SessionScope.Transaction || pForce)
+            if (_sessionScope == SessionScope.PerOperation || pForce)
             {
                 SessionFactory.CloseSession();
                 _lastTransaction = null;
@@ -198,9 +198,9 @@ namespace DrameMex
                 pContype = pContype.PadRight(12, ' ');
 
                 ICriteria criteria = GetBasicCriteria();
-                criteria.Add(new EqExpression("Casecode", pCasecode));
-                criteria.Add(new EqExpression("Contype", pContype));
-                criteria.Add(new EqExpression("Connum", pConnum));
+                criteria.Add(Restrictions.Eq("Casecode", pCasecode));
+                criteria.Add(Restrictions.Eq("Contype", pContype));
+                criteria.Add(Restrictions.Eq("Connum", pConnum));
                 // UniqueResult throws if the three key values match more than one row.
                 retVal = (CaseContacts) criteria.UniqueResult();
                 if (retVal == null)
@@ -229,15 +229,15 @@ namespace DrameMex
         {
             ICriteria criteria = GetBasicCriteria();
 
-            criteria.Add(new EqExpression("AssignedContact", pAssignedContact));
+            criteria.Add(Restrictions.Eq("AssignedContact", pAssignedContact));
 
             pCasecode = pCasecode.PadRight(11, ' ');
             // These property names are written in upper case, unlike "Casecode" in Fetch. They
             // must match the mapping exactly as it is written.
-            criteria.Add(new EqExpression("CASECODE", pCasecode));
+            criteria.Add(Restrictions.Eq("CASECODE", pCasecode));
             // Namecode is padded to a width of 6.
             pNamecode = pNamecode.PadRight(6, ' ');
-            criteria.Add(new EqExpression("NAMECODE", pNamecode));
+            criteria.Add(Restrictions.Eq("NAMECODE", pNamecode));
 
             return GetAll(criteria);
 

@@ -3,13 +3,13 @@ using System.Collections;
 using System.Collections.Generic;
 
 using NHibernate;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 
 namespace DrameMex
 {
     /// <summary>
     /// Data access for SystemFiles rows through the shared SessionFactory session. With
-    /// SessionScope.Transaction each write commits and closes the session itself; with any other
+    /// SessionScope.PerOperation each write commits and closes the session itself; with any other
     /// scope, writes join one transaction that the caller must end with Commit() and
     /// CloseSession(true).
     /// </summary>
@@ -100,7 +100,7 @@ namespace DrameMex
             // Under Transaction scope, or when forced, a new transaction is started every time.
             // Otherwise one is started only if none is held, so a run of writes under a shared
             // scope joins the first transaction.
-            if (_sessionScope == SessionScope.Transaction || pForce || _lastTransaction == null)
+            if (_sessionScope == SessionScope.PerOperation || pForce || _lastTransaction == null)
             {
                 _lastTransaction = SessionFactory.BeginTransaction();
             }
@@ -134,7 +134,7 @@ namespace DrameMex
         /// </summary>
         private void Commit(bool pForce)
         {
-            if (_sessionScope == SessionScope.Transaction || pForce)
+            if (_sessionScope == SessionScope.PerOperation || pForce)
             {
                 try
                 {
@@ -170,7 +170,7 @@ namespace DrameMex
         {
             // Clearing the transaction here matters because it was bound to the session that has
             // just been closed.
-            if (_sessionScope == SessionScope.Transaction || pForce)
+            if (_sessionScope == SessionScope.PerOperation || pForce)
             {
                 SessionFactory.CloseSession();
                 _lastTransaction = null;
@@ -201,7 +201,7 @@ namespace DrameMex
                 ICriteria criteria = GetBasicCriteria();
                 // Goes through a criteria query rather than Session.Get, so this always hits the
                 // database. UniqueResult throws if more than one row matches.
-                criteria.Add(new EqExpression("Name", pName));
+                criteria.Add(Restrictions.Eq("Name", pName));
                 retVal = (SystemFiles) criteria.UniqueResult();
                 if (retVal == null)
                 {
@@ -280,7 +280,7 @@ namespace DrameMex
                 pPrefix = pPrefix.PadRight(5, ' ');
 
                 ICriteria criteria = GetBasicCriteria();
-                criteria.Add(new EqExpression("Prefix", pPrefix));
+                criteria.Add(Restrictions.Eq("Prefix", pPrefix));
                 retVal = (SystemFiles) criteria.UniqueResult();
                 if (retVal == null)
                 {

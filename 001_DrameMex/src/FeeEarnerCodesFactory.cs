@@ -5,9 +5,8 @@ using System.Data;
 using System.Threading;
 using System.Xml.Serialization;
 using System.ComponentModel;
-using Rulez;
 using NHibernate;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 using NHibernate.Impl;
 /* -------------------------------------------------------
  * 
@@ -171,7 +170,7 @@ namespace DrameMex
 			// A new transaction is begun whenever the scope is TransactionFactory, the call is
 			// forced, or none is held yet; under any other scope an existing transaction is
 			// reused, so several calls can share it until Commit() is called.
-			if ( ( _sessionScope == SessionScope.TransactionFactory || pForce ) || ( _lastTransaction == null  ) )
+			if ( ( _sessionScope == SessionScope.PerOperation || pForce ) || ( _lastTransaction == null  ) )
 			{
 				_lastTransaction = SessionFactory.BeginTransaction();
 			}
@@ -196,7 +195,7 @@ namespace DrameMex
 		{
 			// Under any scope but TransactionFactory a non-forced commit does nothing, so Insert,
 			// Save and Delete leave the work pending until the public Commit() is called.
-			if ( _sessionScope == SessionScope.TransactionFactory || pForce )
+			if ( _sessionScope == SessionScope.PerOperation || pForce )
 			{
 				try
 				{
@@ -227,7 +226,7 @@ namespace DrameMex
 
 		public void CloseSession( bool pForce )
 		{
-			if ( _sessionScope == SessionScope.TransactionFactory || pForce )
+			if ( _sessionScope == SessionScope.PerOperation || pForce )
 			{
 				SessionFactory.CloseSession();
 				_lastTransaction = null;
@@ -255,7 +254,7 @@ namespace DrameMex
 			try
 			{
 				ICriteria _Criteria = GetBasicCriteria();
-				_Criteria.Add( new EqExpression( "Code" , pCode ) );
+				_Criteria.Add( Restrictions.Eq( "Code" , pCode ) );
 				_FeeEarnerCodes = _Criteria.UniqueResult() as FeeEarnerCodes;
 				if (_FeeEarnerCodes == null)
 				{

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using NHibernate;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 using DrameMex;
 
 namespace DrameMex
@@ -219,7 +219,7 @@ namespace DrameMex
       {
         ICriteria lCrit = GetBasicCriteria();
 
-        lCrit.Add(new EqExpression("Code", pCode));
+        lCrit.Add(Restrictions.Eq("Code", pCode));
 
         // Throws if several rows share the code. Returns null if none does.
         lHandlers = (Handlers)lCrit.UniqueResult();
@@ -282,7 +282,7 @@ namespace DrameMex
       // The alias is padded to 256 characters, the logon below to 10. Neither argument is checked
       // for null.
       pExchangealias = pExchangealias.PadRight(256, ' ');
-      lCrit.Add(new EqExpression("EXCHANGEALIAS", pExchangealias));
+      lCrit.Add(Restrictions.Eq("EXCHANGEALIAS", pExchangealias));
       return this.GetAll(lCrit);
     }
 
@@ -294,7 +294,7 @@ namespace DrameMex
     {
       ICriteria lCrit = this.GetBasicCriteria();
       pLogon = pLogon.PadRight(10, ' ');
-      lCrit.Add(new EqExpression("LOGON", pLogon));
+      lCrit.Add(Restrictions.Eq("LOGON", pLogon));
       return this.GetAll(lCrit);
     }
 
@@ -309,9 +309,9 @@ namespace DrameMex
       ICriteria lCrit = this.GetBasicCriteria();
       // Team and Code are each padded to 3 characters.
       pTeam = pTeam.PadRight(3, ' ');
-      lCrit.Add(new EqExpression("TEAM", pTeam));
+      lCrit.Add(Restrictions.Eq("TEAM", pTeam));
       pCode = pCode.PadRight(3, ' ');
-      lCrit.Add(new EqExpression("CODE", pCode));
+      lCrit.Add(Restrictions.Eq("CODE", pCode));
       return this.GetAll(lCrit);
     }
 
@@ -330,7 +330,7 @@ namespace DrameMex
       if (pCriteria == null)
         throw new ArgumentNullException("pCriteria");
       // The row-count projection is removed afterwards so the criteria can still list rows.
-      pCriteria.SetProjection(NHibernate.Expression.Projections.RowCount());
+      pCriteria.SetProjection(NHibernate.Criterion.Projections.RowCount());
       int lCount = pCriteria.UniqueResult<int>();
       pCriteria.SetProjection(null);
       return lCount;
@@ -399,7 +399,7 @@ namespace DrameMex
         if (!String.IsNullOrEmpty(pSQLExpression))
         {
           // The text goes into the WHERE clause verbatim.
-          pCriteria.Add(NHibernate.Expression.Expression.Sql(pSQLExpression));
+          pCriteria.Add(NHibernate.Criterion.Expression.Sql(pSQLExpression));
         }
 
         // add the filters

@@ -269,7 +269,7 @@ namespace DrameMex
       {
         // IncrementBy rises by one per associate before each code is fetched. With three
         // associates it takes the values 2, 3, 4.
-        BOUtils.IncrementBy = BOUtils.IncrementBy + 1;
+        BOUtils.IncrementBy = (short)(BOUtils.IncrementBy + 1);
         associate.Code = BOUtils.GetMaximumCodeForAssociatesNames();
         CaseContacts caseContact= new CaseContacts(_boMatter.Code, associate.Type, 1);
         caseContact.Namecode = associate.Code;

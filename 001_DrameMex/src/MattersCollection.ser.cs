@@ -1,4 +1,4 @@
-using System.ComponentModel; using System; using NHibernate.Expression; using System.Collections.Generic; using NHibernate.Impl; using NHibernate;
+using System.ComponentModel; using System; using NHibernate.Criterion; using System.Collections.Generic; using NHibernate.Impl; using NHibernate;
 
 namespace DrameMex
 { [ Serializable()]public  class MattersCollection : BindingList<Matters> {    [NonSerialized()] private MattersFactory _factory; private bool _isSorted = false;    [NonSerialized()] private ListSortDirection _currentDirection = ListSortDirection.Ascending;   [NonSerialized()] private PropertyDescriptor _currentSortProp = null;    public MattersCollection(){}    public MattersCollection(MattersFactory pFactory){_factory = pFactory;}

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using NHibernate;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 using System.Collections;
 using System.ComponentModel;
 
@@ -13,7 +13,7 @@ namespace DrameMex
 	[System.ComponentModel.DataObject]
     public class MattersFactory
     {
-        private List<NHibernate.Expression.ICriterion> _filters = new List<ICriterion>();
+        private List<NHibernate.Criterion.ICriterion> _filters = new List<ICriterion>();
 
         /// <summary>
         /// List of filters that will be applied to all find/get all queries
@@ -421,7 +421,7 @@ namespace DrameMex
                 throw new ArgumentNullException("pCriteria");
 
             // Add select count operator
-            pCriteria.SetProjection(NHibernate.Expression.Projections.RowCount());
+            pCriteria.SetProjection(NHibernate.Criterion.Projections.RowCount());
             int vCount = pCriteria.UniqueResult<int>();
             // Reset select count
             pCriteria.SetProjection(null);
@@ -527,7 +527,7 @@ namespace DrameMex
                 {
                     // The raw SQL fragment is added as a condition in the WHERE clause, together
                     // with the other criteria.
-                    pCriteria.Add(NHibernate.Expression.Expression.Sql(pSQLExpression));
+                    pCriteria.Add(NHibernate.Criterion.Expression.Sql(pSQLExpression));
                 }
 
                 // The shared Filters are appended to the criteria on every call. Passing the same
@@ -619,7 +619,7 @@ namespace DrameMex
                 if (vPath.Length < 2)
                 {
                     // Apply simple ordering
-                    pCriteria.AddOrder(new NHibernate.Expression.Order(vProperty, !vAsc));
+                    pCriteria.AddOrder(new NHibernate.Criterion.Order(vProperty, !vAsc));
                 }
                 else
                 {
@@ -631,7 +631,7 @@ namespace DrameMex
                     {
                         if (vCriT.Alias == vSubPath)
                         {
-                            vCriT.AddOrder(new NHibernate.Expression.Order(vProperty, !vAsc));
+                            vCriT.AddOrder(new NHibernate.Criterion.Order(vProperty, !vAsc));
                         }
                     }
                 }

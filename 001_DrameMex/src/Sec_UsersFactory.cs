@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Collections;
 using System.ComponentModel;
 using NHibernate;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 
 namespace DrameMex
 {
@@ -184,7 +184,7 @@ namespace DrameMex
 				ICriteria crit = GetBasicCriteria();
 				// Unlike the template actions factory, the uid is not padded, so it must match the
 				// stored value exactly. UniqueResult throws when more than one row matches.
-				crit.Add(new NHibernate.Expression.EqExpression("Uid",pUid));
+				crit.Add(Restrictions.Eq("Uid",pUid));
 				
 				Sec_Users = (Sec_Users)crit.UniqueResult();
 				if (Sec_Users == null) {
@@ -245,7 +245,7 @@ namespace DrameMex
 		{
 			if (pCriteria==null) throw new ArgumentNullException("pCriteria");
 			// The projection is cleared after counting, so the criteria can still list entities.
-			pCriteria.SetProjection(NHibernate.Expression.Projections.RowCount());
+			pCriteria.SetProjection(NHibernate.Criterion.Projections.RowCount());
             int iResult = pCriteria.UniqueResult<int>();
 			pCriteria.SetProjection(null);
             return iResult;
@@ -321,7 +321,7 @@ namespace DrameMex
 				//Add sql criteria
 				if (!string.IsNullOrEmpty(pSQLExpression))
 				{
-					pCriteria.Add(NHibernate.Expression.Expression.Sql(pSQLExpression)); 
+					pCriteria.Add(NHibernate.Criterion.Expression.Sql(pSQLExpression)); 
 				}
 				//Add filters
 				foreach (ICriterion criterion in Filters)

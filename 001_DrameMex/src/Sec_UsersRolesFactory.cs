@@ -6,7 +6,7 @@ using System.Threading;
 using System.Data.Sql;
 
 using NHibernate;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 using NHibernate.Hql;
 using NHibernate.Cfg;
 using NHibernate.Connection;

@@ -4,7 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Web;
 using NHibernate;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 namespace DrameMex
 {
 /// <summary>
@@ -210,7 +210,7 @@ public class SecurityLogFactory
             // This runs a criteria query against the database. UniqueResult throws if more than
             // one row matches.
             vSecurityLog = (SecurityLog) this.GetBasicCriteria()
-                .Add(new EqExpression("Code", pCode))
+                .Add(Restrictions.Eq("Id", decimal.Parse(pCode)))
                 .UniqueResult();
             if (vSecurityLog == null)
             {
@@ -245,7 +245,7 @@ public class SecurityLogFactory
         {
             // Session.Get returns an instance already held in the session without querying the
             // database, and returns null when no row exists.
-            vSecurityLog = Session.Get(typeof(SecurityLog),pCode) as SecurityLog;
+            vSecurityLog = Session.Get(typeof(SecurityLog),decimal.Parse(pCode)) as SecurityLog;
             if (vSecurityLog == null)
             {
                 return null;

@@ -1,4 +1,4 @@
-using System; using System.ComponentModel; using DrameMex.Validation; using NHibernate.Expression; using System.Collections.Generic;
+using System; using System.ComponentModel; using DrameMex.Validation; using NHibernate.Criterion; using System.Collections.Generic;
 
 namespace DrameMex
 { [ Serializable()][GenWise(IsDataSourceEntity=true)]public  class StatusCodes : IValidatable , INotifyPropertyChanged {

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using NHibernate;
 using NHibernate.Cfg;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 // Ignore Spelling: Bo, criterion, Nullable
 
 namespace DrameMex
@@ -299,7 +299,7 @@ namespace DrameMex
 			if (pCriteria == null) throw new ArgumentNullException("pCriteria");
 			// The criteria are switched to a row count and then reset with a null projection, so
 			// the same object can be reused for a list query afterwards.
-			pCriteria.SetProjection(NHibernate.Expression.Projections.RowCount());
+			pCriteria.SetProjection(NHibernate.Criterion.Projections.RowCount());
 			int _count = pCriteria.UniqueResult<int>();
 			pCriteria.SetProjection(null);
 			return _count;
@@ -381,7 +381,7 @@ namespace DrameMex
 		/// <param name="pSortExpression">An expression used to sort the result according to user's preference, ex: "Column1 ASC, Column2 DESC"</param>
 		public StatusCodesCollection GetAll(NHibernate.ICriteria pCriteria, string pSortExpression)
 		{
-			return GetAll(pCriteria, null, pSortExpression);
+			return GetAll(pCriteria, null, pSortExpression, null, null);
 		}
 		
 		/// <summary>
@@ -451,10 +451,10 @@ namespace DrameMex
 				{
 					// The SQL fragment is added verbatim as a restriction, so it must be valid SQL
 					// for the target database.
-					pCriteria.Add(NHibernate.Expression.Expression.Sql(pSQLExpression));
+					pCriteria.Add(NHibernate.Criterion.Expression.Sql(pSQLExpression));
 				}
 				// 	Iterate Criterions in Filters list
-				foreach (NHibernate.Expression.ICriterion item in Filters)
+				foreach (NHibernate.Criterion.ICriterion item in Filters)
 				{
 					pCriteria.Add(item);
 				}

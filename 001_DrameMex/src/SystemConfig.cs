@@ -2,7 +2,6 @@ namespace DrameMex
 {
 	using System;
 	using System.Collections.Generic;
-	using Helper;
 	using System.ComponentModel;
 	using DrameMex.Validation;
 	

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Collections;
 
 using NHibernate;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 using System.ComponentModel;
 
 namespace DrameMex
@@ -189,7 +189,7 @@ namespace DrameMex
             {
                 ICriteria criteria = GetBasicCriteria();
 
-                criteria.Add(new EqExpression("Scuserid", (string)pScuserid));
+                criteria.Add(Restrictions.Eq("Scuserid", (string)pScuserid));
 				
                 // UniqueResult throws if more than one row matches.
                 entity = (SystemConfig)criteria.UniqueResult();

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using NHibernate;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 using NHibernate.SqlCommand;
 using System.Security.Principal;
 using System.Threading;
@@ -50,7 +50,7 @@ namespace DrameMex
 		{
 			// In Settings scope an unforced call keeps an existing transaction, so several writes
 			// join one; any other case starts a new one.
-			if(!((_sessionScope == SessionScope.Settings && !pForce) && _lastTransaction != null))
+			if(!((_sessionScope == SessionScope.FactoryScope && !pForce) && _lastTransaction != null))
 			{
 				_lastTransaction = SessionFactory.BeginTransaction();
 			}
@@ -71,7 +71,7 @@ namespace DrameMex
 		{
 			// In Settings scope unforced commits are skipped and the caller must call the public
 			// Commit; the field is cleared even when the commit throws.
-			if(!(_sessionScope == SessionScope.Settings && !pForce))
+			if(!(_sessionScope == SessionScope.FactoryScope && !pForce))
 			{
 				try{SessionFactory.CommitTransaction();}finally{_lastTransaction = null;}
 			}
@@ -85,7 +85,7 @@ namespace DrameMex
 		{
 			// In Settings scope the session stays open after each write unless forced, so later
 			// calls share it.
-			if(!(_sessionScope == SessionScope.Settings && !pForce))
+			if(!(_sessionScope == SessionScope.FactoryScope && !pForce))
 			{
 				SessionFactory.CloseSession();
 				_lastTransaction = null;
@@ -106,8 +106,8 @@ namespace DrameMex
             try
             {
                 ICriteria pCriteria = GetBasicCriteria();
-                pCriteria.Add(new EqExpression("Fileprefix", pFileprefix));
-                pCriteria.Add(new EqExpression("Fieldname", pFieldname));
+                pCriteria.Add(Restrictions.Eq("Fileprefix", pFileprefix));
+                pCriteria.Add(Restrictions.Eq("Fieldname", pFieldname));
                 // UniqueResult throws if the padded keys match more than one row; no match gives
                 // null.
                 obj = (SystemUserDefinedFields)pCriteria.UniqueResult();
@@ -127,7 +127,7 @@ namespace DrameMex
          ICriteria pCriteria = GetBasicCriteria();
          // A null name throws here, since PadRight is called on it before any check.
          pActualname = pActualname.PadRight(200, ' ');
-          pCriteria.Add(new EqExpression("ACTUALNAME", pActualname));
+          pCriteria.Add(Restrictions.Eq("ACTUALNAME", pActualname));
 
          return GetAll(pCriteria);
       }
@@ -136,7 +136,7 @@ namespace DrameMex
       {
          ICriteria pCriteria = GetBasicCriteria();
          pFieldname = pFieldname.PadRight(30, ' ');
-          pCriteria.Add(new EqExpression("FIELDNAME", pFieldname));
+          pCriteria.Add(Restrictions.Eq("FIELDNAME", pFieldname));
 
          return GetAll(pCriteria);
       }
@@ -218,7 +218,7 @@ namespace DrameMex
           {
              if(!string.IsNullOrEmpty(pSQLExpression))
              {
-                pCriteria.Add(NHibernate.Expression.Expression.Sql(pSQLExpression));
+                pCriteria.Add(NHibernate.Criterion.Expression.Sql(pSQLExpression));
              }//End If
 
              // Filters are added each call, so calling twice with the same criteria adds them

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using NHibernate;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 using NHibernate.Impl;
 
 
@@ -60,7 +60,7 @@ namespace DrameMex
 
         private void BeginTransaction(bool pForce)
         {
-            if ((_sessionScope == SessionScope.Conversational || pForce) &&
+            if ((_sessionScope == SessionScope.FactoryScope || pForce) &&
                  _lastTransaction == null)
             {
                 _lastTransaction = SessionFactory.BeginTransaction();
@@ -82,7 +82,7 @@ namespace DrameMex
 
         private void Commit(bool pForce)
         {
-            if (_sessionScope == SessionScope.Conversational && !pForce) return;
+            if (_sessionScope == SessionScope.FactoryScope && !pForce) return;
             try
             {
                 SessionFactory.CommitTransaction();
@@ -105,7 +105,7 @@ namespace DrameMex
 
         public void CloseSession(bool pForce)
         {
-            if (_sessionScope == SessionScope.Conversational && !pForce) return;
+            if (_sessionScope == SessionScope.FactoryScope && !pForce) return;
             SessionFactory.CloseSession();
             _lastTransaction = null;
         }
@@ -125,8 +125,8 @@ namespace DrameMex
             try
             {
                 ICriteria criteria = GetBasicCriteria();
-                criteria.Add(new EqExpression("Actioncode", pActioncode));
-				criteria.Add(new EqExpression("Order", pOrder));
+                criteria.Add(Restrictions.Eq("Actioncode", pActioncode));
+				criteria.Add(Restrictions.Eq("Order", pOrder));
       
                 result = (TemplateActionCommands) criteria.UniqueResult();
                 if(result == null)
@@ -227,7 +227,7 @@ namespace DrameMex
             {
 				if (!String.IsNullOrEmpty(pSQLExpression))
 				{
-				    pCriteria.Add(NHibernate.Expression.Expression.Sql(pSQLExpression));				
+				    pCriteria.Add(NHibernate.Criterion.Expression.Sql(pSQLExpression));				
 				}
 				
                 foreach (ICriterion filter in Filters)

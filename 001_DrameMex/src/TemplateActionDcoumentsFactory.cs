@@ -5,9 +5,8 @@ using System.Data;
 using System.Threading;
 using System.Xml.Serialization;
 using System.ComponentModel;
-using Rulez;
 using NHibernate;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 using NHibernate.Impl;
 /* -------------------------------------------------------
  * 
@@ -173,7 +172,7 @@ namespace DrameMex
 			// A new transaction is begun whenever the scope is TransactionFactory, the call is
 			// forced, or none is held yet; under any other scope an existing transaction is
 			// reused, so several calls can share it until Commit() is called.
-			if ( ( _sessionScope == SessionScope.TransactionFactory || pForce ) || ( _lastTransaction == null  ) )
+			if ( ( _sessionScope == SessionScope.PerOperation || pForce ) || ( _lastTransaction == null  ) )
 			{
 				_lastTransaction = SessionFactory.BeginTransaction();
 			}
@@ -200,7 +199,7 @@ namespace DrameMex
 		{
 			// Under any scope but TransactionFactory a non-forced commit does nothing, so Insert,
 			// Save and Delete leave the work pending until the public Commit() is called.
-			if ( _sessionScope == SessionScope.TransactionFactory || pForce )
+			if ( _sessionScope == SessionScope.PerOperation || pForce )
 			{
 				try
 				{
@@ -233,7 +232,7 @@ namespace DrameMex
 		{
 			// As with Commit, a non-forced close happens only under TransactionFactory scope, so
 			// other scopes keep the session open across calls.
-			if ( _sessionScope == SessionScope.TransactionFactory || pForce )
+			if ( _sessionScope == SessionScope.PerOperation || pForce )
 			{
 				SessionFactory.CloseSession();
 				_lastTransaction = null;
@@ -266,8 +265,8 @@ namespace DrameMex
 			try
 			{
 				ICriteria _Criteria = GetBasicCriteria();
-				_Criteria.Add( new EqExpression( "Action" , pAction ) );
-				_Criteria.Add( new EqExpression( "Document" , pDocument ) );
+				_Criteria.Add( Restrictions.Eq( "Action" , pAction ) );
+				_Criteria.Add( Restrictions.Eq( "Document" , pDocument ) );
 				// UniqueResult throws if more than one row matches, so the two columns together
 				// are expected to identify a single row.
 				_TemplateActionDcouments = _Criteria.UniqueResult() as TemplateActionDcouments;

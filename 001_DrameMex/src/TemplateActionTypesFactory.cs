@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using NHibernate;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 using System.ComponentModel;
 
 namespace DrameMex
@@ -257,7 +257,7 @@ System.Diagnostics.Debug.Assert(!string.IsNullOrEmpty(pCode),"Primary Key Value 
 
 			// Temporarily turns the criteria into a row-count query, then clears the projection so
 			// it can be listed again.
-			pCriteria.SetProjection(NHibernate.Expression.Projections.RowCount());
+			pCriteria.SetProjection(NHibernate.Criterion.Projections.RowCount());
 			int cnt = pCriteria.UniqueResult<int>();
 			pCriteria.SetProjection(null);
 			return cnt;
@@ -361,7 +361,7 @@ System.Diagnostics.Debug.Assert(!string.IsNullOrEmpty(pCode),"Primary Key Value 
 				if (!string.IsNullOrEmpty(pSQLExpression))
 				{
 					// Raw SQL is added verbatim to the WHERE clause.
-					pCriteria.Add(NHibernate.Expression.Expression.Sql(pSQLExpression));
+					pCriteria.Add(NHibernate.Criterion.Expression.Sql(pSQLExpression));
 				}
 
 				// Filters are added to the criteria object itself, so a reused criteria gets them

@@ -9,7 +9,7 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using NHibernate;
-using NHibernate.Expression;
+using NHibernate.Criterion;
  
 
 namespace DrameMex
@@ -50,9 +50,9 @@ namespace DrameMex
 			try
 			{
 				ICriteria criteria = GetBasicCriteria();
-				criteria.Add(new EqExpression("Actioncode",  pActioncode));
-				criteria.Add(new EqExpression("Fileprefix",  pFileprefix));
-				criteria.Add(new EqExpression("Fieldname",  pFieldname));
+				criteria.Add(Restrictions.Eq("Actioncode",  pActioncode));
+				criteria.Add(Restrictions.Eq("Fileprefix",  pFileprefix));
+				criteria.Add(Restrictions.Eq("Fieldname",  pFieldname));
 				// UniqueResult throws if the three key fields match more than one row, and returns
 				// null when none match.
 				result = (TemplateActionUDF)criteria.UniqueResult();
@@ -117,7 +117,7 @@ namespace DrameMex
 			// The row-count projection is removed again afterwards, so the same criteria object
 			// can still be used to list entities. If UniqueResult throws, the projection stays on
 			// the criteria.
-			pCriteria.SetProjection(NHibernate.Expression.Projections.RowCount());
+			pCriteria.SetProjection(NHibernate.Criterion.Projections.RowCount());
 			int currentTotal = pCriteria.UniqueResult<int>();
 			pCriteria.SetProjection(null);
 			return currentTotal;
@@ -213,7 +213,7 @@ namespace DrameMex
 			{
 				if (!string.IsNullOrEmpty(pSQLExpression)) {
 					//Add SQL Criteria
-					pCriteria.Add(NHibernate.Expression.Expression.Sql(pSQLExpression));
+					pCriteria.Add(NHibernate.Criterion.Expression.Sql(pSQLExpression));
 				}
 				
 				
@@ -301,14 +301,14 @@ namespace DrameMex
 						if (subCriteria.Alias == strCriteriaAlias)
 						{
 							//apply order system table criteria ordering
-							subCriteria.AddOrder(new NHibernate.Expression.Order(propertyName, !descending));
+							subCriteria.AddOrder(new NHibernate.Criterion.Order(propertyName, !descending));
 						}
 					}
 				}
 				else
                 {
 					//apply system order criteria ordering
-					pCriteria.AddOrder(new NHibernate.Expression.Order(propertyName, !descending));
+					pCriteria.AddOrder(new NHibernate.Criterion.Order(propertyName, !descending));
                 }
             }
         }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Collections;
 using System.ComponentModel;
 using NHibernate;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 using DrameMex;
 
 namespace DrameMex
@@ -191,7 +191,7 @@ namespace DrameMex
                 ICriteria crit = GetBasicCriteria();
                 // Queries by criteria rather than Session.Get, so it always goes to the database.
                 // UniqueResult throws when more than one row matches.
-                crit.Add(new NHibernate.Expression.EqExpression("Actioncode",pActioncode));
+                crit.Add(Restrictions.Eq("Actioncode",pActioncode));
                 TemplateActions = (TemplateActions)crit.UniqueResult();
 				if (TemplateActions == null) {
 					return null;
@@ -253,9 +253,9 @@ namespace DrameMex
 			// unpadded value would not equal the stored fixed-width value. A null argument throws
 			// NullReferenceException here.
 			pMilestonetype = pMilestonetype.PadRight(12, ' ');
-            crit.Add(new NHibernate.Expression.EqExpression("MILESTONETYPE",pMilestonetype));
+            crit.Add(Restrictions.Eq("MILESTONETYPE",pMilestonetype));
 			pActioncode = pActioncode.PadRight(15, ' ');
-            crit.Add(new NHibernate.Expression.EqExpression("ACTIONCODE",pActioncode));
+            crit.Add(Restrictions.Eq("ACTIONCODE",pActioncode));
             return GetAll(crit);
 		}
 
@@ -269,9 +269,9 @@ namespace DrameMex
         {
             ICriteria crit = GetBasicCriteria();
 			pStatus = pStatus.PadRight(3, ' ');
-            crit.Add(new NHibernate.Expression.EqExpression("STATUS",pStatus));
+            crit.Add(Restrictions.Eq("STATUS",pStatus));
 			pActioncode = pActioncode.PadRight(15, ' ');
-            crit.Add(new NHibernate.Expression.EqExpression("ACTIONCODE",pActioncode));
+            crit.Add(Restrictions.Eq("ACTIONCODE",pActioncode));
             return GetAll(crit);
 		}
 
@@ -287,9 +287,9 @@ namespace DrameMex
 			// A width of 1 only pads an empty string to a single space. Non-empty values are left
 			// as they are.
 			pActtype = pActtype.PadRight(1, ' ');
-            crit.Add(new NHibernate.Expression.EqExpression("ACTTYPE",pActtype));
+            crit.Add(Restrictions.Eq("ACTTYPE",pActtype));
 			pActioncode = pActioncode.PadRight(15, ' ');
-            crit.Add(new NHibernate.Expression.EqExpression("ACTIONCODE",pActioncode));
+            crit.Add(Restrictions.Eq("ACTIONCODE",pActioncode));
             return GetAll(crit);
 		}
 
@@ -302,7 +302,7 @@ namespace DrameMex
         {
             ICriteria crit = GetBasicCriteria();
 			pWktcode = pWktcode.PadRight(4, ' ');
-            crit.Add(new NHibernate.Expression.EqExpression("WKTCODE",pWktcode));
+            crit.Add(Restrictions.Eq("WKTCODE",pWktcode));
             return GetAll(crit);
 		}
         
@@ -322,7 +322,7 @@ namespace DrameMex
 			if (pCriteria==null) throw new ArgumentNullException("pCriteria");
 			// The row-count projection is removed after the query, so the same criteria can be
 			// reused afterwards to list entities.
-			pCriteria.SetProjection(NHibernate.Expression.Projections.RowCount());
+			pCriteria.SetProjection(NHibernate.Criterion.Projections.RowCount());
             int iResult = pCriteria.UniqueResult<int>();
 			pCriteria.SetProjection(null);
             return iResult;
@@ -399,7 +399,7 @@ namespace DrameMex
 				//Add sql criteria
 				if (!string.IsNullOrEmpty(pSQLExpression))
 				{
-					pCriteria.Add(NHibernate.Expression.Expression.Sql(pSQLExpression)); 
+					pCriteria.Add(NHibernate.Criterion.Expression.Sql(pSQLExpression)); 
 				}
 				//Add filters
 				foreach (ICriterion criterion in Filters)

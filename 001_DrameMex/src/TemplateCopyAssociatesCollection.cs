@@ -5,7 +5,7 @@ using System.ComponentModel;
 using System.Data.Sql;
 
 using NHibernate;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 using NHibernate.Hql;
 using NHibernate.Cfg;
 using NHibernate.Connection;

@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using NHibernate;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 using NHibernate.Impl;
 using NHibernate.SqlCommand;
 
@@ -62,7 +62,7 @@ namespace DrameMex {
             // Starts a new transaction when the scope is PerTransaction or the call is forced; in
             // any other scope it starts one only when none is held, so later writes join the open
             // transaction.
-            if (!(_sessionScope != SessionScope.PerTransaction && !pForce) || (_lastTransaction == null))
+            if (!(_sessionScope != SessionScope.PerOperation && !pForce) || (_lastTransaction == null))
                 _lastTransaction = SessionFactory.BeginTransaction();
         }
 
@@ -91,7 +91,7 @@ namespace DrameMex {
             // Commits only when the scope is PerTransaction or the call is forced. In any other
             // scope the write methods leave the transaction open, and the caller must call
             // Commit().
-            if (!(_sessionScope != SessionScope.PerTransaction && !pForce))
+            if (!(_sessionScope != SessionScope.PerOperation && !pForce))
                 try
                 {
                     SessionFactory.CommitTransaction();
@@ -121,7 +121,7 @@ namespace DrameMex {
         {
             // Same gate as Commit(bool): non-forced calls close the session only in PerTransaction
             // scope, so other scopes keep one session across calls.
-            if (!(_sessionScope != SessionScope.PerTransaction && !pForce))
+            if (!(_sessionScope != SessionScope.PerOperation && !pForce))
             {
                 SessionFactory.CloseSession();
                 _lastTransaction = null;
@@ -154,8 +154,8 @@ namespace DrameMex {
             try
             {
                 ICriteria unitCriteria = GetBasicCriteria();
-                unitCriteria.Add(new EqExpression("PlanCode", pPlanCode));
-                unitCriteria.Add(new EqExpression("AssociateType", pAssociateType));
+                unitCriteria.Add(Restrictions.Eq("PlanCode", pPlanCode));
+                unitCriteria.Add(Restrictions.Eq("AssociateType", pAssociateType));
                 // UniqueResult throws if more than one row matches, and returns null when none
                 // does.
                 record = (TemplateCopyAssociates)unitCriteria.UniqueResult();
@@ -280,7 +280,7 @@ namespace DrameMex {
             {
                 if (!string.IsNullOrEmpty(pSQLExpression))
                 {
-                    pCriteria.Add(NHibernate.Expression.Expression.Sql(pSQLExpression));
+                    pCriteria.Add(NHibernate.Criterion.Expression.Sql(pSQLExpression));
                 }
 
                 // Every call adds all Filters to the criteria. Passing the same criteria again

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using NHibernate;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 using System.ComponentModel;
 
 namespace DrameMex
@@ -309,7 +309,7 @@ System.Diagnostics.Debug.Assert(!string.IsNullOrEmpty(pUdfcode),"Primary Key Val
 
 			// Temporarily turns the caller's criteria into a row-count query; the projection is
 			// cleared afterwards so the same criteria can be listed again.
-			pCriteria.SetProjection(NHibernate.Expression.Projections.RowCount());
+			pCriteria.SetProjection(NHibernate.Criterion.Projections.RowCount());
 			// Any filters or paging already on the criteria apply to the count as well.
 			int cnt = pCriteria.UniqueResult<int>();
 			pCriteria.SetProjection(null);
@@ -416,7 +416,7 @@ System.Diagnostics.Debug.Assert(!string.IsNullOrEmpty(pUdfcode),"Primary Key Val
 				if (!string.IsNullOrEmpty(pSQLExpression))
 				{
 					// Raw SQL is added verbatim to the WHERE clause with no parameterisation.
-					pCriteria.Add(NHibernate.Expression.Expression.Sql(pSQLExpression));
+					pCriteria.Add(NHibernate.Criterion.Expression.Sql(pSQLExpression));
 				}
 
 				// Filters are added to the caller's criteria object itself, so reusing the same

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using NHibernate;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 
 namespace DrameMex
 {
@@ -165,7 +165,7 @@ namespace DrameMex
 			try
 			{
 				ICriteria ICObj = GetBasicCriteria();
-				ICObj.Add(new EqExpression("Code", pCode));
+				ICObj.Add(Restrictions.Eq("Code", pCode));
 				ret = (TemplateDocuments)ICObj.UniqueResult();
 
 				if (ret == null)
@@ -230,9 +230,9 @@ namespace DrameMex
         {
             ICriteria ICObj = GetBasicCriteria();
             pDocclass = pDocclass.PadRight(3, ' ');
-            ICObj.Add(new EqExpression("DOCCLASS", pDocclass));
+            ICObj.Add(Restrictions.Eq("DOCCLASS", pDocclass));
             pCode = pCode.PadRight(10, ' ');
-            ICObj.Add(new EqExpression("CODE", pCode));
+            ICObj.Add(Restrictions.Eq("CODE", pCode));
             return GetAll(ICObj);
         }
 
@@ -312,7 +312,7 @@ namespace DrameMex
             {
                 if (!string.IsNullOrEmpty(pSQLExpression))
                 {
-                    pCriteria.Add(NHibernate.Expression.Expression.Sql(pSQLExpression));
+                    pCriteria.Add(NHibernate.Criterion.Expression.Sql(pSQLExpression));
                 }
 
                 foreach (ICriterion crit in this.Filters)

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using NHibernate;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 
 namespace DrameMex
 {
@@ -188,8 +188,8 @@ namespace DrameMex
             try
             {
 				ICriteria ICObj = GetBasicCriteria();
-				ICObj.Add(new EqExpression("Action", pAction));
-				ICObj.Add(new EqExpression("Nextaction", pNextaction));
+				ICObj.Add(Restrictions.Eq("Action", pAction));
+				ICObj.Add(Restrictions.Eq("Nextaction", pNextaction));
 				ret = (TemplateNextActions)ICObj.UniqueResult();
 
                 if (ret == null)
@@ -219,7 +219,7 @@ namespace DrameMex
             ICriteria ICObj = GetBasicCriteria();
 
             pAction = pAction.PadRight(15, ' ');
-            ICObj.Add(new EqExpression("ACTION", pAction));
+            ICObj.Add(Restrictions.Eq("ACTION", pAction));
             return GetAll(ICObj);
         }
 
@@ -328,7 +328,7 @@ namespace DrameMex
                 {
                     // The SQL text is inserted into the query as-is, so it must not contain
                     // unchecked user input.
-                    pCriteria.Add(NHibernate.Expression.Expression.Sql(pSQLExpression));
+                    pCriteria.Add(NHibernate.Criterion.Expression.Sql(pSQLExpression));
                 }
 
                 foreach (ICriterion crit in this.Filters)

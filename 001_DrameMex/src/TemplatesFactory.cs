@@ -5,10 +5,9 @@ using System.ComponentModel;
 using NHibernate;
 using NHibernate.Impl;
 using NHibernate.Cfg;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 using System.Collections;
 
-using DrameMex.Search;
 using System.Collections.Generic;
 
 namespace DrameMex
@@ -163,7 +162,7 @@ namespace DrameMex
                 
                 // A query rather than Session.Get, so it always hits the database. UniqueResult
                 // throws if more than one row matches.
-                criteria.Add(new EqExpression("Wkcode", pWkcode));
+                criteria.Add(Restrictions.Eq("Wkcode", pWkcode));
                 
                 item = (Templates) criteria.UniqueResult();
 
@@ -237,12 +236,12 @@ namespace DrameMex
 
             // Each argument is padded to its column width; a null argument throws here.
             pDept = pDept.PadRight(3, ' ');
-            criteria.Add(new EqExpression("Dept", pDept));
+            criteria.Add(Restrictions.Eq("Dept", pDept));
 
             pWkcode = pWkcode.PadRight(4, ' ');
             // The property name is upper case here, unlike "Wkcode" in Fetch; it must match the
             // mapping as written.
-            criteria.Add(new EqExpression("WKCODE", pWkcode));
+            criteria.Add(Restrictions.Eq("WKCODE", pWkcode));
 
             return GetAll(criteria);
         }
@@ -253,7 +252,7 @@ namespace DrameMex
 
             // The action is padded to 15 characters.
             pWkaction = pWkaction.PadRight(15, ' ');
-            criteria.Add(new EqExpression("WKACTION", pWkaction));
+            criteria.Add(Restrictions.Eq("WKACTION", pWkaction));
 
             return GetAll(criteria);
         }
@@ -263,13 +262,13 @@ namespace DrameMex
             ICriteria criteria = GetBasicCriteria();
 
             pWkaction = pWkaction.PadRight(15, ' ');
-            criteria.Add(new EqExpression("WKACTION", pWkaction));
+            criteria.Add(Restrictions.Eq("WKACTION", pWkaction));
 
             pWktype = pWktype.PadRight(3, ' ');
-            criteria.Add(new EqExpression("WKTYPE", pWktype));
+            criteria.Add(Restrictions.Eq("WKTYPE", pWktype));
 
             pWkcode = pWkcode.PadRight(4, ' ');
-            criteria.Add(new EqExpression("WKCODE", pWkcode));
+            criteria.Add(Restrictions.Eq("WKCODE", pWkcode));
 
             return GetAll(criteria);
         }
@@ -341,7 +340,7 @@ namespace DrameMex
             {
                 // Raw SQL is added as is, with no parameters.
                 if (!String.IsNullOrEmpty(pSQLExpression))
-                    pCriteria.Add(NHibernate.Expression.Expression.Sql(pSQLExpression));
+                    pCriteria.Add(NHibernate.Criterion.Expression.Sql(pSQLExpression));
 
                 // Filters are added to the caller's criteria itself, so passing the same criteria
                 // twice adds them twice.

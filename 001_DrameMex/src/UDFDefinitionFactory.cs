@@ -1,6 +1,6 @@
 using System;
 using NHibernate;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 using NHibernate.Impl;
 
 using System.ComponentModel;
@@ -20,7 +20,7 @@ namespace DrameMex{
 		private ITransaction _lastTransaction;
 		private List<ICriterion> _filters = new List<ICriterion>(); 
 
-		public List<NHibernate.Expression.ICriterion> Filters
+		public List<NHibernate.Criterion.ICriterion> Filters
 		{
 			get { return _filters; }
 			set {
@@ -69,7 +69,7 @@ namespace DrameMex{
 		{
 			// Under PerCall a new transaction is always begun; otherwise one is begun only when
 			// none is held, so repeated calls share the first transaction.
-			if(_sessionScope == SessionScope.PerCall || pForce || _lastTransaction == null)
+			if(_sessionScope == SessionScope.PerOperation || pForce || _lastTransaction == null)
 				_lastTransaction = SessionFactory.BeginTransaction();										
 		}
 
@@ -94,7 +94,7 @@ namespace DrameMex{
 		{
 			// The reference is cleared even when the commit throws, so the next
 			// BeginTransaction(false) starts a fresh transaction.
-			if(_sessionScope == SessionScope.PerCall || pForce) {
+			if(_sessionScope == SessionScope.PerOperation || pForce) {
                 try {
                     SessionFactory.CommitTransaction();
                 } finally {
@@ -118,7 +118,7 @@ namespace DrameMex{
 		{
 			// Under PerCall every write closes the session in its finally block; other scopes keep
 			// it open until CloseSession(true).
-			if(_sessionScope == SessionScope.PerCall || pForce) {
+			if(_sessionScope == SessionScope.PerOperation || pForce) {
 				SessionFactory.CloseSession();			    				
                 _lastTransaction = null;
             }
@@ -145,8 +145,8 @@ namespace DrameMex{
 			try
 			{
 				ICriteria lCriteria = GetBasicCriteria();
-                lCriteria.Add(new EqExpression("Uvtype", pUvtype));
-                lCriteria.Add(new EqExpression("Uvcode", pUvcode));			
+                lCriteria.Add(Restrictions.Eq("Uvtype", pUvtype));
+                lCriteria.Add(Restrictions.Eq("Uvcode", pUvcode));			
 				// UniqueResult throws if more than one row matches the two key columns.
 				lreturn = (UDFDefinition)lCriteria.UniqueResult();
 				if(lreturn==null){
@@ -177,7 +177,7 @@ namespace DrameMex{
             // Padded to 30 to match the fixed-width column; a null code throws
             // NullReferenceException here, not ArgumentException.
             pUvshortcode = pUvshortcode.PadRight(30, ' ');
-            lcriteria.Add(new EqExpression("UVSHORTCODE", pUvshortcode));
+            lcriteria.Add(Restrictions.Eq("UVSHORTCODE", pUvshortcode));
             return GetAll(lcriteria);
 			
 		}
@@ -275,7 +275,7 @@ namespace DrameMex{
             {
                 if (!string.IsNullOrEmpty(pSQLExpression))
                 {
-                    pCriteria.Add(NHibernate.Expression.Expression.Sql(pSQLExpression));
+                    pCriteria.Add(NHibernate.Criterion.Expression.Sql(pSQLExpression));
                 }
 
                 foreach (ICriterion filter in Filters)

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using DrameMex.ExceptionManagement.NMException;
-using DrameMex.ExceptionManagement.NMException.NMExceptionType;
 
 namespace DrameMex
 {

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 
 using NHibernate;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 using NHibernate.Impl;
 using System.Data.Sql;
 using System.Data.SqlClient;
@@ -160,8 +160,8 @@ namespace DrameMex
             try
     		{
                 ICriteria criteria = GetBasicCriteria();
-                criteria.Add(new EqExpression("Fieldname", pFieldname));
-                criteria.Add(new EqExpression("Code", pCode));
+                criteria.Add(Restrictions.Eq("FieldName", pFieldname));
+                criteria.Add(Restrictions.Eq("Code", pCode));
                 res = (UDFLookups)criteria.UniqueResult();
                 if (res == null)
                     return null;
@@ -236,7 +236,7 @@ namespace DrameMex
         public UDFLookupsCollection GetAll(string pFieldname)
         {
             ICriteria criteria = GetBasicCriteria();
-            criteria.Add(new EqExpression("FieldName", pFieldname));
+            criteria.Add(Restrictions.Eq("FieldName", pFieldname));
             return GetAll(criteria);
         }
 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using NHibernate;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 using DrameMex;
 
 namespace DrameMex
@@ -241,11 +241,11 @@ namespace DrameMex
       {
         ICriteria lCrit = GetBasicCriteria();
 
-        lCrit.Add(new EqExpression("Udfile", pUdfile));
-        lCrit.Add(new EqExpression("Uduvcode", pUduvcode));
-        lCrit.Add(new EqExpression("Udwkcode", pUdwkcode));
+        lCrit.Add(Restrictions.Eq("Udfile", pUdfile));
+        lCrit.Add(Restrictions.Eq("Uduvcode", pUduvcode));
+        lCrit.Add(Restrictions.Eq("Udwkcode", pUdwkcode));
         // Udseq is a short and is matched as given, with no padding.
-        lCrit.Add(new EqExpression("Udseq", pUdseq));
+        lCrit.Add(Restrictions.Eq("Udseq", pUdseq));
 
         // UniqueResult throws if more than one row matches. It yields null when none does, and
         // that null is returned to the caller.
@@ -280,9 +280,9 @@ namespace DrameMex
       pUdwkcode = pUdwkcode.PadRight(4, ' ');
       // Property names in these lookups are upper case, while Fetch uses the mixed-case names.
       // Both must match the mapping.
-      lCrit.Add(new EqExpression("UDWKCODE", pUdwkcode));
+      lCrit.Add(Restrictions.Eq("UDWKCODE", pUdwkcode));
       pUduvcode = pUduvcode.PadRight(30, ' ');
-      lCrit.Add(new EqExpression("UDUVCODE", pUduvcode));
+      lCrit.Add(Restrictions.Eq("UDUVCODE", pUduvcode));
       return this.GetAll(lCrit);
     }
 
@@ -294,7 +294,7 @@ namespace DrameMex
     {
       ICriteria lCrit = this.GetBasicCriteria();
       pUduvcode = pUduvcode.PadRight(30, ' ');
-      lCrit.Add(new EqExpression("UDUVCODE", pUduvcode));
+      lCrit.Add(Restrictions.Eq("UDUVCODE", pUduvcode));
       return this.GetAll(lCrit);
     }
 
@@ -308,8 +308,8 @@ namespace DrameMex
     {
       ICriteria lCrit = this.GetBasicCriteria();
       pUdwkcode = pUdwkcode.PadRight(4, ' ');
-      lCrit.Add(new EqExpression("UDWKCODE", pUdwkcode));
-      lCrit.Add(new EqExpression("UDSEQ", pUdseq));
+      lCrit.Add(Restrictions.Eq("UDWKCODE", pUdwkcode));
+      lCrit.Add(Restrictions.Eq("UDSEQ", pUdseq));
       return this.GetAll(lCrit);
     }
 
@@ -349,7 +349,7 @@ namespace DrameMex
         throw new ArgumentNullException("pCriteria");
       // A row-count projection is applied, then removed so the same criteria can still be used to
       // list rows. Filters are not added here, only whatever the criteria already has.
-      pCriteria.SetProjection(NHibernate.Expression.Projections.RowCount());
+      pCriteria.SetProjection(NHibernate.Criterion.Projections.RowCount());
       int lCount = pCriteria.UniqueResult<int>();
       pCriteria.SetProjection(null);
       return lCount;
@@ -422,7 +422,7 @@ namespace DrameMex
         if (!String.IsNullOrEmpty(pSQLExpression))
         {
           // The text is inserted into the WHERE clause as raw SQL, exactly as given.
-          pCriteria.Add(NHibernate.Expression.Expression.Sql(pSQLExpression));
+          pCriteria.Add(NHibernate.Criterion.Expression.Sql(pSQLExpression));
         }
 
         // add the filters

@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Collections.Generic;
 using NHibernate;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 using NHibernate.Impl;
 using NHibernate.Mapping;
 using DrameMex.Validation;
@@ -100,7 +100,7 @@ namespace DrameMex
 		{
 			// Under PersistentSession a non-forced call reuses the open transaction, so several
 			// saves can share one transaction until Commit() is called.
-			if (_sessionScope != SessionScope.PersistentSession || pForce || _lastTransaction == null)
+			if (_sessionScope != SessionScope.FactoryScope || pForce || _lastTransaction == null)
 			{
 				_lastTransaction = SessionFactory.BeginTransaction();
 			}
@@ -130,7 +130,7 @@ namespace DrameMex
 		{
 			// A non-forced commit is skipped under PersistentSession; Commit() forces it. The
 			// reference is cleared even if the commit throws.
-			if (_sessionScope != SessionScope.PersistentSession || pForce)
+			if (_sessionScope != SessionScope.FactoryScope || pForce)
 			{
 				try 
 				{
@@ -163,7 +163,7 @@ namespace DrameMex
         public void CloseSession(bool pForce)
 		{
 			// A non-forced close leaves a PersistentSession open.
-			if (_sessionScope != SessionScope.PersistentSession || pForce)
+			if (_sessionScope != SessionScope.FactoryScope || pForce)
 			{
 				SessionFactory.CloseSession();
                 _lastTransaction = null;
@@ -184,7 +184,7 @@ namespace DrameMex
             {
                 ICriteria voCriteria = GetBasicCriteria();
 
-                voCriteria.Add(new EqExpression("ActionID", pActionID));
+                voCriteria.Add(Restrictions.Eq("ActionID", pActionID));
                 
                 // UniqueResult throws if more than one row matches the ID.
                 voWebAction = (WebAction)voCriteria.UniqueResult();
@@ -337,7 +337,7 @@ namespace DrameMex
 		    {
 				if (!string.IsNullOrEmpty(pSQLExpression)) 
 				{
-					pCriteria.Add(NHibernate.Expression.Expression.Sql(pSQLExpression));
+					pCriteria.Add(NHibernate.Criterion.Expression.Sql(pSQLExpression));
 				}
 				// Custom Filters are applied on every call, in addition to pSQLExpression.
 				foreach (ICriterion icr in Filters)

@@ -1,5 +1,4 @@
 using System; 
-using GenWise; 
 using DrameMex.Validation;
 namespace DrameMex
 {
@@ -374,11 +373,11 @@ namespace DrameMex
 		/// Each "is required" check runs before the matching Y/N check, so an empty value is
 		/// reported by the required check.
 		/// </summary>
-		public virtual System.Collections.Generic.List<DrameMex.Validation.Error> Validate()
+		public virtual System.Collections.Generic.List<DrameMex.Error> Validate()
 		{
-			var errors = new System.Collections.Generic.List<DrameMex.Validation.Error>();
+			var errors = new System.Collections.Generic.List<DrameMex.Error>();
 			
-			DrameMex.Validation.Error e = ValidateCaseAssociateTypeIsRequired();
+			DrameMex.Error e = ValidateCaseAssociateTypeIsRequired();
 			if (e != null)
 			{
 				errors.Add(e);

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 
 using NHibernate;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 using NHibernate.Impl;
 using System.Data.Sql;
 using System.Data.SqlClient;
@@ -154,7 +154,7 @@ namespace DrameMex
             try
     		{
                 ICriteria criteria = GetBasicCriteria();
-                criteria.Add(new EqExpression("WebAssociateID", pWebAssociateID));
+                criteria.Add(Restrictions.Eq("WebAssociateID", pWebAssociateID));
                 res = (WebAssociates)criteria.UniqueResult();
                 if (res == null)
                     return null;

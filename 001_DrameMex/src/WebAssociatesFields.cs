@@ -1,5 +1,4 @@
 using System; 
-using GenWise; 
 using DrameMex.Validation;
 namespace DrameMex
 {
@@ -461,11 +460,11 @@ namespace DrameMex
 		/// Collects every failure rather than stopping at the first. IsValid is simply "this list
 		/// is empty".
 		/// </summary>
-		public virtual System.Collections.Generic.List<DrameMex.Validation.Error> Validate()
+		public virtual System.Collections.Generic.List<DrameMex.Error> Validate()
 		{
-			var errors = new System.Collections.Generic.List<DrameMex.Validation.Error>();
+			var errors = new System.Collections.Generic.List<DrameMex.Error>();
 			
-			DrameMex.Validation.Error e = ValidateFieldPrefixIsRequired();
+			DrameMex.Error e = ValidateFieldPrefixIsRequired();
 			if (e != null)
 			{
 				errors.Add(e);
@@ -493,7 +492,7 @@ namespace DrameMex
 			// compared case-insensitively.
 			if(Lines.HasValue && Lines.Value > 1 && WebControlType.Description.ToLower() != "memo")
 			{
-				errors.Add(new DrameMex.Validation.Error("Use a MEMO if you want >1 line"));
+				errors.Add(new DrameMex.Error("Use a MEMO if you want >1 line"));
 			}
 
             var caseAssociateNames = new CaseAssociatesNames();
@@ -501,7 +500,7 @@ namespace DrameMex
             var cleanUDF = (FieldName ?? string.Empty).Trim();
             if (string.IsNullOrEmpty(cleanUDF))
             {
-                errors.Add(new DrameMex.Validation.Error("Field Name CAN'T be empty"));
+                errors.Add(new DrameMex.Error("Field Name CAN'T be empty"));
                 // Returns early because the property lookup below needs a name.
                 return errors;
             }
@@ -512,14 +511,14 @@ namespace DrameMex
 
             if (propertyDescriptor == null)
             {
-                errors.Add(new DrameMex.Validation.Error("The Property " + cleanUDF + " was not found in object."));
+                errors.Add(new DrameMex.Error("The Property " + cleanUDF + " was not found in object."));
                 return errors;
             }
 
             // A read-only property cannot receive the entered value, so it is rejected.
             if (propertyDescriptor.IsReadOnly)
             {
-                errors.Add(new DrameMex.Validation.Error("The Property " + cleanUDF + " is read only. can't be written"));
+                errors.Add(new DrameMex.Error("The Property " + cleanUDF + " is read only. can't be written"));
             }
 
 

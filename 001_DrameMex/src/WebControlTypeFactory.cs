@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using NHibernate;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 using NHibernate.Cfg;
 using System.ComponentModel;
 using NHibernate.Driver;
@@ -25,12 +25,12 @@ namespace DrameMex
 
         // Custom filters passed to the fetch operations from DAL
 
-        private List<NHibernate.Expression.ICriterion> _filters = new List<NHibernate.Expression.ICriterion>();
+        private List<NHibernate.Criterion.ICriterion> _filters = new List<NHibernate.Criterion.ICriterion>();
 
         /// <summary>
         /// Filters to be used by the fetch operations
         /// </summary>
-        public List<NHibernate.Expression.ICriterion> Filters
+        public List<NHibernate.Criterion.ICriterion> Filters
         {
             get
             {
@@ -88,7 +88,7 @@ namespace DrameMex
             //Begin a Transaction if we
             //1. If we are in Transaction Percall SessionScope mode - need to begin a transaction for each operation
             //2. If there is no on-going transaction
-            if ((_sessionScope == SessionScope.TransactionPerCall || pForce) || _lastTransaction == null)
+            if ((_sessionScope == SessionScope.PerOperation || pForce) || _lastTransaction == null)
             {
                 _lastTransaction = SessionFactory.BeginTransaction();
             }
@@ -115,7 +115,7 @@ namespace DrameMex
         {
             // If we are in TransactionPerCall session scope - go ahead and commit the transaction on the 
             // call itself
-            if (_sessionScope == SessionScope.TransactionPerCall || pForce)
+            if (_sessionScope == SessionScope.PerOperation || pForce)
             {
                 try
                 {
@@ -157,7 +157,7 @@ namespace DrameMex
         {
             // If we are in TransactionPerCall session scope - go ahead and close the session on the 
             // call itself
-            if (_sessionScope == SessionScope.TransactionPerCall || pForce)
+            if (_sessionScope == SessionScope.PerOperation || pForce)
             {
                 SessionFactory.CloseSession();
                 _lastTransaction = null;
@@ -175,7 +175,7 @@ namespace DrameMex
             try
             {
                 ICriteria criteria = this.GetBasicCriteria();
-                criteria.Add(new EqExpression("ControlTypeID", pControlTypeID));
+                criteria.Add(Restrictions.Eq("ControlTypeID", pControlTypeID));
                 // UniqueResult throws if more than one row matches, which cannot happen for a
                 // unique identifier.
                 webControlType = criteria.UniqueResult() as WebControlType;
@@ -333,7 +333,7 @@ namespace DrameMex
                 {
                     // The raw SQL condition is inserted into the WHERE clause as given, with no
                     // parameters.
-                    pCriteria.Add(NHibernate.Expression.Expression.Sql(pSQLExpression));
+                    pCriteria.Add(NHibernate.Criterion.Expression.Sql(pSQLExpression));
                 }
 
                 // Add all the custom filters that were set by the caller
@@ -481,7 +481,7 @@ namespace DrameMex
 
         /// <summary>
         /// If the object was Fetched in SessionScope.TransactionPerPage, and then we need to call an update 
-        /// in SessionScope.TransactionPerCall, then we need to Re-attach the object to he sessionFactory
+        /// in SessionScope.PerOperation, then we need to Re-attach the object to he sessionFactory
         /// This can be done by a call to this methods
         /// </summary>
         /// <param name="pWebControlType"></param>

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Collections;
 using System.ComponentModel;
 using NHibernate;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 
 namespace DrameMex
 {
@@ -80,7 +80,7 @@ namespace DrameMex
         {
             // In Factory scope, or when forced, a new transaction is always begun. In any other
             // scope one is begun only if this factory has none recorded yet.
-            if ((_sessionScope == SessionScope.Factory || pForce) ||
+            if ((_sessionScope == SessionScope.PerOperation || pForce) ||
                 _lastTransaction == null)
             {
                 _lastTransaction = SessionFactory.BeginTransaction();
@@ -108,7 +108,7 @@ namespace DrameMex
         {
             // Non-forced commits only take effect in Factory scope; other scopes leave the
             // transaction open for the caller to commit explicitly.
-            if (_sessionScope == SessionScope.Factory || pForce)
+            if (_sessionScope == SessionScope.PerOperation || pForce)
             {
                 try
                 {
@@ -136,7 +136,7 @@ namespace DrameMex
         {
             // Non-forced closes in other scopes keep the session open so several operations can
             // share it.
-            if (_sessionScope == SessionScope.Factory || pForce)
+            if (_sessionScope == SessionScope.PerOperation || pForce)
             {
                 SessionFactory.CloseSession();
                 _lastTransaction = null;
@@ -154,7 +154,7 @@ namespace DrameMex
             try
             {
                 ICriteria criteria = GetBasicCriteria();
-                criteria.Add(NHibernate.Expression.Expression.Eq("RecordId", pRecordId));
+                criteria.Add(NHibernate.Criterion.Expression.Eq("RecordId", pRecordId));
                 // UniqueResult throws if more than one row matches, so RecordId must be unique.
                 returnValue = (WebFields)criteria.UniqueResult();
                 if (returnValue == null)
@@ -297,7 +297,7 @@ namespace DrameMex
                         if (!string.IsNullOrEmpty(pSQLExpression))
                         {
                             pCriteria.Add(
-                            NHibernate.Expression.Expression.Sql(pSQLExpression));
+                            NHibernate.Criterion.Expression.Sql(pSQLExpression));
                         }
 
                         foreach (ICriterion filterCriteria in this.Filters)

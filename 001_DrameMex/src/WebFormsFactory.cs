@@ -6,7 +6,7 @@ namespace DrameMex {
 
     using System.Threading;
     using NHibernate;
-    using NHibernate.Expression;
+    using NHibernate.Criterion;
     using NHibernate.Impl;
     using NHibernate.Tool.hbm2ddl;
     
@@ -170,7 +170,7 @@ namespace DrameMex {
            try
             {
 				ICriteria crit = GetBasicCriteria();
-				crit.Add(new EqExpression("FormId", pFormId));
+				crit.Add(Restrictions.Eq("FormId", pFormId));
                 webForms = (WebForms)crit.UniqueResult();
 				
 				

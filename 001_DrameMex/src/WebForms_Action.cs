@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using DrameMex.DAL;
 using DrameMex.Validation;
 using System.ComponentModel;
 using DrameMex;

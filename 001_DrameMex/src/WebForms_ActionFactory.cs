@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using NHibernate;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 using NHibernate.Cfg;
 using DrameMex;
 using System.ComponentModel;
@@ -159,8 +159,8 @@ namespace DrameMex
             try
             {
                 ICriteria oCrit = GetBasicCriteria();
-                oCrit.Add(new EqExpression("FormID",pFormID));
-                oCrit.Add(new EqExpression("ActionID",pActionID));
+                oCrit.Add(Restrictions.Eq("FormID",pFormID));
+                oCrit.Add(Restrictions.Eq("ActionID",pActionID));
                 // UniqueResult throws if more than one row matches the two keys.
                 oWebForms_Action = (WebForms_Action) oCrit.UniqueResult();
                 if (oWebForms_Action == null)

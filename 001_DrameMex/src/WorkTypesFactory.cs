@@ -5,8 +5,8 @@ using NHibernate;
 using NHibernate.Impl;
 using NHibernate.Metadata;
 using NHibernate.Type;
-using NHibernate.Expression;
-using Criterion = NHibernate.Expression.ICriterion;
+using NHibernate.Criterion;
+using Criterion = NHibernate.Criterion.ICriterion;
 
 namespace DrameMex
 {
@@ -144,7 +144,7 @@ namespace DrameMex
             try
             {
                 ICriteria vCriteria = GetBasicCriteria();
-                vCriteria.Add(new EqExpression("Code", pCode));
+                vCriteria.Add(Restrictions.Eq("Code", pCode));
                 vResult = (WorkTypes)vCriteria.UniqueResult();
                 if (vResult == null) { return null; }
             }
@@ -198,7 +198,7 @@ namespace DrameMex
         public int Count(ICriteria pCriteria)
         {
             if (pCriteria == null) throw new ArgumentNullException("pCriteria");
-            pCriteria.SetProjection(NHibernate.Expression.Projections.RowCount());
+            pCriteria.SetProjection(NHibernate.Criterion.Projections.RowCount());
             int vCnt = pCriteria.UniqueResult<int>();
             pCriteria.SetProjection(null);
             return vCnt;

@@ -2,7 +2,7 @@ using System;
 
 using NUnit.Framework;
 using NHibernate;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 using DrameMex;
 
 namespace DrameMex.Tests

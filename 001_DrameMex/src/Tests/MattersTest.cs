@@ -1,6 +1,6 @@
 using System;
 using NUnit.Framework;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 using DrameMex;
 
 namespace DrameMex.Tests

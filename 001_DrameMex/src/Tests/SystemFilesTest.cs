@@ -1,6 +1,6 @@
 using System;
 using NUnit.Framework;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 
 namespace DrameMex.Tests
 {

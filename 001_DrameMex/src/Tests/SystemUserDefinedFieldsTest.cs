@@ -1,5 +1,5 @@
 using System;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 using NUnit.Framework;
 
 namespace DrameMex.Tests

@@ -1,7 +1,7 @@
 using System;
 using NUnit.Framework;
 using NHibernate;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 
 namespace DrameMex.Tests
 {

@@ -1,6 +1,5 @@
 using System;
 using DrameMex;
-using BO;
 using NUnit.Framework;
 using NHibernate;
 

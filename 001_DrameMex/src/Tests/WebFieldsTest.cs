@@ -1,7 +1,7 @@
 using System;
 using System.Xml.Xsl;
 using NHibernate;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 using NHibernate.SqlCommand;
 using NUnit.Framework;
 using DrameMex;

@@ -3,7 +3,7 @@ using NUnit.Framework;
 
 using DrameMex;
 using NHibernate;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 
 namespace DrameMex.Tests
 { 

@@ -11,7 +11,7 @@ using System.Web.UI.WebControls.WebParts;
 using System.Xml.Linq;
 
 using DrameMex;
-using NHibernate.Expression;//Alias Expression
+using NHibernate.Criterion;//Alias Expression
 
 namespace AspNet_GenWise.Pages
 {
@@ -26,7 +26,7 @@ namespace AspNet_GenWise.Pages
         /// The factory is bound to the current session scope when the control is built, and the
         /// same instance is handed to the data source in Browse1_ObjectCreating.
         /// </summary>
-        private CaseAssociatesNamesFactory _caseAssociatesNamesFactory = new CaseAssociatesNamesFactory(SessionScope.Current);
+        private CaseAssociatesNamesFactory _caseAssociatesNamesFactory = new CaseAssociatesNamesFactory(SessionScope.FactoryScope);
         private DrameMex.CaseAssociatesNames _caseAssociatesNamesBrowse1;
         private string _filterOnAssociateType = null;
 
@@ -164,9 +164,9 @@ namespace AspNet_GenWise.Pages
             SearchText1.Text = string.Empty;
         }
 
-        public List<NHibernate.Expression.ICriterion> Browse1_GetFilters()
+        public List<NHibernate.Criterion.ICriterion> Browse1_GetFilters()
         {
-            List<NHibernate.Expression.ICriterion> lFilters = new List<NHibernate.Expression.ICriterion>();
+            List<NHibernate.Criterion.ICriterion> lFilters = new List<NHibernate.Criterion.ICriterion>();
 
             ICriterion lLocatorFilter = Browse1_GetLocatorFilter();
 
@@ -191,7 +191,7 @@ namespace AspNet_GenWise.Pages
 
             // based on the _filterOnAssociateType
             if (string.IsNullOrEmpty(_filterOnAssociateType)) throw new ArgumentNullException("Incorrect UC usage. _filterOnAssociateType needs to be set from caller");
-            lCriteria.Add(new NHibernate.Expression.EqExpression("Type", _filterOnAssociateType));
+            lCriteria.Add(Restrictions.Eq("Type", _filterOnAssociateType));
 
             return lCriteria;
         }
@@ -297,7 +297,7 @@ namespace AspNet_GenWise.Pages
             }
         }
 
-        public NHibernate.Expression.ICriterion Browse1_GetLocatorFilter()
+        public NHibernate.Criterion.ICriterion Browse1_GetLocatorFilter()
         {
             // The sort column decides which field the search text is matched against; any other
             // sort column means no filter.
@@ -314,16 +314,13 @@ namespace AspNet_GenWise.Pages
                     case "Company":
                         // Matches anywhere in the field, ignoring case, e.g. "smi" finds "Smith &
                         // Co".
-                        lFilter = new NHibernate.Expression.LikeExpression("Company", SearchText1.Text, MatchMode.Anywhere);
-                        ((NHibernate.Expression.LikeExpression)lFilter).IgnoreCase();
+                        lFilter = new NHibernate.Criterion.LikeExpression("Company", SearchText1.Text, MatchMode.Anywhere, null, true);
                         break;
                     case "Name":
-                        lFilter = new NHibernate.Expression.LikeExpression("Name", SearchText1.Text, MatchMode.Anywhere);
-                        ((NHibernate.Expression.LikeExpression)lFilter).IgnoreCase();
+                        lFilter = new NHibernate.Criterion.LikeExpression("Name", SearchText1.Text, MatchMode.Anywhere, null, true);
                         break;
                     case "Address":
-                        lFilter = new NHibernate.Expression.LikeExpression("Address", SearchText1.Text, MatchMode.Anywhere);
-                        ((NHibernate.Expression.LikeExpression)lFilter).IgnoreCase();
+                        lFilter = new NHibernate.Criterion.LikeExpression("Address", SearchText1.Text, MatchMode.Anywhere, null, true);
                         break;
                     default:
                         lFilter = null;

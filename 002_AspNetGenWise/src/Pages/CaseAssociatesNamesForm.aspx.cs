@@ -12,7 +12,7 @@ namespace AspNet_GenWise.Pages
 {
     public class CaseAssociatesNamesForm : Page, IPageValidation
     {
-        private readonly CaseAssociatesNamesFactory _caseAssociatesNamesFactory = new CaseAssociatesNamesFactory(SessionScope.FactoryDefault);
+        private readonly CaseAssociatesNamesFactory _caseAssociatesNamesFactory = new CaseAssociatesNamesFactory(SessionScope.FactoryScope);
         private CaseAssociatesNames _caseAssociatesNamesForm1;
         private bool _form1IsRefreshing;
 

@@ -14,7 +14,7 @@ using System.Xml.Linq;
 using DrameMex;
 
 using GenWise.Web.Controls;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 
 
 namespace AspNet_GenWise.Pages
@@ -22,10 +22,10 @@ namespace AspNet_GenWise.Pages
 public partial class CaseAssociatesUC : System.Web.UI.UserControl
 {
     /// <summary>
-    /// The factory shares SessionScope.Shared with the data source, because Browse1_ObjectCreating
+    /// The factory shares SessionScope.FactoryScope with the data source, because Browse1_ObjectCreating
     /// hands this same instance to it.
     /// </summary>
-    private CaseContactsFactory _caseContactsFactory = new CaseContactsFactory(SessionScope.Shared);
+    private CaseContactsFactory _caseContactsFactory = new CaseContactsFactory(SessionScope.FactoryScope);
 
     private CaseContacts _caseContactsBrowse1;
     public CaseContacts CaseContactsBrowse1
@@ -189,10 +189,10 @@ public partial class CaseAssociatesUC : System.Web.UI.UserControl
         if (string.IsNullOrEmpty(_currentCaseCode))
             throw new Exception("Case Code should have been previously selected");
 
-        _filters.Add(new EqExpression("Casecode", _currentCaseCode));
+        _filters.Add(Restrictions.Eq("Casecode", _currentCaseCode));
         
         // Add an exclusion for N/A
-        _filters.Add(new NotExpression(new EqExpression("Namecode", "N/A")));
+        _filters.Add(new NotExpression(Restrictions.Eq("Namecode", "N/A")));
 
         return _filters;
 
@@ -211,7 +211,7 @@ public partial class CaseAssociatesUC : System.Web.UI.UserControl
         _criteria.CreateCriteria("CaseAssociatesNames", "CaseAssociatesNames", NHibernate.SqlCommand.JoinType.LeftOuterJoin);
 
 
-        foreach (NHibernate.Expression.ICriterion _criterion in Browse1_GetFilters())
+        foreach (NHibernate.Criterion.ICriterion _criterion in Browse1_GetFilters())
         {
             _criteria.Add(_criterion);
         }
@@ -462,10 +462,10 @@ public partial class CaseAssociatesUC : System.Web.UI.UserControl
         {
             switch (_sortExpression)
             {
-                case "Namecode": _criterion = new LikeExpression("Namecode", SearchText1.Text, MatchMode.Anywhere); ((LikeExpression)_criterion).IgnoreCase(); break; //Property_Format_NHibernate
-                case "Contype": _criterion = new LikeExpression("Contype", SearchText1.Text, MatchMode.Anywhere); ((LikeExpression)_criterion).IgnoreCase(); break; //Property_Format_NHibernate
-                case "CaseAssociate.Name": _criterion = new LikeExpression("CaseAssociate.Name", SearchText1.Text, MatchMode.Anywhere); ((LikeExpression)_criterion).IgnoreCase(); break; //Property_Format_NHibernate
-                case "CaseAssociatesNames.Address": _criterion = new LikeExpression("CaseAssociatesNames.Address", SearchText1.Text, MatchMode.Anywhere); ((LikeExpression)_criterion).IgnoreCase(); break; //Property_Format_NHibernate
+                case "Namecode": _criterion = new LikeExpression("Namecode", SearchText1.Text, MatchMode.Anywhere, null, true); break; //Property_Format_NHibernate
+                case "Contype": _criterion = new LikeExpression("Contype", SearchText1.Text, MatchMode.Anywhere, null, true); break; //Property_Format_NHibernate
+                case "CaseAssociate.Name": _criterion = new LikeExpression("CaseAssociate.Name", SearchText1.Text, MatchMode.Anywhere, null, true); break; //Property_Format_NHibernate
+                case "CaseAssociatesNames.Address": _criterion = new LikeExpression("CaseAssociatesNames.Address", SearchText1.Text, MatchMode.Anywhere, null, true); break; //Property_Format_NHibernate
 
                 default: _criterion = null; break;
             }

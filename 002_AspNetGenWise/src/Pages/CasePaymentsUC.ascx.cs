@@ -8,7 +8,7 @@ using System.Web.UI.WebControls;
 
 using DrameMex;
 using NHibernate;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 using GenWise.Web.Controls;
 
 
@@ -158,7 +158,7 @@ namespace AspNet_GenWise.Pages
       string caseCode = BOUtils.GetCurrentMatterCaseCode();
       if (String.IsNullOrEmpty(caseCode))
         throw new Exception("Case Code should have been previously selected");
-      EqExpression filteraccount = new EqExpression(
+      ICriterion filteraccount = Restrictions.Eq(
           "Mattercode",caseCode);
       pExpressions.Add(filteraccount);
        
@@ -270,33 +270,31 @@ namespace AspNet_GenWise.Pages
         switch (sortExpression)
         {
           case "Date":
-            ex = new GtExpression("Date", DateTime.Parse(SearchText1.Text).AddSeconds(-1));
+            ex = Restrictions.Gt("Date", DateTime.Parse(SearchText1.Text).AddSeconds(-1));
             break;
           case "Paymentmethod":
-            ex = new LikeExpression("Paymentmethod", SearchText1.Text, MatchMode.Anywhere);
-            ((LikeExpression)ex).IgnoreCase();
+            ex = new LikeExpression("Paymentmethod", SearchText1.Text, MatchMode.Anywhere, null, true);
             break;
           case "Type":
-            ex = new LikeExpression("Type", SearchText1.Text, MatchMode.Anywhere);
-            ((LikeExpression)ex).IgnoreCase();
+            ex = new LikeExpression("Type", SearchText1.Text, MatchMode.Anywhere, null, true);
             break;
           case "Value":
-            ex = new EqExpression("Value", Decimal.Parse(SearchText1.Text));
+            ex = Restrictions.Eq("Value", Decimal.Parse(SearchText1.Text));
             break;
           case "Premiumpaid":
-            ex = new EqExpression("Premiumpaid", Decimal.Parse(SearchText1.Text));
+            ex = Restrictions.Eq("Premiumpaid", Decimal.Parse(SearchText1.Text));
             break;
           case "Interestpaid":
-            ex = new EqExpression("Interestpaid", Decimal.Parse(SearchText1.Text));
+            ex = Restrictions.Eq("Interestpaid", Decimal.Parse(SearchText1.Text));
             break;
           case "Costspaid":
-            ex = new EqExpression("Costspaid", Decimal.Parse(SearchText1.Text));
+            ex = Restrictions.Eq("Costspaid", Decimal.Parse(SearchText1.Text));
             break;
           case "Interest":
-            ex = new EqExpression("Interest", Decimal.Parse(SearchText1.Text));
+            ex = Restrictions.Eq("Interest", Decimal.Parse(SearchText1.Text));
             break;
           case "Costs":
-            ex = new EqExpression("Costs", Decimal.Parse(SearchText1.Text));
+            ex = Restrictions.Eq("Costs", Decimal.Parse(SearchText1.Text));
             break;
           default:
             ex = null;
@@ -346,7 +344,7 @@ namespace AspNet_GenWise.Pages
     #region Member variables
 
     private DebtCostingLedger _debtCostingLedgerBrowse1 = null;
-    private DebtCostingLedgerFactory _debtCostingLedgerFactory = new DebtCostingLedgerFactory(SessionScope.Page);
+    private DebtCostingLedgerFactory _debtCostingLedgerFactory = new DebtCostingLedgerFactory(SessionScope.FactoryScope);
     #endregion
   }
 }

@@ -8,7 +8,7 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using DrameMex;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 
 namespace AspNet_GenWise.Pages
 {
@@ -20,7 +20,7 @@ public class CaseUDFAnswersUC : System.Web.UI.UserControl
     /// A single factory per control instance, opened read-only, serves both the data source and
     /// single-row fetches.
     /// </summary>
-    private DrameMex.CaseUDFAnswersFactory _caseUDFAnswersFactory = new DrameMex.CaseUDFAnswersFactory(SessionScope.ReadOnly);
+    private DrameMex.CaseUDFAnswersFactory _caseUDFAnswersFactory = new DrameMex.CaseUDFAnswersFactory(SessionScope.FactoryScope);
     private DrameMex.CaseUDFAnswers _caseUDFAnswersBrowse1;
 
     protected GridView Browse1;
@@ -101,12 +101,12 @@ public class CaseUDFAnswersUC : System.Web.UI.UserControl
 
     #region Selecting event
 
-    public List<NHibernate.Expression.ICriterion> Browse1_GetFilters()
+    public List<NHibernate.Criterion.ICriterion> Browse1_GetFilters()
     {
-        List<NHibernate.Expression.ICriterion> _filterExpressions = new List<NHibernate.Expression.ICriterion>();
+        List<NHibernate.Criterion.ICriterion> _filterExpressions = new List<NHibernate.Criterion.ICriterion>();
 
         String matterCaseCode = BOUtils.GetCurrentMatterCaseCode();
-        EqExpression matterCaseCodeFilter = new EqExpression("Casecode", matterCaseCode);
+        ICriterion matterCaseCodeFilter = Restrictions.Eq("Casecode", matterCaseCode);
         _filterExpressions.Add(matterCaseCodeFilter);
 
         return _filterExpressions;
@@ -117,7 +117,7 @@ public class CaseUDFAnswersUC : System.Web.UI.UserControl
         NHibernate.ICriteria _criteria = _caseUDFAnswersFactory.GetBasicCriteria();
         _criteria.CreateCriteria("SystemUserDefinedFields", "SystemUserDefinedFields", global::NHibernate.SqlCommand.JoinType.LeftOuterJoin);
 
-        foreach (NHibernate.Expression.ICriterion _filter in this.Browse1_GetFilters())
+        foreach (NHibernate.Criterion.ICriterion _filter in this.Browse1_GetFilters())
         {
             _criteria.Add(_filter);
         }

@@ -11,12 +11,12 @@ namespace AspNet_GenWise.Pages
   using System.Web.UI.WebControls.WebParts;
   using GenWise.Web.Controls;
   using DrameMex;
-  using NHibernate.Expression;
+  using NHibernate.Criterion;
   
   public partial class DiaryForm : System.Web.UI.Page, IPageValidation
   {
-    private readonly DiaryAttachmentsFactory _diaryAttachmentsFactory = new DiaryAttachmentsFactory(DrameMex.SessionScope.Current);
-    private readonly DiaryFactory _diaryFactory = new DiaryFactory(DrameMex.SessionScope.Current);
+    private readonly DiaryAttachmentsFactory _diaryAttachmentsFactory = new DiaryAttachmentsFactory(DrameMex.SessionScope.FactoryScope);
+    private readonly DiaryFactory _diaryFactory = new DiaryFactory(DrameMex.SessionScope.FactoryScope);
     DrameMex.DiaryAttachments _diaryAttachmentsBrowse1;
     DrameMex.Diary _diaryForm1;
     bool _form1IsRefreshing;
@@ -313,7 +313,7 @@ namespace AspNet_GenWise.Pages
       }
       if ((this.DiaryForm1 != null))
       {
-        var where0 = new EqExpression("Diary", DiaryForm1);
+        var where0 = Restrictions.Eq("Diary", DiaryForm1);
         filters.Add(where0);
       }
       

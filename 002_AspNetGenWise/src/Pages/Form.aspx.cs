@@ -11,7 +11,7 @@ namespace AspNet_GenWise.Pages
 {
   public partial class Sec_RolesForm : System.Web.UI.Page, IPageValidation
   {
-    private Sec_RolesFactory _sec_RolesFactory = new Sec_RolesFactory(SessionScope.Attach | SessionScope.ManualTransaction);
+    private Sec_RolesFactory _sec_RolesFactory = new Sec_RolesFactory(SessionScope.FactoryScope);
     private bool _isRefreshing = false;
 
     private DrameMex.Sec_Roles _sec_RolesForm1;

@@ -40,7 +40,7 @@ namespace AspNet_GenWise.Pages
 
 		private bool _isRefreshing;
 
-		StatusCodesFactory _statusCodesFactory = new StatusCodesFactory(SessionScope.PerRequest);
+		StatusCodesFactory _statusCodesFactory = new StatusCodesFactory(SessionScope.FactoryScope);
 
 		private StatusCodes _statusCodesForm1;
 

@@ -11,7 +11,7 @@ namespace AspNet_GenWise.Pages
 
     using DrameMex;
 
-    using NHibernate.Expression;
+    using NHibernate.Criterion;
     #endregion
     
     public class GenericFormCaller : System.Web.UI.Page, IPageValidation
@@ -26,7 +26,7 @@ namespace AspNet_GenWise.Pages
         #endregion
 
         #region Variables
-        private WebFormsFactory _webFormsFactory = new WebFormsFactory(SessionScope.Current);
+        private WebFormsFactory _webFormsFactory = new WebFormsFactory(SessionScope.FactoryScope);
         #endregion
 
         #region properties

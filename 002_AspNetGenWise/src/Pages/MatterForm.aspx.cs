@@ -19,7 +19,7 @@ namespace AspNet_GenWise.Pages
 
     using DrameMex;
 
-    using NHibernate.Expression;
+    using NHibernate.Criterion;
 
     using Westwind.Web.Controls;
     #endregion
@@ -49,8 +49,8 @@ namespace AspNet_GenWise.Pages
         #endregion
 
         #region Variables
-        private readonly DiaryFactory _diaryFactory = new DiaryFactory(SessionScope.Current);
-        private readonly MattersFactory _mattersFactory = new MattersFactory(SessionScope.Current);
+        private readonly DiaryFactory _diaryFactory = new DiaryFactory(SessionScope.FactoryScope);
+        private readonly MattersFactory _mattersFactory = new MattersFactory(SessionScope.FactoryScope);
         #endregion
 
         #region properties
@@ -548,7 +548,7 @@ namespace AspNet_GenWise.Pages
             // - ADD PARENT OBJECT CONSTRAINT
             if (MattersForm1 != null)
             {
-                EqExpression vPARENT = new EqExpression("Matters", MattersForm1);
+                ICriterion vPARENT = Restrictions.Eq("Matters", MattersForm1);
                 vFilters.Add(vPARENT);
             }
             // - STRING MATCH

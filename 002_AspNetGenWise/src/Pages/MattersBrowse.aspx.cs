@@ -11,7 +11,7 @@ using System.Web.UI.WebControls.WebParts;
 using System.Xml.Linq;
 using DrameMex;
 using NHibernate;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 using AjaxControlToolkit;
 using GenWise.Web.Controls;
 using System.Reflection;
@@ -22,7 +22,7 @@ namespace AspNet_GenWise.Pages
 {
     public partial class MattersBrowse : System.Web.UI.Page, IPageValidation
     {
-		private MattersFactory _mattersFactory = new MattersFactory(SessionScope.FromContext );
+		private MattersFactory _mattersFactory = new MattersFactory(SessionScope.FactoryScope );
 		private DrameMex.Matters _mattersBrowse1;
 
         public DrameMex.Matters MattersBrowse1
@@ -251,8 +251,8 @@ namespace AspNet_GenWise.Pages
 
             // The client and publish restrictions are added after the user's filters, so every
             // query is limited to published matters of the current client whatever is searched.
-            lCriteria.Add(new EqExpression("ClientCode", WebUtils.CurrentClientCode, false));
-            lCriteria.Add(new EqExpression("Publish", "P", false));
+            lCriteria.Add(Restrictions.Eq("ClientCode", WebUtils.CurrentClientCode));
+            lCriteria.Add(Restrictions.Eq("Publish", "P"));
 
             return lCriteria;
         }
@@ -400,13 +400,13 @@ namespace AspNet_GenWise.Pages
             switch (property.SearchType.ToLower())
             {
                 case "like":
-                    RetValue = new LikeExpression(property.SortExpression, SearchText1.Text, MatchMode.Anywhere).IgnoreCase();
+                    RetValue = new LikeExpression(property.SortExpression, SearchText1.Text, MatchMode.Anywhere, null, true);
                     break;
                 case "equal":
-                    RetValue = new EqExpression(property.SortExpression, lTypedEnteredValue);
+                    RetValue = Restrictions.Eq(property.SortExpression, lTypedEnteredValue);
                     break;
                 case "greater":
-                    RetValue = new GtExpression(property.SortExpression, lTypedEnteredValue);
+                    RetValue = Restrictions.Gt(property.SortExpression, lTypedEnteredValue);
                     break;
                 default:
                     RetValue = null;

@@ -82,7 +82,7 @@ namespace AspNet_GenWise.Pages
             try
             {
                 {
-                    DiaryFactory _diaryFactory = new DiaryFactory(SessionScope.Shared);
+                    DiaryFactory _diaryFactory = new DiaryFactory(SessionScope.FactoryScope);
 
                     
                     // The key has to be set before Insert, because the insert uses it.

@@ -9,7 +9,7 @@ using System.Collections.Specialized;
 
 using DrameMex;
 using NHibernate;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 using GenWise.Web.Controls;
 
 namespace AspNet_GenWise.Pages
@@ -68,7 +68,7 @@ namespace AspNet_GenWise.Pages
     private void UpdateMatter()
     {
       Matters currentMatter = this._debtCostingLedgerForm1.Matters;
-      MattersFactory mf = new MattersFactory(SessionScope.Current);
+      MattersFactory mf = new MattersFactory(SessionScope.FactoryScope);
       currentMatter.RecoverableCosts = currentMatter.RecoverableCosts.GetValueOrDefault() + this._debtCostingLedgerForm1.Costs.Value;
       mf.Save(currentMatter);
     }
@@ -432,7 +432,7 @@ namespace AspNet_GenWise.Pages
     #region Member variables
     private bool _form1IsRefreshing;
     private DebtCostingLedger _debtCostingLedgerForm1 = null;
-    private DebtCostingLedgerFactory _debtCostingLedgerFactory = new DebtCostingLedgerFactory(SessionScope.Page);
+    private DebtCostingLedgerFactory _debtCostingLedgerFactory = new DebtCostingLedgerFactory(SessionScope.FactoryScope);
 
     #endregion
   }

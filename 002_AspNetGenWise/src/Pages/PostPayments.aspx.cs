@@ -12,7 +12,7 @@ namespace AspNet_GenWise.Pages
 {
     public class PostPayments : Page, IPageValidation
     {
-        private readonly DebtCostingLedgerFactory _debtCostingLedgerFactory = new DebtCostingLedgerFactory(SessionScope.FactoryDefault);
+        private readonly DebtCostingLedgerFactory _debtCostingLedgerFactory = new DebtCostingLedgerFactory(SessionScope.FactoryScope);
         private DebtCostingLedger _debtCostingLedgerForm1;
         private bool _form1IsRefreshing;
 

@@ -11,7 +11,7 @@ using System.Web.UI.WebControls.WebParts;
 using System.Xml.Linq;
 using DrameMex;
 using NHibernate;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 
 namespace AspNet_GenWise.Pages
 {
@@ -35,7 +35,7 @@ namespace AspNet_GenWise.Pages
         /// The factory is built with the request scope so the grid's reads, the fetched role and
         /// the commit in Browse1_Transaction share one session and one transaction.
         /// </summary>
-        private Sec_RolesFactory _sec_RolesFactory = new Sec_RolesFactory(SessionScope.Request); 
+        private Sec_RolesFactory _sec_RolesFactory = new Sec_RolesFactory(SessionScope.FactoryScope); 
         private Sec_Roles _sec_RolesBrowse1;
         public Sec_Roles Sec_RolesBrowse1
 		{
@@ -619,12 +619,10 @@ namespace AspNet_GenWise.Pages
                     case "RoleID":
                         // Matches anywhere in the value and ignores case, so "adm" finds
                         // "SysAdmin".
-                        lCriterion = new LikeExpression("RoleID", SearchText1.Text, MatchMode.Anywhere);
-                        (lCriterion as LikeExpression).IgnoreCase();
+                        lCriterion = new LikeExpression("RoleID", SearchText1.Text, MatchMode.Anywhere, null, true);
                         break;
                     case "Description":
-                        lCriterion = new LikeExpression("Description", SearchText1.Text, MatchMode.Anywhere);
-                        (lCriterion as LikeExpression).IgnoreCase();
+                        lCriterion = new LikeExpression("Description", SearchText1.Text, MatchMode.Anywhere, null, true);
                         break;
 					default:
                         lCriterion = null;

@@ -8,7 +8,7 @@ namespace AspNet_GenWise.Pages
     using System.Web.UI;
     using System.Web.UI.HtmlControls;
     using System.Web.UI.WebControls;
-    using NHibernate.Expression;
+    using NHibernate.Criterion;
     using DrameMex;
     
     /// <summary>
@@ -16,7 +16,7 @@ namespace AspNet_GenWise.Pages
     /// </summary>
     public partial class Sec_UsersForm : System.Web.UI.Page, GenWise.Web.Controls.IPageValidation
     {
-        private DrameMex.Sec_UsersFactory _sec_UsersFactory = new DrameMex.Sec_UsersFactory(SessionScope.Request);
+        private DrameMex.Sec_UsersFactory _sec_UsersFactory = new DrameMex.Sec_UsersFactory(SessionScope.FactoryScope);
         private bool _isRefreshing = false;
         private DrameMex.Sec_Users _sec_UsersForm1;
         

@@ -5,7 +5,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using DrameMex;
 using NHibernate;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 using NHibernate.SqlCommand;
 using System.Collections.Specialized;
 using System.Web.UI.HtmlControls;
@@ -20,7 +20,7 @@ namespace AspNet_GenWise.Pages
 {
     public partial class Sec_UsersRolesBrowse : System.Web.UI.Page, IPageValidation
     {
-        private Sec_UsersRolesFactory _sec_UsersRolesFactory = new Sec_UsersRolesFactory(SessionScope.Request);
+        private Sec_UsersRolesFactory _sec_UsersRolesFactory = new Sec_UsersRolesFactory(SessionScope.FactoryScope);
         private Sec_UsersRoles _sec_UsersRolesBrowse1;
         private event PageValidationEventHandler _pageValidate;
         public event PageValidationEventHandler PageValidate
@@ -176,7 +176,7 @@ namespace AspNet_GenWise.Pages
             SearchText1.Text = string.Empty;
         }
 
-        public List<NHibernate.Expression.ICriterion> Browse1_GetFilters()
+        public List<NHibernate.Criterion.ICriterion> Browse1_GetFilters()
         {
             List<ICriterion> filters = new List<ICriterion>();
             ICriterion criterion = this.GetBrowse1LocatorFilter();
@@ -189,7 +189,7 @@ namespace AspNet_GenWise.Pages
             crit.CreateCriteria("Sec_Users", "Sec_Users", JoinType.LeftOuterJoin);
             crit.CreateCriteria("Sec_Roles", "Sec_Roles", JoinType.LeftOuterJoin);
 
-            foreach (NHibernate.Expression.ICriterion expr in Browse1_GetFilters())
+            foreach (NHibernate.Criterion.ICriterion expr in Browse1_GetFilters())
             {
                 crit.Add(expr);
             }
@@ -367,16 +367,16 @@ namespace AspNet_GenWise.Pages
                 switch (lSortExpression)
                 {
                     case "UserID":
-                        lCriterion = new LikeExpression("UserID", SearchText1.Text, MatchMode.Anywhere).IgnoreCase();
+                        lCriterion = new LikeExpression("UserID", SearchText1.Text, MatchMode.Anywhere, null, true);
                         break;
                     case "RoleID":
-                        lCriterion = new LikeExpression("RoleID", SearchText1.Text, MatchMode.Anywhere).IgnoreCase();
+                        lCriterion = new LikeExpression("RoleID", SearchText1.Text, MatchMode.Anywhere, null, true);
                         break;
                     case "Sec_Users.Pwd":
-                        lCriterion = new LikeExpression("Sec_Users.Pwd", SearchText1.Text, MatchMode.Anywhere).IgnoreCase();
+                        lCriterion = new LikeExpression("Sec_Users.Pwd", SearchText1.Text, MatchMode.Anywhere, null, true);
                         break;
                     case "Sec_Roles.Description":
-                        lCriterion = new LikeExpression("Sec_Roles.Description", SearchText1.Text, MatchMode.Anywhere).IgnoreCase();
+                        lCriterion = new LikeExpression("Sec_Roles.Description", SearchText1.Text, MatchMode.Anywhere, null, true);
                         break;
                     default:
                         lCriterion = null;

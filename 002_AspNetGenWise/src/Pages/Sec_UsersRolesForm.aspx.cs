@@ -4,7 +4,7 @@ using System.Web.UI.WebControls;
 using NHibernate;
 using GenWise.Web.Controls;
 using DrameMex;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 
 namespace AspNet_GenWise.Pages
 {
@@ -20,9 +20,9 @@ namespace AspNet_GenWise.Pages
 
         private bool _isRefreshing;
 
-        private Sec_UsersRolesFactory _sec_UsersRolesFactory = new Sec_UsersRolesFactory(SessionScope.Request);
-        private Sec_UsersFactory _sec_UsersFactory = new Sec_UsersFactory(SessionScope.Request);
-        private Sec_RolesFactory _sec_RolesFactory = new Sec_RolesFactory(SessionScope.Request);
+        private Sec_UsersRolesFactory _sec_UsersRolesFactory = new Sec_UsersRolesFactory(SessionScope.FactoryScope);
+        private Sec_UsersFactory _sec_UsersFactory = new Sec_UsersFactory(SessionScope.FactoryScope);
+        private Sec_RolesFactory _sec_RolesFactory = new Sec_RolesFactory(SessionScope.FactoryScope);
 
         #region Page Methods, Properties and Events
 

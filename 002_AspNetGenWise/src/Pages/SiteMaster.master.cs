@@ -8,7 +8,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using DrameMex;
 using NHibernate;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 
 namespace AspNet_GenWise.Pages
 {
@@ -26,7 +26,7 @@ namespace AspNet_GenWise.Pages
         protected System.Web.UI.WebControls.ObjectDataSource ObjectDataSource1;
         protected System.Web.UI.WebControls.ContentPlaceHolder ContentPlaceHolder1;
 
-         WebFormsFactory _webFormsFactory = new WebFormsFactory(SessionScope.Request);
+         WebFormsFactory _webFormsFactory = new WebFormsFactory(SessionScope.FactoryScope);
 
         private WebForms _webFormsWebFormsDropDown = null;
         public WebForms WebFormsWebFormsDropDown

@@ -12,7 +12,7 @@ using System.Web.UI.WebControls.WebParts;
 using System.Xml.Linq;
 
 using DrameMex;
-using NHibernate.Expression;//Alias Expression
+using NHibernate.Criterion;//Alias Expression
 
 namespace AspNet_GenWise.Pages
 {
@@ -23,7 +23,7 @@ public class StatusCodesBrowse : System.Web.UI.Page, IPageValidation
 	/// Same factory instance as in ObjectCreating, so updates, deletes and the commit in
 	/// Browse1_Transaction use one session.
 	/// </summary>
-	private StatusCodesFactory _statusCodesFactory = new StatusCodesFactory(SessionScope.Current);
+	private StatusCodesFactory _statusCodesFactory = new StatusCodesFactory(SessionScope.FactoryScope);
 	private DrameMex.StatusCodes _statusCodesBrowse1;
 
 	protected System.Web.UI.ScriptManager scriptManager1;
@@ -235,9 +235,9 @@ public class StatusCodesBrowse : System.Web.UI.Page, IPageValidation
 	    SearchText1.Text = string.Empty;
 	}
 
-	public List<NHibernate.Expression.ICriterion> Browse1_GetFilters()
+	public List<NHibernate.Criterion.ICriterion> Browse1_GetFilters()
 	{
-		List<NHibernate.Expression.ICriterion> lFilters = new List<NHibernate.Expression.ICriterion>();
+		List<NHibernate.Criterion.ICriterion> lFilters = new List<NHibernate.Criterion.ICriterion>();
 
 		ICriterion lLocatorFilter = GetBrowse1LocatorFilter();
 		
@@ -478,7 +478,7 @@ public class StatusCodesBrowse : System.Web.UI.Page, IPageValidation
 	}
 
 
-	public NHibernate.Expression.ICriterion GetBrowse1LocatorFilter()
+	public NHibernate.Criterion.ICriterion GetBrowse1LocatorFilter()
 	{
 		string lLoc = Browse1.SortExpression;
 		ICriterion lFilter = null;
@@ -495,13 +495,11 @@ public class StatusCodesBrowse : System.Web.UI.Page, IPageValidation
 
            		case "Code":
                			// Matches anywhere in the field, ignoring case.
-               			lFilter = new NHibernate.Expression.LikeExpression("Code",SearchText1.Text, MatchMode.Anywhere);
-				((NHibernate.Expression.LikeExpression)lFilter).IgnoreCase();
+               			lFilter = new NHibernate.Criterion.LikeExpression("Code",SearchText1.Text, MatchMode.Anywhere, null, true);
                			break;
 
             		case "Description":
-               			lFilter = new NHibernate.Expression.LikeExpression("Description",SearchText1.Text, MatchMode.Anywhere);
-				((NHibernate.Expression.LikeExpression)lFilter).IgnoreCase();
+               			lFilter = new NHibernate.Criterion.LikeExpression("Description",SearchText1.Text, MatchMode.Anywhere, null, true);
                			break;
 
 	    		default:

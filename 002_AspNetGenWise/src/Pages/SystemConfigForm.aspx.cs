@@ -10,7 +10,7 @@ using System.Collections.Specialized;
 using AspNet_GenWise;
 using GenWise.Web.Controls.Properties;
 using GenWise;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 using NHibernate;
 using System.Collections.Generic;
 
@@ -22,7 +22,7 @@ namespace AspNet_GenWise.Pages
     public partial class SystemConfigForm : System.Web.UI.Page, IPageValidation
     {
         #region Private Members
-        private SystemConfigFactory _systemConfigFactory = new SystemConfigFactory(SessionScope.Current);
+        private SystemConfigFactory _systemConfigFactory = new SystemConfigFactory(SessionScope.FactoryScope);
         private bool _isRefreshing = false;
         #endregion
 

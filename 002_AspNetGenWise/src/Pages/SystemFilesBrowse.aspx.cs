@@ -9,7 +9,7 @@ namespace AspNet_GenWise.Pages
     using System.Web.UI;
     using System.Web.UI.HtmlControls;
     using System.Web.UI.WebControls;
-    using NHibernate.Expression;
+    using NHibernate.Criterion;
     using DrameMex;
     
     /// <summary>
@@ -17,7 +17,7 @@ namespace AspNet_GenWise.Pages
     /// </summary>
     public partial class SystemFilesBrowse : System.Web.UI.Page, GenWise.Web.Controls.IPageValidation
     {
-        private DrameMex.SystemFilesFactory _systemFilesFactory = new DrameMex.SystemFilesFactory(SessionScope.Request);
+        private DrameMex.SystemFilesFactory _systemFilesFactory = new DrameMex.SystemFilesFactory(SessionScope.FactoryScope);
         private DrameMex.SystemFiles _systemFilesBrowse1;
         
         public DrameMex.SystemFiles SystemFilesBrowse1
@@ -434,13 +434,13 @@ namespace AspNet_GenWise.Pages
                 switch (SortExpression)
                 {
                     case "Name" :
-                    returnObject = new LikeExpression("Name", SearchText1.Text, NHibernate.Expression.MatchMode.Anywhere).IgnoreCase();
+                    returnObject = new LikeExpression("Name", SearchText1.Text, NHibernate.Criterion.MatchMode.Anywhere, null, true);
                     break;
                     case "Prefix" :
-                    returnObject = new LikeExpression("Prefix", SearchText1.Text, NHibernate.Expression.MatchMode.Anywhere).IgnoreCase();
+                    returnObject = new LikeExpression("Prefix", SearchText1.Text, NHibernate.Criterion.MatchMode.Anywhere, null, true);
                     break;
                     case "Actual_prefix" :
-                    returnObject = new LikeExpression("Actual_prefix", SearchText1.Text, NHibernate.Expression.MatchMode.Anywhere).IgnoreCase();
+                    returnObject = new LikeExpression("Actual_prefix", SearchText1.Text, NHibernate.Criterion.MatchMode.Anywhere, null, true);
                     break;
                     default:
                     returnObject = null;

@@ -10,7 +10,7 @@ namespace AspNet_GenWise.Pages
 {
 	public partial class SystemFilesForm : System.Web.UI.Page, IPageValidation
 	{
-        private SystemFilesFactory _systemFilesFactory = new SystemFilesFactory(SessionScope.Request);
+        private SystemFilesFactory _systemFilesFactory = new SystemFilesFactory(SessionScope.FactoryScope);
         private bool _isRefreshing;
         private SystemFiles _systemFilesForm1;
 

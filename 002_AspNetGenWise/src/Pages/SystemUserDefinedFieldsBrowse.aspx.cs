@@ -12,7 +12,7 @@ using System.Collections;
 using DrameMex;
 using GenWise.Web.Controls;
 using NHibernate;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 
 namespace AspNet_GenWise.Pages
 {
@@ -36,7 +36,7 @@ namespace AspNet_GenWise.Pages
 		/// ObjectDataSource1 as the data object, so selects, updates and deletes all share its
 		/// session and transaction.
 		/// </summary>
-		SystemUserDefinedFieldsFactory _systemUserDefinedFieldsFactory = new SystemUserDefinedFieldsFactory(SessionScope.Request);
+		SystemUserDefinedFieldsFactory _systemUserDefinedFieldsFactory = new SystemUserDefinedFieldsFactory(SessionScope.FactoryScope);
 		
 		private event PageValidationEventHandler _pageValidate;
 
@@ -647,111 +647,92 @@ namespace AspNet_GenWise.Pages
 				switch (tmpExpression)
 				{	
 					case "Fileprefix":
-						criterion = new NHibernate.Expression.LikeExpression("Fileprefix", SearchText1.Text, MatchMode.Anywhere);
-						((NHibernate.Expression.LikeExpression)criterion).IgnoreCase();
+						criterion = new NHibernate.Criterion.LikeExpression("Fileprefix", SearchText1.Text, MatchMode.Anywhere, null, true);
 						break;
 					case "Fieldname":
-						criterion = new NHibernate.Expression.LikeExpression("Fieldname", SearchText1.Text, MatchMode.Anywhere);
-						((NHibernate.Expression.LikeExpression)criterion).IgnoreCase();
+						criterion = new NHibernate.Criterion.LikeExpression("Fieldname", SearchText1.Text, MatchMode.Anywhere, null, true);
 						break;
 					case "Type":
-						criterion = new NHibernate.Expression.LikeExpression("Type", SearchText1.Text, MatchMode.Anywhere);
-						((NHibernate.Expression.LikeExpression)criterion).IgnoreCase();
+						criterion = new NHibernate.Criterion.LikeExpression("Type", SearchText1.Text, MatchMode.Anywhere, null, true);
 						break;
 					case "Prompt":
-						criterion = new NHibernate.Expression.LikeExpression("Prompt", SearchText1.Text, MatchMode.Anywhere);
-						((NHibernate.Expression.LikeExpression)criterion).IgnoreCase();
+						criterion = new NHibernate.Criterion.LikeExpression("Prompt", SearchText1.Text, MatchMode.Anywhere, null, true);
 						break;
 					case "Length":
 						// Numeric columns need an exact value; for example "12" matches Length 12
 						// only, while text columns match any substring regardless of case.
-						criterion = new NHibernate.Expression.EqExpression("Length", decimal.Parse(SearchText1.Text));
+						criterion = Restrictions.Eq("Length", decimal.Parse(SearchText1.Text));
 						break;
 					case "Decmial":
-						criterion = new NHibernate.Expression.EqExpression("Decmial", decimal.Parse(SearchText1.Text));
+						criterion = Restrictions.Eq("Decmial", decimal.Parse(SearchText1.Text));
 						break;
 					case "Format":
-						criterion = new NHibernate.Expression.LikeExpression("Format", SearchText1.Text, MatchMode.Anywhere);
-						((NHibernate.Expression.LikeExpression)criterion).IgnoreCase();
+						criterion = new NHibernate.Criterion.LikeExpression("Format", SearchText1.Text, MatchMode.Anywhere, null, true);
 						break;
 					case "Initialvalue":
-						criterion = new NHibernate.Expression.LikeExpression("Initialvalue", SearchText1.Text, MatchMode.Anywhere);
-						((NHibernate.Expression.LikeExpression)criterion).IgnoreCase();
+						criterion = new NHibernate.Criterion.LikeExpression("Initialvalue", SearchText1.Text, MatchMode.Anywhere, null, true);
 						break;
 					case "Calcinitialvalue":
-						criterion = new NHibernate.Expression.LikeExpression("Calcinitialvalue", SearchText1.Text, MatchMode.Anywhere);
-						((NHibernate.Expression.LikeExpression)criterion).IgnoreCase();
+						criterion = new NHibernate.Criterion.LikeExpression("Calcinitialvalue", SearchText1.Text, MatchMode.Anywhere, null, true);
 						break;
 					case "Overrideinitialvalue":
-						criterion = new NHibernate.Expression.LikeExpression("Overrideinitialvalue", SearchText1.Text, MatchMode.Anywhere);
-						((NHibernate.Expression.LikeExpression)criterion).IgnoreCase();
+						criterion = new NHibernate.Criterion.LikeExpression("Overrideinitialvalue", SearchText1.Text, MatchMode.Anywhere, null, true);
 						break;
 					case "Required":
-						criterion = new NHibernate.Expression.LikeExpression("Required", SearchText1.Text, MatchMode.Anywhere);
-						((NHibernate.Expression.LikeExpression)criterion).IgnoreCase();
+						criterion = new NHibernate.Criterion.LikeExpression("Required", SearchText1.Text, MatchMode.Anywhere, null, true);
 						break;
 					case "Validation":
-						criterion = new NHibernate.Expression.LikeExpression("Validation", SearchText1.Text, MatchMode.Anywhere);
-						((NHibernate.Expression.LikeExpression)criterion).IgnoreCase();
+						criterion = new NHibernate.Criterion.LikeExpression("Validation", SearchText1.Text, MatchMode.Anywhere, null, true);
 						break;
 					case "Low":
-						criterion = new NHibernate.Expression.EqExpression("Low", decimal.Parse(SearchText1.Text));
+						criterion = Restrictions.Eq("Low", decimal.Parse(SearchText1.Text));
 						break;
 					case "High":
-						criterion = new NHibernate.Expression.EqExpression("High", decimal.Parse(SearchText1.Text));
+						criterion = Restrictions.Eq("High", decimal.Parse(SearchText1.Text));
 						break;
 					case "Systemfield":
-						criterion = new NHibernate.Expression.LikeExpression("Systemfield", SearchText1.Text, MatchMode.Anywhere);
-						((NHibernate.Expression.LikeExpression)criterion).IgnoreCase();
+						criterion = new NHibernate.Criterion.LikeExpression("Systemfield", SearchText1.Text, MatchMode.Anywhere, null, true);
 						break;
 					case "Top":
-						criterion = new NHibernate.Expression.EqExpression("Top", decimal.Parse(SearchText1.Text));
+						criterion = Restrictions.Eq("Top", decimal.Parse(SearchText1.Text));
 						break;
 					case "Left":
-						criterion = new NHibernate.Expression.EqExpression("Left", decimal.Parse(SearchText1.Text));
+						criterion = Restrictions.Eq("Left", decimal.Parse(SearchText1.Text));
 						break;
 					case "Height":
-						criterion = new NHibernate.Expression.EqExpression("Height", decimal.Parse(SearchText1.Text));
+						criterion = Restrictions.Eq("Height", decimal.Parse(SearchText1.Text));
 						break;
 					case "Width":
-						criterion = new NHibernate.Expression.EqExpression("Width", decimal.Parse(SearchText1.Text));
+						criterion = Restrictions.Eq("Width", decimal.Parse(SearchText1.Text));
 						break;
 					case "Font":
-						criterion = new NHibernate.Expression.LikeExpression("Font", SearchText1.Text, MatchMode.Anywhere);
-						((NHibernate.Expression.LikeExpression)criterion).IgnoreCase();
+						criterion = new NHibernate.Criterion.LikeExpression("Font", SearchText1.Text, MatchMode.Anywhere, null, true);
 						break;
 					case "Visible":
-						criterion = new NHibernate.Expression.LikeExpression("Visible", SearchText1.Text, MatchMode.Anywhere);
-						((NHibernate.Expression.LikeExpression)criterion).IgnoreCase();
+						criterion = new NHibernate.Criterion.LikeExpression("Visible", SearchText1.Text, MatchMode.Anywhere, null, true);
 						break;
 					case "Enabled":
-						criterion = new NHibernate.Expression.LikeExpression("Enabled", SearchText1.Text, MatchMode.Anywhere);
-						((NHibernate.Expression.LikeExpression)criterion).IgnoreCase();
+						criterion = new NHibernate.Criterion.LikeExpression("Enabled", SearchText1.Text, MatchMode.Anywhere, null, true);
 						break;
 					case "Readonly":
-						criterion = new NHibernate.Expression.LikeExpression("Readonly", SearchText1.Text, MatchMode.Anywhere);
-						((NHibernate.Expression.LikeExpression)criterion).IgnoreCase();
+						criterion = new NHibernate.Criterion.LikeExpression("Readonly", SearchText1.Text, MatchMode.Anywhere, null, true);
 						break;
 					case "Multiline":
-						criterion = new NHibernate.Expression.LikeExpression("Multiline", SearchText1.Text, MatchMode.Anywhere);
-						((NHibernate.Expression.LikeExpression)criterion).IgnoreCase();
+						criterion = new NHibernate.Criterion.LikeExpression("Multiline", SearchText1.Text, MatchMode.Anywhere, null, true);
 						break;
 					case "Actualname":
-						criterion = new NHibernate.Expression.LikeExpression("Actualname", SearchText1.Text, MatchMode.Anywhere);
-						((NHibernate.Expression.LikeExpression)criterion).IgnoreCase();
+						criterion = new NHibernate.Criterion.LikeExpression("Actualname", SearchText1.Text, MatchMode.Anywhere, null, true);
 						break;
 					case "Common":
 						// Parsed as a byte, so input outside 0 to 255 is rejected as a format
 						// error.
-						criterion = new NHibernate.Expression.EqExpression("Common", byte.Parse(SearchText1.Text));
+						criterion = Restrictions.Eq("Common", byte.Parse(SearchText1.Text));
 						break;
 					case "SystemFiles.Prefix":
-						criterion = new NHibernate.Expression.LikeExpression("SystemFiles.Prefix", SearchText1.Text, MatchMode.Anywhere);
-						((NHibernate.Expression.LikeExpression)criterion).IgnoreCase();
+						criterion = new NHibernate.Criterion.LikeExpression("SystemFiles.Prefix", SearchText1.Text, MatchMode.Anywhere, null, true);
 						break;
 					case "SystemFiles.Actual_prefix":
-						criterion = new NHibernate.Expression.LikeExpression("SystemFiles.Actual_prefix", SearchText1.Text, MatchMode.Anywhere);
-						((NHibernate.Expression.LikeExpression)criterion).IgnoreCase();
+						criterion = new NHibernate.Criterion.LikeExpression("SystemFiles.Actual_prefix", SearchText1.Text, MatchMode.Anywhere, null, true);
 						break;
 					default: 
 						criterion = null;

@@ -7,7 +7,7 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using GenWise.Web.Controls;
 using DrameMex;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 using NHibernate;
 using System.Collections.Generic;
 namespace AspNet_GenWise.Pages
@@ -21,9 +21,9 @@ namespace AspNet_GenWise.Pages
         protected ObjectDataSource ObjectDataSource1;
         protected ObjectDataSource ObjectDataSource2;
         private bool _isRefreshing;
-        private SystemUserDefinedFieldsFactory _systemUserDefinedFieldsFactory = new SystemUserDefinedFieldsFactory(SessionScope.Poid);
+        private SystemUserDefinedFieldsFactory _systemUserDefinedFieldsFactory = new SystemUserDefinedFieldsFactory(SessionScope.FactoryScope);
         private SystemUserDefinedFields _systemUserDefinedFieldsForm1;
-        private SystemFilesFactory _systemFilesFactory = new SystemFilesFactory(SessionScope.Poid);
+        private SystemFilesFactory _systemFilesFactory = new SystemFilesFactory(SessionScope.FactoryScope);
         private SystemFiles _systemFilesDropDown1;
         #region Public Properties
 

@@ -43,7 +43,7 @@ namespace AspNet_GenWise.Pages
             }
         }
 
-        private TemplateActionCommandsFactory _templateActionCommandsFactory = new TemplateActionCommandsFactory(SessionScope.Create);
+        private TemplateActionCommandsFactory _templateActionCommandsFactory = new TemplateActionCommandsFactory(SessionScope.FactoryScope);
         /// <summary>
         /// Gets the value of the TemplateActionCommandsForm1 for this page. 
         /// </summary>
@@ -58,7 +58,7 @@ namespace AspNet_GenWise.Pages
         }
         private TemplateActionCommands _templateActionCommandsForm1 = null;
 
-        private TemplateActionsFactory _templateActionsFactory = new TemplateActionsFactory(SessionScope.Create);
+        private TemplateActionsFactory _templateActionsFactory = new TemplateActionsFactory(SessionScope.FactoryScope);
         /// <summary>
         /// Gets the value of the TemplateActionsDropDown1 for this page. 
         /// </summary>
@@ -497,9 +497,9 @@ namespace AspNet_GenWise.Pages
         /// Returns the filter criteria that will be used to filter
         /// the records in the dropdown.
         /// </summary>
-        public List<NHibernate.Expression.ICriterion> DropDown1_GetFilters()
+        public List<NHibernate.Criterion.ICriterion> DropDown1_GetFilters()
         {
-            List<NHibernate.Expression.ICriterion> tCriteria = new List<NHibernate.Expression.ICriterion>();
+            List<NHibernate.Criterion.ICriterion> tCriteria = new List<NHibernate.Criterion.ICriterion>();
             return tCriteria;
         }
 
@@ -510,7 +510,7 @@ namespace AspNet_GenWise.Pages
         public NHibernate.ICriteria DropDown1_GetCriteria()
         {
             NHibernate.ICriteria tCriteria = _templateActionsFactory.GetBasicCriteria();
-            foreach (NHibernate.Expression.ICriterion pFilter in DropDown1_GetFilters())
+            foreach (NHibernate.Criterion.ICriterion pFilter in DropDown1_GetFilters())
             {
                 tCriteria.Add(pFilter);
             }

@@ -16,7 +16,7 @@ namespace AspNet_GenWise.Pages
 	public partial class TestTabControl : System.Web.UI.Page, IPageValidation
 	{
 	#region Factory & Current Properties
-		private ActionWorkTypesFactory _actionWorkTypesFactory = new ActionWorkTypesFactory(SessionScope.Current);
+		private ActionWorkTypesFactory _actionWorkTypesFactory = new ActionWorkTypesFactory(SessionScope.FactoryScope);
 
 		private ActionWorkTypes _actionWorkTypesDropDown1;
 		///<summary>
@@ -109,9 +109,9 @@ namespace AspNet_GenWise.Pages
 		/// <summary>
 		/// Used to add additional ICriterion to DropDown1's query.
 		/// </summary>
-		public List<NHibernate.Expression.ICriterion> DropDown1_GetFilters()
+		public List<NHibernate.Criterion.ICriterion> DropDown1_GetFilters()
 		{
-			List<NHibernate.Expression.ICriterion> lFilters = new List<NHibernate.Expression.ICriterion>();
+			List<NHibernate.Criterion.ICriterion> lFilters = new List<NHibernate.Criterion.ICriterion>();
 			return lFilters;
 		}
 
@@ -123,7 +123,7 @@ namespace AspNet_GenWise.Pages
 		{
 			NHibernate.ICriteria lCriteria = _actionWorkTypesFactory.GetBasicCriteria();
 			//Apply filters
-			foreach (NHibernate.Expression.ICriterion lFilter in DropDown1_GetFilters())
+			foreach (NHibernate.Criterion.ICriterion lFilter in DropDown1_GetFilters())
 			{
 				lCriteria.Add(lFilter);
 			}

@@ -265,10 +265,10 @@ namespace AspNet_GenWise.Pages {
 		/// <summary>
 		/// Returns a list of basic criteria (user selected or simply just basic filters).
 		/// </summary>
-		public System.Collections.Generic.List<NHibernate.Expression.ICriterion> Browse1_GetFilters() {
-			System.Collections.Generic.List<NHibernate.Expression.ICriterion> _filters;
-			_filters = new System.Collections.Generic.List<NHibernate.Expression.ICriterion>();
-			NHibernate.Expression.ICriterion _locatorFilter;
+		public System.Collections.Generic.List<NHibernate.Criterion.ICriterion> Browse1_GetFilters() {
+			System.Collections.Generic.List<NHibernate.Criterion.ICriterion> _filters;
+			_filters = new System.Collections.Generic.List<NHibernate.Criterion.ICriterion>();
+			NHibernate.Criterion.ICriterion _locatorFilter;
 			_locatorFilter = this.Browse1_GetLocatorFilter();
 			if ((_locatorFilter != null)) {
 				_filters.Add(_locatorFilter);
@@ -283,7 +283,7 @@ namespace AspNet_GenWise.Pages {
 			NHibernate.ICriteria _criteria;
 			_criteria = this._webAssociatesFactory.GetBasicCriteria();
 			_criteria.CreateCriteria("WebForms", "WebForms", NHibernate.SqlCommand.JoinType.LeftOuterJoin);
-			foreach (NHibernate.Expression.ICriterion _criterion in this.Browse1_GetFilters()) {
+			foreach (NHibernate.Criterion.ICriterion _criterion in this.Browse1_GetFilters()) {
 				_criteria.Add(_criterion);
 			}
 			return _criteria;
@@ -537,10 +537,10 @@ namespace AspNet_GenWise.Pages {
 		/// <summary>
 		/// Returns a ICriteria based on the current property filter.
 		/// </summary>
-		public NHibernate.Expression.ICriterion Browse1_GetLocatorFilter() {
+		public NHibernate.Criterion.ICriterion Browse1_GetLocatorFilter() {
 			string _text;
 			_text = this.Browse1.SortExpression;
-			NHibernate.Expression.ICriterion _filter;
+			NHibernate.Criterion.ICriterion _filter;
 			_filter = null;
 			// if nothing is entered we return null.
 			if ((string.IsNullOrEmpty(this.SearchText1.Text) == true)) {
@@ -551,40 +551,34 @@ namespace AspNet_GenWise.Pages {
 				try {
 					switch (_text) {
 						case "WebAssociateID":
-							_filter = new NHibernate.Expression.EqExpression("WebAssociateID", System.Int32.Parse(this.SearchText1.Text));
+							_filter = Restrictions.Eq("WebAssociateID", System.Int32.Parse(this.SearchText1.Text));
 							break;
 						case "FormId":
-							_filter = new NHibernate.Expression.EqExpression("FormId", System.Int32.Parse(this.SearchText1.Text));
+							_filter = Restrictions.Eq("FormId", System.Int32.Parse(this.SearchText1.Text));
 							break;
 						case "CaseAssociateType":
-							_filter = new NHibernate.Expression.LikeExpression("CaseAssociateType", this.SearchText1.Text, NHibernate.Expression.MatchMode.Anywhere);
-							((NHibernate.Expression.LikeExpression)(_filter)).IgnoreCase();
+							_filter = new NHibernate.Criterion.LikeExpression("CaseAssociateType", this.SearchText1.Text, NHibernate.Criterion.MatchMode.Anywhere, null, true);
 							break;
 						case "AssociateLabel":
-							_filter = new NHibernate.Expression.LikeExpression("AssociateLabel", this.SearchText1.Text, NHibernate.Expression.MatchMode.Anywhere);
-							((NHibernate.Expression.LikeExpression)(_filter)).IgnoreCase();
+							_filter = new NHibernate.Criterion.LikeExpression("AssociateLabel", this.SearchText1.Text, NHibernate.Criterion.MatchMode.Anywhere, null, true);
 							break;
 						case "AssociateOrder":
-							_filter = new NHibernate.Expression.EqExpression("AssociateOrder", System.Int32.Parse(this.SearchText1.Text));
+							_filter = Restrictions.Eq("AssociateOrder", System.Int32.Parse(this.SearchText1.Text));
 							break;
 						case "PopupSelection":
-							_filter = new NHibernate.Expression.LikeExpression("PopupSelection", this.SearchText1.Text, NHibernate.Expression.MatchMode.Anywhere);
-							((NHibernate.Expression.LikeExpression)(_filter)).IgnoreCase();
+							_filter = new NHibernate.Criterion.LikeExpression("PopupSelection", this.SearchText1.Text, NHibernate.Criterion.MatchMode.Anywhere, null, true);
 							break;
 						case "AllowMultiples":
-							_filter = new NHibernate.Expression.LikeExpression("AllowMultiples", this.SearchText1.Text, NHibernate.Expression.MatchMode.Anywhere);
-							((NHibernate.Expression.LikeExpression)(_filter)).IgnoreCase();
+							_filter = new NHibernate.Criterion.LikeExpression("AllowMultiples", this.SearchText1.Text, NHibernate.Criterion.MatchMode.Anywhere, null, true);
 							break;
 						case "DefaultMultiples":
-							_filter = new NHibernate.Expression.EqExpression("DefaultMultiples", System.Int16.Parse(this.SearchText1.Text));
+							_filter = Restrictions.Eq("DefaultMultiples", System.Int16.Parse(this.SearchText1.Text));
 							break;
 						case "WebForms.FormName":
-							_filter = new NHibernate.Expression.LikeExpression("WebForms.FormName", this.SearchText1.Text, NHibernate.Expression.MatchMode.Anywhere);
-							((NHibernate.Expression.LikeExpression)(_filter)).IgnoreCase();
+							_filter = new NHibernate.Criterion.LikeExpression("WebForms.FormName", this.SearchText1.Text, NHibernate.Criterion.MatchMode.Anywhere, null, true);
 							break;
 						case "WebForms.CasePlanCode":
-							_filter = new NHibernate.Expression.LikeExpression("WebForms.CasePlanCode", this.SearchText1.Text, NHibernate.Expression.MatchMode.Anywhere);
-							((NHibernate.Expression.LikeExpression)(_filter)).IgnoreCase();
+							_filter = new NHibernate.Criterion.LikeExpression("WebForms.CasePlanCode", this.SearchText1.Text, NHibernate.Criterion.MatchMode.Anywhere, null, true);
 							break;
 						default:
 							_filter = null;
@@ -684,7 +678,7 @@ namespace AspNet_GenWise.Pages {
 		}
 		#endregion
 
-        private DrameMex.WebAssociatesFactory _webAssociatesFactory = new DrameMex.WebAssociatesFactory(DrameMex.SessionScope.PerRequest);
+        private DrameMex.WebAssociatesFactory _webAssociatesFactory = new DrameMex.WebAssociatesFactory(DrameMex.SessionScope.FactoryScope);
 	}
 }
 #pragma warning restore 1591

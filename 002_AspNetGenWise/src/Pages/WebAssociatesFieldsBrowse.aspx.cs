@@ -9,7 +9,7 @@ namespace AspNet_GenWise.Pages
     using DrameMex;
     using GenWise.Web.Controls;
     using NHibernate;
-    using NHibernate.Expression;
+    using NHibernate.Criterion;
     using NHibernate.SqlCommand;
 
     /// <summary>
@@ -22,7 +22,7 @@ namespace AspNet_GenWise.Pages
         /// The factory is scoped to the whole request, so fetch, update or delete and the commit in
         /// Browse1_Transaction all share one session and transaction.
         /// </summary>
-        private DrameMex.WebAssociatesFieldsFactory _webAssociatesFieldsFactory = new DrameMex.WebAssociatesFieldsFactory(DrameMex.SessionScope.EntireRequest);
+        private DrameMex.WebAssociatesFieldsFactory _webAssociatesFieldsFactory = new DrameMex.WebAssociatesFieldsFactory(DrameMex.SessionScope.FactoryScope);
 
         #region Properties
 
@@ -740,13 +740,13 @@ protected void Page_Load(object pSender, System.EventArgs pEventArgs)
                     case "WebAssociateFieldID":
                         // Numeric columns need an exact match, and a non-numeric search text
                         // raises the FormatException caught below.
-                        locatorFilter = new NHibernate.Expression.EqExpression("WebAssociateFieldID",
+                        locatorFilter = Restrictions.Eq("WebAssociateFieldID",
                             int.Parse(SearchText1.Text));
                         break;
 
                     // WebAssociateId (int)
                     case "WebAssociateId":
-                        locatorFilter = new NHibernate.Expression.EqExpression("WebAssociateId",
+                        locatorFilter = Restrictions.Eq("WebAssociateId",
                             int.Parse(SearchText1.Text));
                         break;
 
@@ -754,48 +754,43 @@ protected void Page_Load(object pSender, System.EventArgs pEventArgs)
                     case "FieldPrefix":
                         // Text columns match the search text anywhere in the value, ignoring case;
                         // e.g. "ab" matches "Tab".
-                        locatorFilter = new NHibernate.Expression.LikeExpression("FieldPrefix",
+                        locatorFilter = new NHibernate.Criterion.LikeExpression("FieldPrefix",
                             SearchText1.Text,
-                            NHibernate.Expression.MatchMode.Anywhere);
-                        ((NHibernate.Expression.LikeExpression)locatorFilter).IgnoreCase();
+                            NHibernate.Criterion.MatchMode.Anywhere, null, true);
                         break;
 
                     // FieldName (string)
                     case "FieldName":
-                        locatorFilter = new NHibernate.Expression.LikeExpression("FieldName",
+                        locatorFilter = new NHibernate.Criterion.LikeExpression("FieldName",
                             SearchText1.Text,
-                            NHibernate.Expression.MatchMode.Anywhere);
-                        ((NHibernate.Expression.LikeExpression)locatorFilter).IgnoreCase();
+                            NHibernate.Criterion.MatchMode.Anywhere, null, true);
                         break;
 
                     // FieldOrder (int)
                     case "FieldOrder":
-                        locatorFilter = new NHibernate.Expression.EqExpression("FieldOrder",
+                        locatorFilter = Restrictions.Eq("FieldOrder",
                             int.Parse(SearchText1.Text));
                         break;
 
                     // FieldLabel (string)
                     case "FieldLabel":
-                        locatorFilter = new NHibernate.Expression.LikeExpression("FieldLabel",
+                        locatorFilter = new NHibernate.Criterion.LikeExpression("FieldLabel",
                             SearchText1.Text,
-                            NHibernate.Expression.MatchMode.Anywhere);
-                        ((NHibernate.Expression.LikeExpression)locatorFilter).IgnoreCase();
+                            NHibernate.Criterion.MatchMode.Anywhere, null, true);
                         break;
 
                     // WebAssociates.CaseAssociateType (string)
                     case "WebAssociates.CaseAssociateType":
-                        locatorFilter = new NHibernate.Expression.LikeExpression("WebAssociates.CaseAssociateType",
+                        locatorFilter = new NHibernate.Criterion.LikeExpression("WebAssociates.CaseAssociateType",
                             SearchText1.Text,
-                            NHibernate.Expression.MatchMode.Anywhere);
-                        ((NHibernate.Expression.LikeExpression)locatorFilter).IgnoreCase();
+                            NHibernate.Criterion.MatchMode.Anywhere, null, true);
                         break;
 
                     // WebAssociates.AssociateLabel (string)
                     case "WebAssociates.AssociateLabel":
-                        locatorFilter = new NHibernate.Expression.LikeExpression("WebAssociates.AssociateLabel",
+                        locatorFilter = new NHibernate.Criterion.LikeExpression("WebAssociates.AssociateLabel",
                             SearchText1.Text,
-                            NHibernate.Expression.MatchMode.Anywhere);
-                        ((NHibernate.Expression.LikeExpression)locatorFilter).IgnoreCase();
+                            NHibernate.Criterion.MatchMode.Anywhere, null, true);
                         break;
 
                     default:

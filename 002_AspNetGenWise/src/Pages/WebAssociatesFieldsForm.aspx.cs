@@ -7,7 +7,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using DrameMex;
 using NHibernate;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 using GenWise.Web.Controls;
 
 #endregion
@@ -21,9 +21,9 @@ namespace AspNet_GenWise.Pages
 			bool _form1IsRefreshing = false;
 			DrameMex.WebAssociatesFields _webAssociatesFieldsForm1 = null;
 			DrameMex.WebAssociates _webAssociatesDropDown1 = null;
-			DrameMex.WebAssociatesFieldsFactory _webAssociatesFieldsFactory = new DrameMex.WebAssociatesFieldsFactory(SessionScope.FactorySetting);
+			DrameMex.WebAssociatesFieldsFactory _webAssociatesFieldsFactory = new DrameMex.WebAssociatesFieldsFactory(SessionScope.FactoryScope);
 
-			DrameMex.WebAssociatesFactory _webAssociatesFactory = new DrameMex.WebAssociatesFactory(SessionScope.FactorySetting);
+			DrameMex.WebAssociatesFactory _webAssociatesFactory = new DrameMex.WebAssociatesFactory(SessionScope.FactoryScope);
 		#endregion
 
 		#region Public Properties

@@ -7,7 +7,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls.Adapters;
 using NHibernate;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 using DrameMex;
 using GenWise.Web.Controls;
 
@@ -17,8 +17,8 @@ namespace AspNet_GenWise.Pages
 {
   public partial class WebAssociatesForm : Page, IPageValidation
   {
-    private WebAssociatesFactory _webAssociatesFactory = new WebAssociatesFactory(SessionScope.FromContext);
-    private WebFormsFactory _webFormsFactory = new WebFormsFactory(SessionScope.FromContext);
+    private WebAssociatesFactory _webAssociatesFactory = new WebAssociatesFactory(SessionScope.FactoryScope);
+    private WebFormsFactory _webFormsFactory = new WebFormsFactory(SessionScope.FactoryScope);
 
     #region Form1_Properties
     private bool _form1IsRefreshing;  // Indicates that the data form is refreshing.

@@ -11,7 +11,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using NHibernate;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 using DrameMex;
 using wwWebTabControl;
 using GenWise.Web.Security;
@@ -36,7 +36,7 @@ public class WebFieldsBrowse: System.Web.UI.Page, IPageValidation {
 	protected System.Web.UI.WebControls.ObjectDataSource ObjectDataSource1;
 	protected System.Web.UI.WebControls.ObjectDataSource ObjectDataSource2;
 	private WebFields _webFieldsBrowse1;
-	private WebFieldsFactory _webFieldsFactory = new WebFieldsFactory(SessionScope.Request); 
+	private WebFieldsFactory _webFieldsFactory = new WebFieldsFactory(SessionScope.FactoryScope); 
 		/// <summary>
 		///  This Create properties will return null if there is no selectedIndex in the Grid
 		/// Or will return the dataBinded instance of the WebFields
@@ -695,46 +695,39 @@ if (pEventArgs.CommandName == "Select")
 					case "RecordId" :
 						// Numeric columns need the whole text to parse as an integer for an exact
 						// match. For example, "12" finds only RecordId 12.
-						vLocatorFilter = new EqExpression("RecordId", int.Parse(SearchText1.Text));
+						vLocatorFilter = Restrictions.Eq("RecordId", int.Parse(SearchText1.Text));
 						break;
 					case "FormId" :
-						vLocatorFilter = new EqExpression("FormId", int.Parse(SearchText1.Text));
+						vLocatorFilter = Restrictions.Eq("FormId", int.Parse(SearchText1.Text));
 						break;
 					case "FilePreFix" :
 						// Text columns match case-insensitively anywhere in the value. For
 						// example, "tip" finds both "ToolTip" and "TIPS".
-						vLocatorFilter = new LikeExpression("FilePreFix", SearchText1.Text, MatchMode.Anywhere);
-						((LikeExpression)vLocatorFilter as LikeExpression).IgnoreCase();
+						vLocatorFilter = new LikeExpression("FilePreFix", SearchText1.Text, MatchMode.Anywhere, null, true);
 						break;
 					case "FieldName" :
-						vLocatorFilter = new LikeExpression("FieldName", SearchText1.Text, MatchMode.Anywhere);
-						((LikeExpression)vLocatorFilter as LikeExpression).IgnoreCase();
+						vLocatorFilter = new LikeExpression("FieldName", SearchText1.Text, MatchMode.Anywhere, null, true);
 						break;
 					case "FieldOrder" :
-						vLocatorFilter = new EqExpression("FieldOrder", int.Parse(SearchText1.Text));
+						vLocatorFilter = Restrictions.Eq("FieldOrder", int.Parse(SearchText1.Text));
 						break;
 					case "FieldLabel" :
-						vLocatorFilter = new LikeExpression("FieldLabel", SearchText1.Text, MatchMode.Anywhere);
-						((LikeExpression)vLocatorFilter as LikeExpression).IgnoreCase();
+						vLocatorFilter = new LikeExpression("FieldLabel", SearchText1.Text, MatchMode.Anywhere, null, true);
 						break;
 					case "Required" :
-						vLocatorFilter = new LikeExpression("Required", SearchText1.Text, MatchMode.Anywhere);
-						((LikeExpression)vLocatorFilter as LikeExpression).IgnoreCase();
+						vLocatorFilter = new LikeExpression("Required", SearchText1.Text, MatchMode.Anywhere, null, true);
 						break;
 					case "FieldTip" :
-						vLocatorFilter = new LikeExpression("FieldTip", SearchText1.Text, MatchMode.Anywhere);
-						((LikeExpression)vLocatorFilter as LikeExpression).IgnoreCase();
+						vLocatorFilter = new LikeExpression("FieldTip", SearchText1.Text, MatchMode.Anywhere, null, true);
 						break;
 					// This name relies on the "WebForms" alias from the left join in
 					// Browse1_GetCriteria. Fields without a parent form still appear unfiltered
 					// but can never match here.
 					case "WebForms.FormName" :
-						vLocatorFilter = new LikeExpression("WebForms.FormName", SearchText1.Text, MatchMode.Anywhere);
-						((LikeExpression)vLocatorFilter as LikeExpression).IgnoreCase();
+						vLocatorFilter = new LikeExpression("WebForms.FormName", SearchText1.Text, MatchMode.Anywhere, null, true);
 						break;
 					case "WebForms.CasePlanCode" :
-						vLocatorFilter = new LikeExpression("WebForms.CasePlanCode", SearchText1.Text, MatchMode.Anywhere);
-						((LikeExpression)vLocatorFilter as LikeExpression).IgnoreCase();
+						vLocatorFilter = new LikeExpression("WebForms.CasePlanCode", SearchText1.Text, MatchMode.Anywhere, null, true);
 						break;
 					// A sort column with no case here gives no filter, and the search text is
 					// ignored.

@@ -3,7 +3,7 @@ using System.Collections.Specialized;
 using System.Collections.Generic;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 using GenWise.Web;
 using DrameMex;
 
@@ -19,8 +19,8 @@ namespace AspNet_GenWise.Pages
     /// <summary>
     /// A reference to the utility instance factory to create and fetch instances.
     /// </summary>
-    private WebFieldsFactory _webFieldsFactory = new WebFieldsFactory(SessionScope.Open);
-    private WebFormsFactory _webFormsFactory = new WebFormsFactory(SessionScope.Open);
+    private WebFieldsFactory _webFieldsFactory = new WebFieldsFactory(SessionScope.FactoryScope);
+    private WebFormsFactory _webFormsFactory = new WebFormsFactory(SessionScope.FactoryScope);
     private bool _form1IsRefreshing;
     private WebFields _webFieldsForm1;
     private WebForms _webFormsDropDown1;

@@ -9,7 +9,7 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using DrameMex;
 using NHibernate;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 
 namespace AspNet_GenWise.Pages
 {
@@ -20,7 +20,7 @@ namespace AspNet_GenWise.Pages
 	{
 		#region PageLevelVariablesAndChildItems
 
-		WebFormsFactory _webFormsFactory = new WebFormsFactory(SessionScope.PerRequest);
+		WebFormsFactory _webFormsFactory = new WebFormsFactory(SessionScope.FactoryScope);
 		WebForms _webFormsBrowse1;
 		event PageValidationEventHandler _pageValidate;
 
@@ -640,52 +640,43 @@ namespace AspNet_GenWise.Pages
                 switch (sortExpression)
                 {
                     case "FormId":
-                        locatorFilter = new EqExpression("FormId", int.Parse(SearchText1.Text));
+                        locatorFilter = Restrictions.Eq("FormId", int.Parse(SearchText1.Text));
                         break;
 
                     case "FormName":
-                        locatorFilter = new LikeExpression("FormName", SearchText1.Text, MatchMode.Anywhere);
-                        (locatorFilter as LikeExpression).IgnoreCase();
+                        locatorFilter = new LikeExpression("FormName", SearchText1.Text, MatchMode.Anywhere, null, true);
                         break;
 
                     case "CasePlanCode":
-                        locatorFilter = new LikeExpression("CasePlanCode", SearchText1.Text, MatchMode.Anywhere);
-                        (locatorFilter as LikeExpression).IgnoreCase();
+                        locatorFilter = new LikeExpression("CasePlanCode", SearchText1.Text, MatchMode.Anywhere, null, true);
                         break;
 
                     case "Handler":
-                        locatorFilter = new LikeExpression("Handler", SearchText1.Text, MatchMode.Anywhere);
-                        (locatorFilter as LikeExpression).IgnoreCase();
+                        locatorFilter = new LikeExpression("Handler", SearchText1.Text, MatchMode.Anywhere, null, true);
                         break;
 
                     case "Team":
-                        locatorFilter = new LikeExpression("Team", SearchText1.Text, MatchMode.Anywhere);
-                        (locatorFilter as LikeExpression).IgnoreCase();
+                        locatorFilter = new LikeExpression("Team", SearchText1.Text, MatchMode.Anywhere, null, true);
                         break;
 
                     case "InitialActionCode":
-                        locatorFilter = new LikeExpression("InitialActionCode", SearchText1.Text, MatchMode.Anywhere);
-                        (locatorFilter as LikeExpression).IgnoreCase();
+                        locatorFilter = new LikeExpression("InitialActionCode", SearchText1.Text, MatchMode.Anywhere, null, true);
                         break;
 
                     case "RequestAction":
-                        locatorFilter = new LikeExpression("RequestAction", SearchText1.Text, MatchMode.Anywhere);
-                        (locatorFilter as LikeExpression).IgnoreCase();
+                        locatorFilter = new LikeExpression("RequestAction", SearchText1.Text, MatchMode.Anywhere, null, true);
                         break;
 
                     case "Department":
-                        locatorFilter = new LikeExpression("Department", SearchText1.Text, MatchMode.Anywhere);
-                        (locatorFilter as LikeExpression).IgnoreCase();
+                        locatorFilter = new LikeExpression("Department", SearchText1.Text, MatchMode.Anywhere, null, true);
                         break;
 
                     case "WorkType":
-                        locatorFilter = new LikeExpression("WorkType", SearchText1.Text, MatchMode.Anywhere);
-                        (locatorFilter as LikeExpression).IgnoreCase();
+                        locatorFilter = new LikeExpression("WorkType", SearchText1.Text, MatchMode.Anywhere, null, true);
                         break;
 
                     case "FeCode":
-                        locatorFilter = new LikeExpression("FeCode", SearchText1.Text, MatchMode.Anywhere);
-                        (locatorFilter as LikeExpression).IgnoreCase();
+                        locatorFilter = new LikeExpression("FeCode", SearchText1.Text, MatchMode.Anywhere, null, true);
                         break;
 
                     default:

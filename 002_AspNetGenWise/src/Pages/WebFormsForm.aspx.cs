@@ -10,7 +10,7 @@ using System.Web.Configuration;
 using System.Collections.Specialized;
 using GenWise.Web.Controls;
 using NHibernate;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 using DrameMex;
 using DrameMex.Helpers;
 
@@ -51,7 +51,7 @@ namespace AspNet_GenWise.Pages
 	
 		private bool _form1IsRefreshing;
 
-		private WebFormsFactory _webFormsFactory = new WebFormsFactory(SessionScope.Web);
+		private WebFormsFactory _webFormsFactory = new WebFormsFactory(SessionScope.FactoryScope);
 
 		private WebForms _webFormsForm1;
 

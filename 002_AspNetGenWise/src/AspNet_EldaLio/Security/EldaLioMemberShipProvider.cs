@@ -5,7 +5,7 @@ namespace AspNet_EldaLio.Security
 	using System.Web.Security;
 
 	using DrameMex;
-	using NHibernate.Expression;
+	using NHibernate.Criterion;
 
 	public class EldaLioMemberShipProvider : MembershipProvider
 	{
@@ -150,7 +150,7 @@ namespace AspNet_EldaLio.Security
 			if (isLockedOut(pUsername)) return false;
 			var _contact = new Contacts();
 			var _contactFactory = new ContactsFactory();
-			_contactFactory.Filters.Add(new EqExpression("Code", pUsername));
+			_contactFactory.Filters.Add(Restrictions.Eq("Code", pUsername));
 			var _contacts = _contactFactory.GetAll();
 			if (_contacts.Count != 1)
 			{
@@ -286,7 +286,7 @@ namespace AspNet_EldaLio.Security
 		private Contacts GetBOUser(string pUserName)
 		{
 			var contactsFactory = new ContactsFactory();
-			contactsFactory.Filters.Add(new EqExpression("Code", pUserName));
+			contactsFactory.Filters.Add(Restrictions.Eq("Code", pUserName));
 			var contacts = contactsFactory.GetAll();
 			if (contacts.Count > 1) throw new Exception("Duplicated Accounts found for UserName:" + pUserName);
 			if (contacts.Count < 1) return null;
