@@ -1,4 +1,6 @@
 using System;
+using System.Data.Common;
+using NHibernate.Engine;
 using NHibernate.SqlTypes;
 using NHibernate.Type;
 
@@ -14,6 +16,15 @@ namespace DrameMex
     {
         public AnsiStringFixedLength() : base(new AnsiStringFixedLengthSqlType())
         {
+        }
+
+        public override void Set(DbCommand cmd, object value, int index, ISessionImplementor session)
+        {
+            base.Set(cmd, value, index, session);
+            // Npgsql would send a string as text, against which char(n) drops its padding.
+            Npgsql.NpgsqlParameter parameter = cmd.Parameters[index] as Npgsql.NpgsqlParameter;
+            if (parameter != null)
+                parameter.NpgsqlDbType = NpgsqlTypes.NpgsqlDbType.Char;
         }
 
         public override string Name

@@ -186,7 +186,7 @@ namespace DrameMex
 		{
 			ICriteria lCriteria = GetBasicCriteria();
 			// Matched exactly as given; a null value is passed straight to EqExpression.
-			lCriteria.Add(Restrictions.Eq("CONTACTNO", pContactno));
+			lCriteria.Add(Restrictions.Eq("Contactno", pContactno));
 			return GetAll(lCriteria);
 		}
 
@@ -195,7 +195,7 @@ namespace DrameMex
 			ICriteria lCriteria = GetBasicCriteria();
 			// Padded to 10 characters; a null search string throws here.
 			pSearch = pSearch.PadRight(10,' ');
-			lCriteria.Add(Restrictions.Eq("SEARCH", pSearch));
+			lCriteria.Add(Restrictions.Eq("Search", pSearch));
 			return GetAll(lCriteria);
 		}
 
@@ -204,9 +204,9 @@ namespace DrameMex
 			ICriteria lCriteria = GetBasicCriteria();
 			// Type is padded to 12 and code to 6 so both compare against space-padded values.
 			pType = pType.PadRight(12,' ');
-			lCriteria.Add(Restrictions.Eq("TYPE", pType));
+			lCriteria.Add(Restrictions.Eq("Type", pType));
 			pCode = pCode.PadRight(6,' ');
-			lCriteria.Add(Restrictions.Eq("CODE", pCode));
+			lCriteria.Add(Restrictions.Eq("Code", pCode));
 			return GetAll(lCriteria);
 		}
 

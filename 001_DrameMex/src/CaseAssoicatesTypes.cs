@@ -160,8 +160,8 @@ namespace DrameMex
 			{
 				ICriteria crit = GetBasicCriteria();
 
-				crit.Add(Restrictions.Eq("Namecode", pNamecode));
-				crit.Add(Restrictions.Eq("Typecode", pTypecode));
+				crit.Add(NHibernate.Criterion.Restrictions.Eq("Namecode", pNamecode));
+				crit.Add(NHibernate.Criterion.Restrictions.Eq("Typecode", pTypecode));
 
 				entity = (CaseAssoicatesTypes)crit.UniqueResult();
 				if (entity == null)
@@ -189,10 +189,10 @@ namespace DrameMex
 			// spaces before the equality test; a longer value is left as is and will not match a
 			// padded column.
 			pTypecode = pTypecode.PadRight(12, (char)32);
-			crit.Add(Restrictions.Eq("TYPECODE", pTypecode));
+			crit.Add(NHibernate.Criterion.Restrictions.Eq("Typecode", pTypecode));
 			
 			pSearchcode = pSearchcode.PadRight(10, (char)32);
-			crit.Add(Restrictions.Eq("SEARCHCODE", pSearchcode));
+			crit.Add(NHibernate.Criterion.Restrictions.Eq("Searchcode", pSearchcode));
 			
 			
 			return GetAll(crit);

@@ -300,7 +300,7 @@ namespace DrameMex
 			//Get your criteria
 			ICriteria l_Criteria = this.GetBasicCriteria();
 			// A null pSeqno is passed into the equality unchanged.
-			l_Criteria.Add(Expression.Eq("SEQNO", pSeqno));
+			l_Criteria.Add(Expression.Eq("Seqno", pSeqno));
 			return this.GetAll(l_Criteria);
 		}
 
@@ -320,11 +320,11 @@ namespace DrameMex
 			pUdffile = pUdffile.PadRight(5, ' ');
 			// The property names here are upper case, while Fetch uses mixed case such as
 			// "Udffile". They are used as written.
-			l_Criteria.Add(Expression.Eq("UDFFILE", pUdffile));
+			l_Criteria.Add(Expression.Eq("Udffile", pUdffile));
 			pUdfname = pUdfname.PadRight(20, ' ');
-			l_Criteria.Add(Expression.Eq("UDFNAME", pUdfname));
+			l_Criteria.Add(Expression.Eq("Udfname", pUdfname));
 			pCasecode = pCasecode.PadRight(11, ' ');
-			l_Criteria.Add(Expression.Eq("CASECODE", pCasecode));
+			l_Criteria.Add(Expression.Eq("Casecode", pCasecode));
 			return this.GetAll(l_Criteria);
 		}
 
@@ -341,8 +341,8 @@ namespace DrameMex
 			// The case code is padded to 11 characters as in Fetch. A null value throws
 			// NullReferenceException from PadRight.
 			pCasecode = pCasecode.PadRight(11, ' ');
-			l_Criteria.Add(Expression.Eq("CASECODE", pCasecode));
-			l_Criteria.Add(Expression.Eq("SEQNO", pSeqno));
+			l_Criteria.Add(Expression.Eq("Casecode", pCasecode));
+			l_Criteria.Add(Expression.Eq("Seqno", pSeqno));
 			return this.GetAll(l_Criteria);
 		}
 

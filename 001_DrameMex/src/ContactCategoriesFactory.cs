@@ -283,15 +283,15 @@ namespace DrameMex
             pCategorytype = pCategorytype.PadRight(6, ' ');
             // These criteria use upper-case names, while Fetch uses "Categorytype" and similar.
             // They only work if the mapping exposes properties under these exact names.
-            criteria.Add(Restrictions.Eq("CATEGORYTYPE", pCategorytype));
+            criteria.Add(Restrictions.Eq("Categorytype", pCategorytype));
 
             // There is no null check here. A null argument throws NullReferenceException from
             // PadRight, not ArgumentException. The padding widths are the same as in Fetch.
             pCategory = pCategory.PadRight(10, ' ');
-            criteria.Add(Restrictions.Eq("CATEGORY", pCategory));
+            criteria.Add(Restrictions.Eq("Category", pCategory));
 
             pContact = pContact.PadRight(6, ' ');
-            criteria.Add(Restrictions.Eq("CONTACT", pContact));
+            criteria.Add(Restrictions.Eq("Contact", pContact));
 
 
             
@@ -314,13 +314,13 @@ namespace DrameMex
             pContact = pContact.PadRight(6, ' ');
             // This applies the same three equality tests as GetByCOC_CATCON in a different order,
             // so both methods return the same rows.
-            criteria.Add(Restrictions.Eq("CONTACT", pContact));
+            criteria.Add(Restrictions.Eq("Contact", pContact));
 
             pCategorytype = pCategorytype.PadRight(6, ' ');
-            criteria.Add(Restrictions.Eq("CATEGORYTYPE", pCategorytype));
+            criteria.Add(Restrictions.Eq("Categorytype", pCategorytype));
 
             pCategory = pCategory.PadRight(10, ' ');
-            criteria.Add(Restrictions.Eq("CATEGORY", pCategory));
+            criteria.Add(Restrictions.Eq("Category", pCategory));
 
 
             

@@ -248,13 +248,13 @@ namespace DrameMex
 			// example, "AB" becomes "AB" followed by 13 spaces, a width of 15. A null code throws
 			// NullReferenceException here.
 			pActioncode = pActioncode.PadRight(15, ' ');
-			pCriteria.Add(Restrictions.Eq("ACTIONCODE", pActioncode));
+			pCriteria.Add(Restrictions.Eq("Actioncode", pActioncode));
 			// Case codes are padded to a width of 11.
 			pCasecode = pCasecode.PadRight(11, ' ');
-			pCriteria.Add(Restrictions.Eq("CASECODE", pCasecode));
+			pCriteria.Add(Restrictions.Eq("Casecode", pCasecode));
 			// A null pDate is passed into EqExpression as it stands.
-			pCriteria.Add(Restrictions.Eq("DATE", pDate));
-			pCriteria.Add(Restrictions.Eq("ACTIONID", pActionid));
+			pCriteria.Add(Restrictions.Eq("Date", pDate));
+			pCriteria.Add(Restrictions.Eq("Actionid", pActionid));
 			return GetAll(pCriteria);
 		}
 
@@ -264,11 +264,11 @@ namespace DrameMex
 		public DiaryCollection GetByKeyCase(string pCasecode, DateTime? pDate, string pActioncode, decimal pActionid) {
 			ICriteria pCriteria = GetBasicCriteria();
 			pCasecode = pCasecode.PadRight(11, ' ');
-			pCriteria.Add(Restrictions.Eq("CASECODE", pCasecode));
-			pCriteria.Add(Restrictions.Eq("DATE", pDate));
+			pCriteria.Add(Restrictions.Eq("Casecode", pCasecode));
+			pCriteria.Add(Restrictions.Eq("Date", pDate));
 			pActioncode = pActioncode.PadRight(15, ' ');
-			pCriteria.Add(Restrictions.Eq("ACTIONCODE", pActioncode));
-			pCriteria.Add(Restrictions.Eq("ACTIONID", pActionid));
+			pCriteria.Add(Restrictions.Eq("Actioncode", pActioncode));
+			pCriteria.Add(Restrictions.Eq("Actionid", pActionid));
 			return GetAll(pCriteria);
 		}
 
@@ -278,9 +278,9 @@ namespace DrameMex
 		public DiaryCollection GetByKeyCaseDes(string pCasecode, DateTime? pDate, decimal pActionid) {
 			ICriteria pCriteria = GetBasicCriteria();
 			pCasecode = pCasecode.PadRight(11, ' ');
-			pCriteria.Add(Restrictions.Eq("CASECODE", pCasecode));
-			pCriteria.Add(Restrictions.Eq("DATE", pDate));
-			pCriteria.Add(Restrictions.Eq("ACTIONID", pActionid));
+			pCriteria.Add(Restrictions.Eq("Casecode", pCasecode));
+			pCriteria.Add(Restrictions.Eq("Date", pDate));
+			pCriteria.Add(Restrictions.Eq("Actionid", pActionid));
 			return GetAll(pCriteria);
 		}
 
@@ -290,10 +290,10 @@ namespace DrameMex
 		public DiaryCollection GetByKeyCaseStatus(string pCasecode, short? pStatus, DateTime? pDate, decimal pActionid) {
 			ICriteria pCriteria = GetBasicCriteria();
 			pCasecode = pCasecode.PadRight(11, ' ');
-			pCriteria.Add(Restrictions.Eq("CASECODE", pCasecode));
-			pCriteria.Add(Restrictions.Eq("STATUS", pStatus));
-			pCriteria.Add(Restrictions.Eq("DATE", pDate));
-			pCriteria.Add(Restrictions.Eq("ACTIONID", pActionid));
+			pCriteria.Add(Restrictions.Eq("Casecode", pCasecode));
+			pCriteria.Add(Restrictions.Eq("Status", pStatus));
+			pCriteria.Add(Restrictions.Eq("Date", pDate));
+			pCriteria.Add(Restrictions.Eq("Actionid", pActionid));
 			return GetAll(pCriteria);
 		}
 
@@ -304,9 +304,9 @@ namespace DrameMex
 			ICriteria pCriteria = GetBasicCriteria();
 			// Fee earner codes are padded to a width of 3.
 			pFncode = pFncode.PadRight(3, ' ');
-			pCriteria.Add(Restrictions.Eq("FNCODE", pFncode));
-			pCriteria.Add(Restrictions.Eq("DATE", pDate));
-			pCriteria.Add(Restrictions.Eq("ACTIONID", pActionid));
+			pCriteria.Add(Restrictions.Eq("Fncode", pFncode));
+			pCriteria.Add(Restrictions.Eq("Date", pDate));
+			pCriteria.Add(Restrictions.Eq("Actionid", pActionid));
 			return GetAll(pCriteria);
 		}
 
@@ -316,10 +316,10 @@ namespace DrameMex
 		public DiaryCollection GetByKeyFeProcess(string pFncode, short? pProcessstatus, DateTime? pDate, decimal pActionid) {
 			ICriteria pCriteria = GetBasicCriteria();
 			pFncode = pFncode.PadRight(3, ' ');
-			pCriteria.Add(Restrictions.Eq("FNCODE", pFncode));
-			pCriteria.Add(Restrictions.Eq("PROCESSSTATUS", pProcessstatus));
-			pCriteria.Add(Restrictions.Eq("DATE", pDate));
-			pCriteria.Add(Restrictions.Eq("ACTIONID", pActionid));
+			pCriteria.Add(Restrictions.Eq("Fncode", pFncode));
+			pCriteria.Add(Restrictions.Eq("Processstatus", pProcessstatus));
+			pCriteria.Add(Restrictions.Eq("Date", pDate));
+			pCriteria.Add(Restrictions.Eq("Actionid", pActionid));
 			return GetAll(pCriteria);
 		}
 
@@ -329,10 +329,10 @@ namespace DrameMex
 		public DiaryCollection GetByKeyFeStatus(string pFncode, short? pStatus, DateTime? pDate, decimal pActionid) {
 			ICriteria pCriteria = GetBasicCriteria();
 			pFncode = pFncode.PadRight(3, ' ');
-			pCriteria.Add(Restrictions.Eq("FNCODE", pFncode));
-			pCriteria.Add(Restrictions.Eq("STATUS", pStatus));
-			pCriteria.Add(Restrictions.Eq("DATE", pDate));
-			pCriteria.Add(Restrictions.Eq("ACTIONID", pActionid));
+			pCriteria.Add(Restrictions.Eq("Fncode", pFncode));
+			pCriteria.Add(Restrictions.Eq("Status", pStatus));
+			pCriteria.Add(Restrictions.Eq("Date", pDate));
+			pCriteria.Add(Restrictions.Eq("Actionid", pActionid));
 			return GetAll(pCriteria);
 		}
 
@@ -342,12 +342,12 @@ namespace DrameMex
 		public DiaryCollection GetByKeyFnCase(string pFncode, short? pStatus, string pCasecode, DateTime? pDate, decimal pActionid) {
 			ICriteria pCriteria = GetBasicCriteria();
 			pFncode = pFncode.PadRight(3, ' ');
-			pCriteria.Add(Restrictions.Eq("FNCODE", pFncode));
-			pCriteria.Add(Restrictions.Eq("STATUS", pStatus));
+			pCriteria.Add(Restrictions.Eq("Fncode", pFncode));
+			pCriteria.Add(Restrictions.Eq("Status", pStatus));
 			pCasecode = pCasecode.PadRight(11, ' ');
-			pCriteria.Add(Restrictions.Eq("CASECODE", pCasecode));
-			pCriteria.Add(Restrictions.Eq("DATE", pDate));
-			pCriteria.Add(Restrictions.Eq("ACTIONID", pActionid));
+			pCriteria.Add(Restrictions.Eq("Casecode", pCasecode));
+			pCriteria.Add(Restrictions.Eq("Date", pDate));
+			pCriteria.Add(Restrictions.Eq("Actionid", pActionid));
 			return GetAll(pCriteria);
 		}
 
@@ -357,14 +357,14 @@ namespace DrameMex
 		public DiaryCollection GetByKeyHighLighted(string pCasecode, string pHighlighted, short? pStatus, DateTime? pDate, decimal pActionid) {
 			ICriteria pCriteria = GetBasicCriteria();
 			pCasecode = pCasecode.PadRight(11, ' ');
-			pCriteria.Add(Restrictions.Eq("CASECODE", pCasecode));
+			pCriteria.Add(Restrictions.Eq("Casecode", pCasecode));
 			// Padding to width 1 turns an empty string into a single space. A longer string is
 			// left unchanged.
 			pHighlighted = pHighlighted.PadRight(1, ' ');
-			pCriteria.Add(Restrictions.Eq("HIGHLIGHTED", pHighlighted));
-			pCriteria.Add(Restrictions.Eq("STATUS", pStatus));
-			pCriteria.Add(Restrictions.Eq("DATE", pDate));
-			pCriteria.Add(Restrictions.Eq("ACTIONID", pActionid));
+			pCriteria.Add(Restrictions.Eq("Highlighted", pHighlighted));
+			pCriteria.Add(Restrictions.Eq("Status", pStatus));
+			pCriteria.Add(Restrictions.Eq("Date", pDate));
+			pCriteria.Add(Restrictions.Eq("Actionid", pActionid));
 			return GetAll(pCriteria);
 		}
 
@@ -373,8 +373,8 @@ namespace DrameMex
 	/// </summary>
 		public DiaryCollection GetByKeyOrginalId(decimal? pOrginalactionid, decimal pActionid) {
 			ICriteria pCriteria = GetBasicCriteria();
-			pCriteria.Add(Restrictions.Eq("ORGINALACTIONID", pOrginalactionid));
-			pCriteria.Add(Restrictions.Eq("ACTIONID", pActionid));
+			pCriteria.Add(Restrictions.Eq("Orginalactionid", pOrginalactionid));
+			pCriteria.Add(Restrictions.Eq("Actionid", pActionid));
 			return GetAll(pCriteria);
 		}
 
@@ -384,10 +384,10 @@ namespace DrameMex
 		public DiaryCollection GetByKeyProcess(string pCasecode, short? pProcessstatus, DateTime? pDate, decimal pActionid) {
 			ICriteria pCriteria = GetBasicCriteria();
 			pCasecode = pCasecode.PadRight(11, ' ');
-			pCriteria.Add(Restrictions.Eq("CASECODE", pCasecode));
-			pCriteria.Add(Restrictions.Eq("PROCESSSTATUS", pProcessstatus));
-			pCriteria.Add(Restrictions.Eq("DATE", pDate));
-			pCriteria.Add(Restrictions.Eq("ACTIONID", pActionid));
+			pCriteria.Add(Restrictions.Eq("Casecode", pCasecode));
+			pCriteria.Add(Restrictions.Eq("Processstatus", pProcessstatus));
+			pCriteria.Add(Restrictions.Eq("Date", pDate));
+			pCriteria.Add(Restrictions.Eq("Actionid", pActionid));
 			return GetAll(pCriteria);
 		}
 
@@ -397,10 +397,10 @@ namespace DrameMex
 		public DiaryCollection GetByKeyStatus(string pCasecode, short? pStatus, DateTime? pDate, decimal pActionid) {
 			ICriteria pCriteria = GetBasicCriteria();
 			pCasecode = pCasecode.PadRight(11, ' ');
-			pCriteria.Add(Restrictions.Eq("CASECODE", pCasecode));
-			pCriteria.Add(Restrictions.Eq("STATUS", pStatus));
-			pCriteria.Add(Restrictions.Eq("DATE", pDate));
-			pCriteria.Add(Restrictions.Eq("ACTIONID", pActionid));
+			pCriteria.Add(Restrictions.Eq("Casecode", pCasecode));
+			pCriteria.Add(Restrictions.Eq("Status", pStatus));
+			pCriteria.Add(Restrictions.Eq("Date", pDate));
+			pCriteria.Add(Restrictions.Eq("Actionid", pActionid));
 			return GetAll(pCriteria);
 		}
 
@@ -411,10 +411,10 @@ namespace DrameMex
 			ICriteria pCriteria = GetBasicCriteria();
 			// Team codes are padded to a width of 3.
 			pTeamcode = pTeamcode.PadRight(3, ' ');
-			pCriteria.Add(Restrictions.Eq("TEAMCODE", pTeamcode));
-			pCriteria.Add(Restrictions.Eq("STATUS", pStatus));
-			pCriteria.Add(Restrictions.Eq("DATE", pDate));
-			pCriteria.Add(Restrictions.Eq("ACTIONID", pActionid));
+			pCriteria.Add(Restrictions.Eq("Teamcode", pTeamcode));
+			pCriteria.Add(Restrictions.Eq("Status", pStatus));
+			pCriteria.Add(Restrictions.Eq("Date", pDate));
+			pCriteria.Add(Restrictions.Eq("Actionid", pActionid));
 			return GetAll(pCriteria);
 		}
 
@@ -424,12 +424,12 @@ namespace DrameMex
 		public DiaryCollection GetByKeyTeamCase(string pTeamcode, short? pStatus, string pCasecode, DateTime? pDate, decimal pActionid) {
 			ICriteria pCriteria = GetBasicCriteria();
 			pTeamcode = pTeamcode.PadRight(3, ' ');
-			pCriteria.Add(Restrictions.Eq("TEAMCODE", pTeamcode));
-			pCriteria.Add(Restrictions.Eq("STATUS", pStatus));
+			pCriteria.Add(Restrictions.Eq("Teamcode", pTeamcode));
+			pCriteria.Add(Restrictions.Eq("Status", pStatus));
 			pCasecode = pCasecode.PadRight(11, ' ');
-			pCriteria.Add(Restrictions.Eq("CASECODE", pCasecode));
-			pCriteria.Add(Restrictions.Eq("DATE", pDate));
-			pCriteria.Add(Restrictions.Eq("ACTIONID", pActionid));
+			pCriteria.Add(Restrictions.Eq("Casecode", pCasecode));
+			pCriteria.Add(Restrictions.Eq("Date", pDate));
+			pCriteria.Add(Restrictions.Eq("Actionid", pActionid));
 			return GetAll(pCriteria);
 		}
 
@@ -440,9 +440,9 @@ namespace DrameMex
 			ICriteria pCriteria = GetBasicCriteria();
 			// Action types are padded to width 1, so an empty string becomes one space.
 			pActiontype = pActiontype.PadRight(1, ' ');
-			pCriteria.Add(Restrictions.Eq("ACTIONTYPE", pActiontype));
-			pCriteria.Add(Restrictions.Eq("DATE", pDate));
-			pCriteria.Add(Restrictions.Eq("ACTIONID", pActionid));
+			pCriteria.Add(Restrictions.Eq("Actiontype", pActiontype));
+			pCriteria.Add(Restrictions.Eq("Date", pDate));
+			pCriteria.Add(Restrictions.Eq("Actionid", pActionid));
 			return GetAll(pCriteria);
 		} 
 

@@ -189,8 +189,8 @@ namespace DrameMex
             // spaces for an 11-character case code, so they equal the stored padded values. A null
             // argument throws NullReferenceException here.
             pCasecode = pCasecode.PadRight(11, ' ');
-            crit.Add(Restrictions.Eq("CASECODE", pCasecode ));
-            crit.Add(Restrictions.Eq("TRACKREFERENCE", pTrackreference ));
+            crit.Add(Restrictions.Eq("Casecode", pCasecode ));
+            crit.Add(Restrictions.Eq("Trackreference", pTrackreference ));
             return GetAll(crit);
         }
 
@@ -199,7 +199,7 @@ namespace DrameMex
             NHibernate.ICriteria crit = GetBasicCriteria();
             // Document class is padded to 3 characters.
             pDocclass = pDocclass.PadRight(3, ' ');
-            crit.Add(Restrictions.Eq("DOCCLASS", pDocclass ));
+            crit.Add(Restrictions.Eq("Docclass", pDocclass ));
             return GetAll(crit);
         }
 
@@ -208,8 +208,8 @@ namespace DrameMex
             NHibernate.ICriteria crit = GetBasicCriteria();
             // Name is padded to 10 characters.
             pName = pName.PadRight(10, ' ');
-            crit.Add(Restrictions.Eq("NAME", pName ));
-            crit.Add(Restrictions.Eq("DIARYID", pDiaryid ));
+            crit.Add(Restrictions.Eq("Name", pName ));
+            crit.Add(Restrictions.Eq("Diaryid", pDiaryid ));
             return GetAll(crit);
         }
 
@@ -217,10 +217,10 @@ namespace DrameMex
         {
             NHibernate.ICriteria crit = GetBasicCriteria();
             pName = pName.PadRight(10, ' ');
-            crit.Add(Restrictions.Eq("NAME", pName ));
+            crit.Add(Restrictions.Eq("Name", pName ));
             pCasecode = pCasecode.PadRight(11, ' ');
-            crit.Add(Restrictions.Eq("CASECODE", pCasecode ));
-            crit.Add(Restrictions.Eq("TRACKREFERENCE", pTrackreference ));
+            crit.Add(Restrictions.Eq("Casecode", pCasecode ));
+            crit.Add(Restrictions.Eq("Trackreference", pTrackreference ));
             return GetAll(crit);
         }
 
@@ -229,7 +229,7 @@ namespace DrameMex
             NHibernate.ICriteria crit = GetBasicCriteria();
             // Type is padded to 3 characters.
             pType = pType.PadRight(3, ' ');
-            crit.Add(Restrictions.Eq("TYPE", pType ));
+            crit.Add(Restrictions.Eq("Type", pType ));
             return GetAll(crit);
         }
 

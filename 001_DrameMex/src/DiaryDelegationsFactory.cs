@@ -261,7 +261,7 @@ namespace DrameMex
 
             // The property names here are upper case, while AssignNo is mixed case. Each must
             // match the mapped property name exactly.
-            criteria.Add(Restrictions.Eq("ACTIONID", pActionid));
+            criteria.Add(Restrictions.Eq("Actionid", pActionid));
 
             criteria.Add(Restrictions.Eq("AssignNo", pAssignNo));
 
@@ -279,17 +279,17 @@ namespace DrameMex
             // matched as "AB ". A null handler throws NullReferenceException here before any query
             // runs.
             pHandler = pHandler.PadRight(3);
-            criteria.Add(Restrictions.Eq("HANDLER", pHandler));
+            criteria.Add(Restrictions.Eq("Handler", pHandler));
 
             // A null date is passed into the equality as is.
-            criteria.Add(Restrictions.Eq("DATE", pDate));
+            criteria.Add(Restrictions.Eq("Date", pDate));
 
             // Time is padded to 10 characters the same way, so "9:00" is matched as "9:00"
             // followed by six spaces.
             pTime = pTime.PadRight(10);
-            criteria.Add(Restrictions.Eq("TIME", pTime));
+            criteria.Add(Restrictions.Eq("Time", pTime));
 
-            criteria.Add(Restrictions.Eq("ACTIONID", pActionid));
+            criteria.Add(Restrictions.Eq("Actionid", pActionid));
 
             return GetAll(criteria);
         }
@@ -303,15 +303,15 @@ namespace DrameMex
 
             // Same 3-character padding for the handler as in GetByKeyHandler.
             pHandler = pHandler.PadRight(3);
-            criteria.Add(Restrictions.Eq("HANDLER", pHandler));
+            criteria.Add(Restrictions.Eq("Handler", pHandler));
 
-            criteria.Add(Restrictions.Eq("DUEDATE", pDuedate));
+            criteria.Add(Restrictions.Eq("Duedate", pDuedate));
 
             // Due time is padded to 10 characters, like Time.
             pDuetime = pDuetime.PadRight(10);
-            criteria.Add(Restrictions.Eq("DUETIME", pDuetime));
+            criteria.Add(Restrictions.Eq("Duetime", pDuetime));
 
-            criteria.Add(Restrictions.Eq("ACTIONID", pActionid));
+            criteria.Add(Restrictions.Eq("Actionid", pActionid));
 
             return GetAll(criteria);
         }
@@ -324,17 +324,17 @@ namespace DrameMex
             ICriteria criteria = GetBasicCriteria();
 
             pHandler = pHandler.PadRight(3);
-            criteria.Add(Restrictions.Eq("HANDLER", pHandler));
+            criteria.Add(Restrictions.Eq("Handler", pHandler));
 
             // A null status is passed into the equality as is.
-            criteria.Add(Restrictions.Eq("STATUS", pStatus));
+            criteria.Add(Restrictions.Eq("Status", pStatus));
 
-            criteria.Add(Restrictions.Eq("DUEDATE", pDuedate));
+            criteria.Add(Restrictions.Eq("Duedate", pDuedate));
 
             pDuetime = pDuetime.PadRight(10);
-            criteria.Add(Restrictions.Eq("DUETIME", pDuetime));
+            criteria.Add(Restrictions.Eq("Duetime", pDuetime));
 
-            criteria.Add(Restrictions.Eq("ACTIONID", pActionid));
+            criteria.Add(Restrictions.Eq("Actionid", pActionid));
 
             return GetAll(criteria);
         }
@@ -347,16 +347,16 @@ namespace DrameMex
             ICriteria criteria = GetBasicCriteria();
 
             pHandler = pHandler.PadRight(3);
-            criteria.Add(Restrictions.Eq("HANDLER", pHandler));
+            criteria.Add(Restrictions.Eq("Handler", pHandler));
 
-            criteria.Add(Restrictions.Eq("STATUS", pStatus));
+            criteria.Add(Restrictions.Eq("Status", pStatus));
 
-            criteria.Add(Restrictions.Eq("DATE", pDate));
+            criteria.Add(Restrictions.Eq("Date", pDate));
 
             pTime = pTime.PadRight(10);
-            criteria.Add(Restrictions.Eq("TIME", pTime));
+            criteria.Add(Restrictions.Eq("Time", pTime));
 
-            criteria.Add(Restrictions.Eq("ACTIONID", pActionid));
+            criteria.Add(Restrictions.Eq("Actionid", pActionid));
 
             return GetAll(criteria);
         }
@@ -368,11 +368,11 @@ namespace DrameMex
         {
             ICriteria criteria = GetBasicCriteria();
 
-            criteria.Add(Restrictions.Eq("ACTIONID", pActionid));
+            criteria.Add(Restrictions.Eq("Actionid", pActionid));
 
             // Owner is padded to one character, so an empty string is matched as a single space.
             pOwner = pOwner.PadRight(1);
-            criteria.Add(Restrictions.Eq("OWNER", pOwner));
+            criteria.Add(Restrictions.Eq("Owner", pOwner));
 
             return GetAll(criteria);
         }
@@ -386,15 +386,15 @@ namespace DrameMex
 
             // Team is padded to 3 characters, like the handler.
             pTeam = pTeam.PadRight(3);
-            criteria.Add(Restrictions.Eq("TEAM", pTeam));
+            criteria.Add(Restrictions.Eq("Team", pTeam));
 
-            criteria.Add(Restrictions.Eq("DATE", pDate));
+            criteria.Add(Restrictions.Eq("Date", pDate));
 
             // Time is padded to 10 characters, like in the handler lookups.
             pTime = pTime.PadRight(10);
-            criteria.Add(Restrictions.Eq("TIME", pTime));
+            criteria.Add(Restrictions.Eq("Time", pTime));
 
-            criteria.Add(Restrictions.Eq("ACTIONID", pActionid));
+            criteria.Add(Restrictions.Eq("Actionid", pActionid));
 
             return GetAll(criteria);
         }
@@ -408,16 +408,16 @@ namespace DrameMex
 
             // Team is padded to 3 characters, like the handler.
             pTeam = pTeam.PadRight(3);
-            criteria.Add(Restrictions.Eq("TEAM", pTeam));
+            criteria.Add(Restrictions.Eq("Team", pTeam));
 
-            criteria.Add(Restrictions.Eq("STATUS", pStatus));
+            criteria.Add(Restrictions.Eq("Status", pStatus));
 
-            criteria.Add(Restrictions.Eq("DATE", pDate));
+            criteria.Add(Restrictions.Eq("Date", pDate));
 
             pTime = pTime.PadRight(10);
-            criteria.Add(Restrictions.Eq("TIME", pTime));
+            criteria.Add(Restrictions.Eq("Time", pTime));
 
-            criteria.Add(Restrictions.Eq("ACTIONID", pActionid));
+            criteria.Add(Restrictions.Eq("Actionid", pActionid));
 
             return GetAll(criteria);
         }
@@ -431,17 +431,17 @@ namespace DrameMex
 
             // Team is padded to 3 characters, like the handler.
             pTeam = pTeam.PadRight(3);
-            criteria.Add(Restrictions.Eq("TEAM", pTeam));
+            criteria.Add(Restrictions.Eq("Team", pTeam));
 
-            criteria.Add(Restrictions.Eq("STATUS", pStatus));
+            criteria.Add(Restrictions.Eq("Status", pStatus));
 
-            criteria.Add(Restrictions.Eq("DUEDATE", pDuedate));
+            criteria.Add(Restrictions.Eq("Duedate", pDuedate));
 
             // Due time is padded to 10 characters, like Time.
             pDuetime = pDuetime.PadRight(10);
-            criteria.Add(Restrictions.Eq("DUETIME", pDuetime));
+            criteria.Add(Restrictions.Eq("Duetime", pDuetime));
 
-            criteria.Add(Restrictions.Eq("ACTIONID", pActionid));
+            criteria.Add(Restrictions.Eq("Actionid", pActionid));
 
             return GetAll(criteria);
         }

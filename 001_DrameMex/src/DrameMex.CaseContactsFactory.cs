@@ -234,10 +234,10 @@ namespace DrameMex
             pCasecode = pCasecode.PadRight(11, ' ');
             // These property names are written in upper case, unlike "Casecode" in Fetch. They
             // must match the mapping exactly as it is written.
-            criteria.Add(Restrictions.Eq("CASECODE", pCasecode));
+            criteria.Add(Restrictions.Eq("Casecode", pCasecode));
             // Namecode is padded to a width of 6.
             pNamecode = pNamecode.PadRight(6, ' ');
-            criteria.Add(Restrictions.Eq("NAMECODE", pNamecode));
+            criteria.Add(Restrictions.Eq("Namecode", pNamecode));
 
             return GetAll(criteria);
 

@@ -282,7 +282,7 @@ namespace DrameMex
       // The alias is padded to 256 characters, the logon below to 10. Neither argument is checked
       // for null.
       pExchangealias = pExchangealias.PadRight(256, ' ');
-      lCrit.Add(Restrictions.Eq("EXCHANGEALIAS", pExchangealias));
+      lCrit.Add(Restrictions.Eq("Exchangealias", pExchangealias));
       return this.GetAll(lCrit);
     }
 
@@ -294,7 +294,7 @@ namespace DrameMex
     {
       ICriteria lCrit = this.GetBasicCriteria();
       pLogon = pLogon.PadRight(10, ' ');
-      lCrit.Add(Restrictions.Eq("LOGON", pLogon));
+      lCrit.Add(Restrictions.Eq("Logon", pLogon));
       return this.GetAll(lCrit);
     }
 
@@ -309,9 +309,9 @@ namespace DrameMex
       ICriteria lCrit = this.GetBasicCriteria();
       // Team and Code are each padded to 3 characters.
       pTeam = pTeam.PadRight(3, ' ');
-      lCrit.Add(Restrictions.Eq("TEAM", pTeam));
+      lCrit.Add(Restrictions.Eq("Team", pTeam));
       pCode = pCode.PadRight(3, ' ');
-      lCrit.Add(Restrictions.Eq("CODE", pCode));
+      lCrit.Add(Restrictions.Eq("Code", pCode));
       return this.GetAll(lCrit);
     }
 

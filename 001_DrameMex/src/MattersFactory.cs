@@ -315,7 +315,7 @@ namespace DrameMex
             ICriteria vICriteria = GetBasicCriteria();
             
            		pPfecode = pPfecode.PadRight(3,' ');
-		vICriteria.Add(Expression.Eq("PFECODE", pPfecode));
+		vICriteria.Add(Expression.Eq("Pfecode", pPfecode));
 		return GetAll(vICriteria);
 	    }
 
@@ -345,7 +345,7 @@ namespace DrameMex
             ICriteria vICriteria = GetBasicCriteria();
             
            		pPcode = pPcode.PadRight(11,' ');
-		vICriteria.Add(Expression.Eq("PCODE", pPcode));
+		vICriteria.Add(Expression.Eq("Pcode", pPcode));
 		return GetAll(vICriteria);
 	    }
 

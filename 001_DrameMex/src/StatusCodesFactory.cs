@@ -262,7 +262,7 @@ namespace DrameMex
 			// NullReferenceException here. The criterion names the property "DESCRIPTION" in upper
 			// case.
 			pDescription = pDescription.PadRight(50);
-			c.Add(Expression.Eq("DESCRIPTION", pDescription));
+			c.Add(Expression.Eq("Description", pDescription));
 			return this.GetAll(c);
 		}// end of method GetByKeyDescription
 

@@ -127,7 +127,7 @@ namespace DrameMex
          ICriteria pCriteria = GetBasicCriteria();
          // A null name throws here, since PadRight is called on it before any check.
          pActualname = pActualname.PadRight(200, ' ');
-          pCriteria.Add(Restrictions.Eq("ACTUALNAME", pActualname));
+          pCriteria.Add(Restrictions.Eq("Actualname", pActualname));
 
          return GetAll(pCriteria);
       }
@@ -136,7 +136,7 @@ namespace DrameMex
       {
          ICriteria pCriteria = GetBasicCriteria();
          pFieldname = pFieldname.PadRight(30, ' ');
-          pCriteria.Add(Restrictions.Eq("FIELDNAME", pFieldname));
+          pCriteria.Add(Restrictions.Eq("Fieldname", pFieldname));
 
          return GetAll(pCriteria);
       }

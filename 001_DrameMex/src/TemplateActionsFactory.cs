@@ -253,9 +253,9 @@ namespace DrameMex
 			// unpadded value would not equal the stored fixed-width value. A null argument throws
 			// NullReferenceException here.
 			pMilestonetype = pMilestonetype.PadRight(12, ' ');
-            crit.Add(Restrictions.Eq("MILESTONETYPE",pMilestonetype));
+            crit.Add(Restrictions.Eq("Milestonetype",pMilestonetype));
 			pActioncode = pActioncode.PadRight(15, ' ');
-            crit.Add(Restrictions.Eq("ACTIONCODE",pActioncode));
+            crit.Add(Restrictions.Eq("Actioncode",pActioncode));
             return GetAll(crit);
 		}
 
@@ -269,9 +269,9 @@ namespace DrameMex
         {
             ICriteria crit = GetBasicCriteria();
 			pStatus = pStatus.PadRight(3, ' ');
-            crit.Add(Restrictions.Eq("STATUS",pStatus));
+            crit.Add(Restrictions.Eq("Status",pStatus));
 			pActioncode = pActioncode.PadRight(15, ' ');
-            crit.Add(Restrictions.Eq("ACTIONCODE",pActioncode));
+            crit.Add(Restrictions.Eq("Actioncode",pActioncode));
             return GetAll(crit);
 		}
 
@@ -287,9 +287,9 @@ namespace DrameMex
 			// A width of 1 only pads an empty string to a single space. Non-empty values are left
 			// as they are.
 			pActtype = pActtype.PadRight(1, ' ');
-            crit.Add(Restrictions.Eq("ACTTYPE",pActtype));
+            crit.Add(Restrictions.Eq("Acttype",pActtype));
 			pActioncode = pActioncode.PadRight(15, ' ');
-            crit.Add(Restrictions.Eq("ACTIONCODE",pActioncode));
+            crit.Add(Restrictions.Eq("Actioncode",pActioncode));
             return GetAll(crit);
 		}
 
@@ -302,7 +302,7 @@ namespace DrameMex
         {
             ICriteria crit = GetBasicCriteria();
 			pWktcode = pWktcode.PadRight(4, ' ');
-            crit.Add(Restrictions.Eq("WKTCODE",pWktcode));
+            crit.Add(Restrictions.Eq("Wktcode",pWktcode));
             return GetAll(crit);
 		}
         

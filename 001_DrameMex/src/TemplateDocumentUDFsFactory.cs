@@ -234,12 +234,12 @@ System.Diagnostics.Debug.Assert(!string.IsNullOrEmpty(pUdfcode),"Primary Key Val
 		
 			// Matches on "DOCUMENT" and "UDFCODE" as property names, unlike Fetch, which uses
 			// "Document" and "Udfcode".
-			criteria.Add(Expression.Eq("DOCUMENT",pDocument));
+			criteria.Add(Expression.Eq("Document",pDocument));
 			
 		
 			pUdfcode = pUdfcode.PadRight(30, ' ');//enforce size for 'UDFCODE'
 		
-			criteria.Add(Expression.Eq("UDFCODE",pUdfcode));
+			criteria.Add(Expression.Eq("Udfcode",pUdfcode));
 			
 			return GetAll(criteria);
 		}	
@@ -257,12 +257,12 @@ System.Diagnostics.Debug.Assert(!string.IsNullOrEmpty(pUdfcode),"Primary Key Val
 			
 			pDocument = pDocument.PadRight(10, ' ');//enforce size for 'DOCUMENT'
 		
-			criteria.Add(Expression.Eq("DOCUMENT",pDocument));
+			criteria.Add(Expression.Eq("Document",pDocument));
 			
 		
 			pUdfcode = pUdfcode.PadRight(30, ' ');//enforce size for 'UDFCODE'
 		
-			criteria.Add(Expression.Eq("UDFCODE",pUdfcode));
+			criteria.Add(Expression.Eq("Udfcode",pUdfcode));
 			
 			return GetAll(criteria);
 		}	

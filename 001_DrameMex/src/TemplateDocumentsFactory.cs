@@ -230,9 +230,9 @@ namespace DrameMex
         {
             ICriteria ICObj = GetBasicCriteria();
             pDocclass = pDocclass.PadRight(3, ' ');
-            ICObj.Add(Restrictions.Eq("DOCCLASS", pDocclass));
+            ICObj.Add(Restrictions.Eq("Docclass", pDocclass));
             pCode = pCode.PadRight(10, ' ');
-            ICObj.Add(Restrictions.Eq("CODE", pCode));
+            ICObj.Add(Restrictions.Eq("Code", pCode));
             return GetAll(ICObj);
         }
 

@@ -219,7 +219,7 @@ namespace DrameMex
             ICriteria ICObj = GetBasicCriteria();
 
             pAction = pAction.PadRight(15, ' ');
-            ICObj.Add(Restrictions.Eq("ACTION", pAction));
+            ICObj.Add(Restrictions.Eq("Action", pAction));
             return GetAll(ICObj);
         }
 

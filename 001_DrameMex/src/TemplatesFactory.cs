@@ -241,7 +241,7 @@ namespace DrameMex
             pWkcode = pWkcode.PadRight(4, ' ');
             // The property name is upper case here, unlike "Wkcode" in Fetch; it must match the
             // mapping as written.
-            criteria.Add(Restrictions.Eq("WKCODE", pWkcode));
+            criteria.Add(Restrictions.Eq("Wkcode", pWkcode));
 
             return GetAll(criteria);
         }
@@ -252,7 +252,7 @@ namespace DrameMex
 
             // The action is padded to 15 characters.
             pWkaction = pWkaction.PadRight(15, ' ');
-            criteria.Add(Restrictions.Eq("WKACTION", pWkaction));
+            criteria.Add(Restrictions.Eq("Wkaction", pWkaction));
 
             return GetAll(criteria);
         }
@@ -262,13 +262,13 @@ namespace DrameMex
             ICriteria criteria = GetBasicCriteria();
 
             pWkaction = pWkaction.PadRight(15, ' ');
-            criteria.Add(Restrictions.Eq("WKACTION", pWkaction));
+            criteria.Add(Restrictions.Eq("Wkaction", pWkaction));
 
             pWktype = pWktype.PadRight(3, ' ');
-            criteria.Add(Restrictions.Eq("WKTYPE", pWktype));
+            criteria.Add(Restrictions.Eq("Wktype", pWktype));
 
             pWkcode = pWkcode.PadRight(4, ' ');
-            criteria.Add(Restrictions.Eq("WKCODE", pWkcode));
+            criteria.Add(Restrictions.Eq("Wkcode", pWkcode));
 
             return GetAll(criteria);
         }

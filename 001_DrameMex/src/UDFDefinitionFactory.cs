@@ -177,7 +177,7 @@ namespace DrameMex{
             // Padded to 30 to match the fixed-width column; a null code throws
             // NullReferenceException here, not ArgumentException.
             pUvshortcode = pUvshortcode.PadRight(30, ' ');
-            lcriteria.Add(Restrictions.Eq("UVSHORTCODE", pUvshortcode));
+            lcriteria.Add(Restrictions.Eq("Uvshortcode", pUvshortcode));
             return GetAll(lcriteria);
 			
 		}

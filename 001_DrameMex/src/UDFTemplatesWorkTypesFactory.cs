@@ -280,9 +280,9 @@ namespace DrameMex
       pUdwkcode = pUdwkcode.PadRight(4, ' ');
       // Property names in these lookups are upper case, while Fetch uses the mixed-case names.
       // Both must match the mapping.
-      lCrit.Add(Restrictions.Eq("UDWKCODE", pUdwkcode));
+      lCrit.Add(Restrictions.Eq("Udwkcode", pUdwkcode));
       pUduvcode = pUduvcode.PadRight(30, ' ');
-      lCrit.Add(Restrictions.Eq("UDUVCODE", pUduvcode));
+      lCrit.Add(Restrictions.Eq("Uduvcode", pUduvcode));
       return this.GetAll(lCrit);
     }
 
@@ -294,7 +294,7 @@ namespace DrameMex
     {
       ICriteria lCrit = this.GetBasicCriteria();
       pUduvcode = pUduvcode.PadRight(30, ' ');
-      lCrit.Add(Restrictions.Eq("UDUVCODE", pUduvcode));
+      lCrit.Add(Restrictions.Eq("Uduvcode", pUduvcode));
       return this.GetAll(lCrit);
     }
 
@@ -308,8 +308,8 @@ namespace DrameMex
     {
       ICriteria lCrit = this.GetBasicCriteria();
       pUdwkcode = pUdwkcode.PadRight(4, ' ');
-      lCrit.Add(Restrictions.Eq("UDWKCODE", pUdwkcode));
-      lCrit.Add(Restrictions.Eq("UDSEQ", pUdseq));
+      lCrit.Add(Restrictions.Eq("Udwkcode", pUdwkcode));
+      lCrit.Add(Restrictions.Eq("Udseq", pUdseq));
       return this.GetAll(lCrit);
     }
 

@@ -1,0 +1,150 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Web;
+
+namespace DrameMex.Tests.Web
+{
+    /// <summary>
+    /// A browser-like client of the running site (scripts/start.sh; DRAME_URL names it): keeps the
+    /// cookies, follows redirects, and posts the last page's form back with its hidden and current
+    /// field values, as a WebForms postback does.
+    /// </summary>
+    public class SiteSession
+    {
+        public static readonly string BaseUrl =
+            (Environment.GetEnvironmentVariable("DRAME_URL") ?? "http://127.0.0.1:8088").TrimEnd('/');
+
+        private readonly CookieContainer _cookies = new CookieContainer();
+
+        public string Html { get; private set; }
+        public Uri Url { get; private set; }
+        public HttpStatusCode Status { get; private set; }
+
+        /// <summary>A session logged in as the seeded user.</summary>
+        public static SiteSession LoggedIn(string user = "web01", string password = "secret1")
+        {
+            SiteSession s = new SiteSession();
+            s.Get("/Pages/Login.aspx");
+            s.Post(new Dictionary<string, string> {
+                { Field(s.Html, "UserName"), user }, { Field(s.Html, "Password"), password } },
+                submit: Field(s.Html, "LoginButton"));
+            if (!s.Url.AbsolutePath.EndsWith("MattersBrowse.aspx", StringComparison.OrdinalIgnoreCase))
+                throw new Exception("login failed: " + s.Url);
+            return s;
+        }
+
+        /// <summary>The name attribute of the first field whose name ends with the given id.</summary>
+        public static string Field(string html, string id)
+        {
+            Match m = Regex.Match(html, "name=\"([^\"]*\\$" + Regex.Escape(id) + ")\"");
+            if (!m.Success) m = Regex.Match(html, "name=\"(" + Regex.Escape(id) + ")\"");
+            if (!m.Success) throw new Exception("no field " + id + " on " + "the page");
+            return m.Groups[1].Value;
+        }
+
+        public string Field(string id)
+        {
+            return Field(Html, id);
+        }
+
+        public string Get(string path)
+        {
+            return Send(new Uri(new Uri(BaseUrl), path), null);
+        }
+
+        /// <summary>
+        /// Posts the page's form: every input, select and textarea as the page holds it, overridden
+        /// by the given values; submit names the button pressed, eventTarget/eventArgument a
+        /// __doPostBack.
+        /// </summary>
+        public string Post(IDictionary<string, string> values = null, string submit = null,
+            string eventTarget = null, string eventArgument = null)
+        {
+            Dictionary<string, string> fields = FormFields(Html);
+            if (values != null)
+                foreach (KeyValuePair<string, string> v in values) fields[v.Key] = v.Value;
+            if (submit != null)
+            {
+                Match b = Regex.Match(Html, "<input[^>]*name=\"" + Regex.Escape(submit) + "\"[^>]*>");
+                fields[submit] = Attr(b.Value, "value") ?? "";
+            }
+            if (eventTarget != null)
+            {
+                fields["__EVENTTARGET"] = eventTarget;
+                fields["__EVENTARGUMENT"] = eventArgument ?? "";
+            }
+            StringBuilder body = new StringBuilder();
+            foreach (KeyValuePair<string, string> f in fields)
+                body.Append(body.Length == 0 ? "" : "&").Append(HttpUtility.UrlEncode(f.Key))
+                    .Append('=').Append(HttpUtility.UrlEncode(f.Value));
+            Match form = Regex.Match(Html, "<form[^>]*>", RegexOptions.IgnoreCase);
+            string action = HttpUtility.HtmlDecode(Attr(form.Value, "action") ?? Url.PathAndQuery);
+            return Send(new Uri(Url, action), body.ToString());
+        }
+
+        private static Dictionary<string, string> FormFields(string html)
+        {
+            Dictionary<string, string> fields = new Dictionary<string, string>();
+            foreach (Match m in Regex.Matches(html, "<input[^>]*>", RegexOptions.IgnoreCase))
+            {
+                string name = Attr(m.Value, "name"), type = (Attr(m.Value, "type") ?? "text").ToLower();
+                if (name == null || type == "submit" || type == "button" || type == "image") continue;
+                if ((type == "checkbox" || type == "radio") && m.Value.IndexOf("checked", StringComparison.OrdinalIgnoreCase) < 0) continue;
+                fields[name] = HttpUtility.HtmlDecode(Attr(m.Value, "value") ?? (type == "checkbox" ? "on" : ""));
+            }
+            foreach (Match m in Regex.Matches(html, "<select([^>]*)>(.*?)</select>", RegexOptions.IgnoreCase | RegexOptions.Singleline))
+            {
+                string name = Attr(m.Groups[1].Value, "name");
+                if (name == null) continue;
+                MatchCollection options = Regex.Matches(m.Groups[2].Value, "<option[^>]*>", RegexOptions.IgnoreCase);
+                string value = null;
+                foreach (Match o in options)
+                    if (value == null || o.Value.IndexOf("selected", StringComparison.OrdinalIgnoreCase) >= 0)
+                        value = HttpUtility.HtmlDecode(Attr(o.Value, "value") ?? "");
+                if (value != null) fields[name] = value;
+            }
+            foreach (Match m in Regex.Matches(html, "<textarea([^>]*)>(.*?)</textarea>", RegexOptions.IgnoreCase | RegexOptions.Singleline))
+            {
+                string name = Attr(m.Groups[1].Value, "name");
+                if (name != null) fields[name] = HttpUtility.HtmlDecode(m.Groups[2].Value.TrimStart('\r', '\n'));
+            }
+            return fields;
+        }
+
+        private static string Attr(string tag, string name)
+        {
+            Match m = Regex.Match(tag, "\\s" + name + "\\s*=\\s*(\"([^\"]*)\"|'([^']*)')", RegexOptions.IgnoreCase);
+            return m.Success ? (m.Groups[2].Success ? m.Groups[2].Value : m.Groups[3].Value) : null;
+        }
+
+        private string Send(Uri uri, string body)
+        {
+            HttpWebRequest request = (HttpWebRequest)WebRequest.Create(uri);
+            request.CookieContainer = _cookies;
+            request.AllowAutoRedirect = true;
+            request.Timeout = 120000;
+            if (body != null)
+            {
+                request.Method = "POST";
+                request.ContentType = "application/x-www-form-urlencoded";
+                byte[] bytes = Encoding.UTF8.GetBytes(body);
+                using (Stream s = request.GetRequestStream()) s.Write(bytes, 0, bytes.Length);
+            }
+            HttpWebResponse response;
+            try { response = (HttpWebResponse)request.GetResponse(); }
+            catch (WebException e) when (e.Response != null) { response = (HttpWebResponse)e.Response; }
+            using (response)
+            using (StreamReader reader = new StreamReader(response.GetResponseStream()))
+            {
+                Status = response.StatusCode;
+                Url = response.ResponseUri;
+                Html = reader.ReadToEnd();
+            }
+            return Html;
+        }
+    }
+}
