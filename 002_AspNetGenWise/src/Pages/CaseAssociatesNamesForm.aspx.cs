@@ -7,6 +7,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using ZenvoZo;
 using DrameMex;
+using GenWise.Web.Controls;
 
 namespace AspNet_GenWise.Pages
 {

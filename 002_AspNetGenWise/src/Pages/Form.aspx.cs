@@ -4,6 +4,7 @@ using System.Collections.Specialized;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using DrameMex;
+using GenWise.Web.Controls;
 using NHibernate;
 using System.Web.Security;
 

@@ -5,6 +5,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using NHibernate;
 using DrameMex;
+using GenWise.Web.Controls;
 
 
 namespace AspNet_GenWise.Pages

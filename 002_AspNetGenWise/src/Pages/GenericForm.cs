@@ -4,7 +4,10 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using DrameMex;
+using Control = System.Web.UI.Control;
+using GenWise.Web.Controls;
 using GrayMatterSoft;
+using AspNet_EldaLio.Pages;
 
 namespace AspNet_GenWise.Pages
 {

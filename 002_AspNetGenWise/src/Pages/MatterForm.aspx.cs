@@ -18,6 +18,7 @@ namespace AspNet_GenWise.Pages
     using GenWise.Web.Controls;
 
     using DrameMex;
+    using Control = System.Web.UI.Control;
 
     using NHibernate.Criterion;
 

@@ -7,6 +7,8 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using ZenvoZo;
 using DrameMex;
+using Control = System.Web.UI.Control;
+using GenWise.Web.Controls;
 
 namespace AspNet_GenWise.Pages
 {

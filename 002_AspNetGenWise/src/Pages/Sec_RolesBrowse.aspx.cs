@@ -10,6 +10,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Xml.Linq;
 using DrameMex;
+using GenWise.Web.Controls;
 using NHibernate;
 using NHibernate.Criterion;
 

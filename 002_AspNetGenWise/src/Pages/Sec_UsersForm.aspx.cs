@@ -10,6 +10,7 @@ namespace AspNet_GenWise.Pages
     using System.Web.UI.WebControls;
     using NHibernate.Criterion;
     using DrameMex;
+    using GenWise.Web.Controls;
     
     /// <summary>
     /// Summary description for Sec_UsersForm

@@ -9,7 +9,6 @@ using NHibernate.Criterion;
 using NHibernate.SqlCommand;
 using System.Collections.Specialized;
 using System.Web.UI.HtmlControls;
-using GenWise;
 using GenWise.Web.Controls;
 using System.Collections.Generic;
 using NHibernate.Mapping;

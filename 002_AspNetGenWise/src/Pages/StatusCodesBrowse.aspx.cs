@@ -12,6 +12,7 @@ using System.Web.UI.WebControls.WebParts;
 using System.Xml.Linq;
 
 using DrameMex;
+using GenWise.Web.Controls;
 using NHibernate.Criterion;//Alias Expression
 
 namespace AspNet_GenWise.Pages

@@ -11,6 +11,7 @@ namespace AspNet_GenWise.Pages
     using System.Web.UI.WebControls;
     using NHibernate.Criterion;
     using DrameMex;
+    using GenWise.Web.Controls;
     
     /// <summary>
     /// Summary description for SystemFilesBrowse

@@ -88,7 +88,7 @@ namespace AspNet_GenWise.Pages
             List<Error> errors = OnPageValidate();
             if (errors.Count > 0)
             {
-                ShowError(global::GenWise.Web.Controls.Error.ErrorsToString(errors));
+                ShowError(global::DrameMex.Error.ErrorsToString(errors));
             }
         }
 

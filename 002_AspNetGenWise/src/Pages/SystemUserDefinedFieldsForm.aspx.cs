@@ -134,7 +134,7 @@ namespace AspNet_GenWise.Pages
             List<Error> innerErrors = OnPageValidate();
             if (innerErrors.Count > 0)
             {
-                ShowError(GenWise.Web.Controls.Error.ErrorsToString(innerErrors));
+                ShowError(DrameMex.Error.ErrorsToString(innerErrors));
             }
         }
         #endregion

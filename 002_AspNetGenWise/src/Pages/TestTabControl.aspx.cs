@@ -7,6 +7,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using DrameMex;
+using GenWise.Web.Controls;
 
 namespace AspNet_GenWise.Pages
 {

@@ -2,6 +2,8 @@
 
 using System;
 using System.Web.UI.WebControls;
+using GenWise.Web.Controls;
+using NHibernate.Criterion;
 
 namespace AspNet_GenWise.Pages {
 	

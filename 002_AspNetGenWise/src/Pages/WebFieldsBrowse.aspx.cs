@@ -13,10 +13,7 @@ using System.Web.UI.HtmlControls;
 using NHibernate;
 using NHibernate.Criterion;
 using DrameMex;
-using wwWebTabControl;
-using GenWise.Web.Security;
 using GenWise.Web.Controls;
-using GenWise.Reporting;
 using CrystalDecisions.Shared;
 
 namespace AspNet_GenWise.Pages

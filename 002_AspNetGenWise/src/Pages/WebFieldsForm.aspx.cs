@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using NHibernate.Criterion;
-using GenWise.Web;
+using GenWise.Web.Controls;
 using DrameMex;
 
 /// <summary>

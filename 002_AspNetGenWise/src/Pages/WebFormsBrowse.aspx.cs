@@ -8,6 +8,7 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using DrameMex;
+using GenWise.Web.Controls;
 using NHibernate;
 using NHibernate.Criterion;
 

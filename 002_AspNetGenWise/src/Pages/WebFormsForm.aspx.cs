@@ -12,7 +12,6 @@ using GenWise.Web.Controls;
 using NHibernate;
 using NHibernate.Criterion;
 using DrameMex;
-using DrameMex.Helpers;
 
 namespace AspNet_GenWise.Pages
 {

@@ -11,6 +11,7 @@ namespace AspNet_EldaLio.Pages
 	using GrayMatterSoft;
 	
 	using DrameMex;
+	using Control = System.Web.UI.Control;
 
 	public class DebtorUC : UserControl
 	{
