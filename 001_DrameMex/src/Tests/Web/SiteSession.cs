@@ -9,14 +9,14 @@ using System.Web;
 namespace DrameMex.Tests.Web
 {
     /// <summary>
-    /// A browser-like client of the running site (scripts/start.sh; DRAME_URL names it): keeps the
+    /// A browser-like client of the running site (scripts/start.sh, on port DRAME_PORT): keeps the
     /// cookies, follows redirects, and posts the last page's form back with its hidden and current
     /// field values, as a WebForms postback does.
     /// </summary>
     public class SiteSession
     {
         public static readonly string BaseUrl =
-            (Environment.GetEnvironmentVariable("DRAME_URL") ?? "http://127.0.0.1:8088").TrimEnd('/');
+            "http://127.0.0.1:" + (Environment.GetEnvironmentVariable("DRAME_PORT") ?? "8088");
 
         private readonly CookieContainer _cookies = new CookieContainer();
 

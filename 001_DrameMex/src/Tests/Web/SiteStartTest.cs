@@ -1,0 +1,56 @@
+using System.Collections.Generic;
+using NUnit.Framework;
+
+namespace DrameMex.Tests.Web
+{
+    /// <summary>
+    /// The site's start: login through the membership provider, lock-out, the error page.
+    /// </summary>
+    [TestFixture]
+    public class SiteStartTest
+    {
+        private static void LogIn(SiteSession s, string user, string password)
+        {
+            s.Get("/Pages/Login.aspx");
+            s.Post(new Dictionary<string, string> { { s.Field("UserName"), user }, { s.Field("Password"), password } },
+                submit: s.Field("LoginButton"));
+        }
+
+        [Test]
+        public void LoginLandsOnMattersBrowseWithTheMasterPage()
+        {
+            SiteSession s = SiteSession.LoggedIn();
+            StringAssert.EndsWith("/Pages/MattersBrowse.aspx", s.Url.AbsolutePath);
+            StringAssert.Contains("Demo Law Office", s.Html);
+            StringAssert.Contains("User : web01", s.Html);
+
+            s.Post(submit: s.Field("btnLogOut"));
+            StringAssert.EndsWith("/Pages/Login.aspx", s.Url.AbsolutePath, "log out returns to the login page");
+            s.Get("/Pages/MattersBrowse.aspx");
+            StringAssert.EndsWith("/Pages/Login.aspx", s.Url.AbsolutePath, "logged out");
+        }
+
+        [Test]
+        public void WrongPasswordsFailThenLockTheAccountOut()
+        {
+            SiteSession s = new SiteSession();
+            LogIn(s, "lock01", "wrong-1");
+            StringAssert.Contains("Your login attempt was not successful", s.Html);
+            LogIn(s, "lock01", "wrong-2");
+            LogIn(s, "lock01", "wrong-3");
+            StringAssert.Contains("Your account has been locked out", s.Html);
+            LogIn(s, "lock01", "secret1");
+            StringAssert.EndsWith("/Pages/Login.aspx", s.Url.AbsolutePath, "the right password no longer opens a locked account");
+        }
+
+        [Test]
+        public void AnExceptionLandsOnTheErrorPage()
+        {
+            SiteSession s = SiteSession.LoggedIn();
+            s.Get("/ZenvoZo/TestError.aspx");
+            s.Post(new Dictionary<string, string> { { "textbox1", "test failure" } }, submit: "button1");
+            StringAssert.EndsWith("/ErrorPage.aspx", s.Url.AbsolutePath);
+            StringAssert.Contains("An error has occurred", s.Html);
+        }
+    }
+}

@@ -1,0 +1,1 @@
+-- filled by the data-layer tests' data set
