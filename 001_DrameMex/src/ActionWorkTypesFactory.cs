@@ -277,7 +277,7 @@ namespace DrameMex
             // criteria can still list entities afterwards.
             pCriteria.SetProjection( Projections.RowCount() );
             int tmpSize = pCriteria.UniqueResult<int>();
-            pCriteria.SetProjection(null);
+            pCriteria.SetProjection((NHibernate.Criterion.IProjection)null);
             return tmpSize;
         }
 

@@ -223,7 +223,7 @@ namespace DrameMex
 
             pCriteria.SetProjection(Projections.RowCount());
             int lReturn = pCriteria.UniqueResult<int>();
-            pCriteria.SetProjection(null);
+            pCriteria.SetProjection((NHibernate.Criterion.IProjection)null);
 
             return lReturn;
         }

@@ -223,7 +223,7 @@ namespace DrameMex
 			// be listed.
 			pCriteria.SetProjection(NHibernate.Criterion.Projections.RowCount());
 			int lReturnValue = pCriteria.UniqueResult<int>();
-			pCriteria.SetProjection(null);
+			pCriteria.SetProjection((NHibernate.Criterion.IProjection)null);
 			return lReturnValue;
 		}
 

@@ -224,11 +224,11 @@ namespace DrameMex
 			if (pCriteria == null) throw new ArgumentNullException("pCriteria");
 
 			// The row-count projection is set on the caller's criteria and then cleared with
-			// SetProjection(null), so the same criteria can be listed afterwards; if UniqueResult
+			// SetProjection((NHibernate.Criterion.IProjection)null), so the same criteria can be listed afterwards; if UniqueResult
 			// throws, the projection stays on it.
 			pCriteria.SetProjection(NHibernate.Criterion.Projections.RowCount());
 			int count = pCriteria.UniqueResult<int>();
-			pCriteria.SetProjection(null);
+			pCriteria.SetProjection((NHibernate.Criterion.IProjection)null);
 			return count;
 		}
 

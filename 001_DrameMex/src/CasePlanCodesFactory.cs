@@ -222,7 +222,7 @@ namespace DrameMex
 			if (pCriteria == null) throw new ArgumentNullException("pCriteria");
 			pCriteria.SetProjection(Projections.RowCount());
 			int lResult = pCriteria.UniqueResult<int>();
-			pCriteria.SetProjection(null);
+			pCriteria.SetProjection((NHibernate.Criterion.IProjection)null);
 			return lResult;
 		}
 

@@ -396,7 +396,7 @@ namespace DrameMex
 			pCriteria.SetProjection(Projections.RowCount());
 			int l_Count = pCriteria.UniqueResult<int>();
 			// Clearing the projection lets the caller list entities from pCriteria afterwards.
-			pCriteria.SetProjection(null);
+			pCriteria.SetProjection((NHibernate.Criterion.IProjection)null);
 
 			return l_Count;
 		}

@@ -281,7 +281,7 @@ public class ClientContactsFactory
         int vCount = pCriteria.UniqueResult<int>();
         // The projection is reset so the same criteria can still be used to list entities
         // afterwards.
-        pCriteria.SetProjection(null);
+        pCriteria.SetProjection((NHibernate.Criterion.IProjection)null);
         return vCount;
     }
     /// <summary>

@@ -30,8 +30,8 @@ namespace DrameMex
             // changes. An entry kept in a hash set or dictionary becomes unreachable after it is
             // edited.
             string id = string.Empty;
-            if (ClientCode != null)
-                id +=	ClientCode.ToString();
+            if (_clientCode != null)
+                id +=	_clientCode.ToString();
             if (Casecode != null)
                 id +=	Casecode.ToString();
             // For nullable value types ToString gives an empty string when there is no value, so

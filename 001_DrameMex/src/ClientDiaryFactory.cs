@@ -193,7 +193,7 @@ namespace DrameMex
             
             // If UniqueResult throws, this line is skipped and the criteria keeps the count
             // projection.
-            pCriteria.SetProjection(null);
+            pCriteria.SetProjection((NHibernate.Criterion.IProjection)null);
 
             return actual;
         }

@@ -299,7 +299,7 @@ namespace DrameMex
             // The row-count projection returns a single integer.
             int _counter = pCriteria.UniqueResult<int>();
             // The projection is cleared so the criteria can list entities again.
-            pCriteria.SetProjection(null);
+            pCriteria.SetProjection((NHibernate.Criterion.IProjection)null);
 
             return _counter;
         }

@@ -407,7 +407,7 @@ namespace DrameMex
             int _counter = pCriteria.UniqueResult<int>();
             // Clearing the projection lets the caller reuse the same criteria to list entities
             // afterwards.
-            pCriteria.SetProjection(null);
+            pCriteria.SetProjection((NHibernate.Criterion.IProjection)null);
 
             return _counter;
         }

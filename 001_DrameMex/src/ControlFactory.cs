@@ -338,7 +338,7 @@ namespace DrameMex
 			int l_Count = pCriteria.UniqueResult<int>();
 			// Clearing the projection lets a caller reuse pCriteria afterwards to list entities
 			// rather than counts.
-			pCriteria.SetProjection(null);
+			pCriteria.SetProjection((NHibernate.Criterion.IProjection)null);
 
 			return l_Count;
 		}

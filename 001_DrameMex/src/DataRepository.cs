@@ -306,7 +306,7 @@ namespace DrameMex
 			pCriteria.SetProjection(NHibernate.Criterion.Projections.RowCount());
 			int count=pCriteria.UniqueResult<int>();
 			//clean up custom projection so we can return full entities
-			pCriteria.SetProjection(null);
+			pCriteria.SetProjection((NHibernate.Criterion.IProjection)null);
 			return count;
 		}
 			
@@ -1025,7 +1025,7 @@ namespace DrameMex
 			pCriteria.SetProjection(NHibernate.Criterion.Projections.RowCount());
 			int count=pCriteria.UniqueResult<int>();
 			//clean up custom projection so we can return full entities
-			pCriteria.SetProjection(null);
+			pCriteria.SetProjection((NHibernate.Criterion.IProjection)null);
 			return count;
 		}
 			

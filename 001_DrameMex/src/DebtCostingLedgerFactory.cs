@@ -189,7 +189,7 @@ namespace DrameMex {
             }
             pCriteria.SetProjection(Projections.RowCount());
             int iTotalRecords = pCriteria.UniqueResult<System.Int32>();
-            pCriteria.SetProjection(null);
+            pCriteria.SetProjection((NHibernate.Criterion.IProjection)null);
             return iTotalRecords;
         }
         

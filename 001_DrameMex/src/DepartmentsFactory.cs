@@ -233,7 +233,7 @@ namespace DrameMex
             // The projection is removed afterwards so the criteria can be reused for listing.
             pCriteria.SetProjection(Projections.RowCount());
             int count = pCriteria.UniqueResult<int>();
-            pCriteria.SetProjection(null);
+            pCriteria.SetProjection((NHibernate.Criterion.IProjection)null);
             return count;
         }
 

@@ -233,7 +233,7 @@ namespace DrameMex
 			// be reused to list entities.
 			pCriteria.SetProjection(Projections.RowCount());
 			int count = pCriteria.UniqueResult<int>();
-			pCriteria.SetProjection(null);
+			pCriteria.SetProjection((NHibernate.Criterion.IProjection)null);
 			return count;
 		}
 

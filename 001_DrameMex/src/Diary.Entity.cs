@@ -468,7 +468,7 @@ namespace DrameMex
 			// cleared, so a caller can still list entities with the same criteria.
 			pCriteria.SetProjection(Projections.RowCount());
 			int result = pCriteria.UniqueResult<int>();
-			pCriteria.SetProjection(null);
+			pCriteria.SetProjection((NHibernate.Criterion.IProjection)null);
 
 			return result;
 		}

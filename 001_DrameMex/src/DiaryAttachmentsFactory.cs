@@ -259,7 +259,7 @@ namespace DrameMex
 			// place.
 			pCriteria.SetProjection(NHibernate.Criterion.Projections.RowCount());
 			int count = (int) pCriteria.UniqueResult<int>();
-			pCriteria.SetProjection(null);
+			pCriteria.SetProjection((NHibernate.Criterion.IProjection)null);
 			return count;
 	    } 
 		#endregion

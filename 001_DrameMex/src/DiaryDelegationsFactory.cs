@@ -473,7 +473,7 @@ namespace DrameMex
             // be listed as entities afterwards.
             pCriteria.SetProjection(NHibernate.Criterion.Projections.RowCount());
             int count = pCriteria.UniqueResult<int>();
-            pCriteria.SetProjection(null);
+            pCriteria.SetProjection((NHibernate.Criterion.IProjection)null);
             return count;
         }
 

@@ -147,7 +147,7 @@ namespace DrameMex
          // The projection is cleared after counting so the criteria can be reused for listing.
          pCriteria.SetProjection(Projections.RowCount());
          int result = pCriteria.UniqueResult<int>();
-         pCriteria.SetProjection(null);
+         pCriteria.SetProjection((NHibernate.Criterion.IProjection)null);
          return result;
       }
 

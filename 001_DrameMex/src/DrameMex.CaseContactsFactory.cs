@@ -294,7 +294,7 @@ namespace DrameMex
             // entities.
             pCriteria.SetProjection(Projections.RowCount());
             int retVal = pCriteria.UniqueResult<int>();
-            pCriteria.SetProjection(null);
+            pCriteria.SetProjection((NHibernate.Criterion.IProjection)null);
             return retVal;
         }
         /// <summary>

@@ -321,7 +321,7 @@ namespace DrameMex
             // be passed to GetAll and list whole entities.
             pCriteria.SetProjection(Projections.RowCount());
             int retVal = pCriteria.UniqueResult<int>();
-            pCriteria.SetProjection(null);
+            pCriteria.SetProjection((NHibernate.Criterion.IProjection)null);
             return retVal;
         }
         /// <summary>

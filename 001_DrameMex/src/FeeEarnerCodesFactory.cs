@@ -332,7 +332,7 @@ namespace DrameMex
 			// the same criteria object can be reused afterwards to list entities.
 			pCriteria.SetProjection(Projections.RowCount());
 			int count = pCriteria.UniqueResult<int>();
-			pCriteria.SetProjection(null);
+			pCriteria.SetProjection((NHibernate.Criterion.IProjection)null);
 			return count;
 		}
 

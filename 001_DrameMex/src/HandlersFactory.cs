@@ -332,7 +332,7 @@ namespace DrameMex
       // The row-count projection is removed afterwards so the criteria can still list rows.
       pCriteria.SetProjection(NHibernate.Criterion.Projections.RowCount());
       int lCount = pCriteria.UniqueResult<int>();
-      pCriteria.SetProjection(null);
+      pCriteria.SetProjection((NHibernate.Criterion.IProjection)null);
       return lCount;
     }
 

@@ -424,7 +424,7 @@ namespace DrameMex
             pCriteria.SetProjection(NHibernate.Criterion.Projections.RowCount());
             int vCount = pCriteria.UniqueResult<int>();
             // Reset select count
-            pCriteria.SetProjection(null);
+            pCriteria.SetProjection((NHibernate.Criterion.IProjection)null);
 
             return vCount;
         }

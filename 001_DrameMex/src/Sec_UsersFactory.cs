@@ -247,7 +247,7 @@ namespace DrameMex
 			// The projection is cleared after counting, so the criteria can still list entities.
 			pCriteria.SetProjection(NHibernate.Criterion.Projections.RowCount());
             int iResult = pCriteria.UniqueResult<int>();
-			pCriteria.SetProjection(null);
+			pCriteria.SetProjection((NHibernate.Criterion.IProjection)null);
             return iResult;
 		}
         

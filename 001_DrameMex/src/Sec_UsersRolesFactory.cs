@@ -271,7 +271,7 @@ namespace DrameMex
 				
 				int count = pCriteria.UniqueResult<int>();
 
-				pCriteria.SetProjection(null);
+				pCriteria.SetProjection((NHibernate.Criterion.IProjection)null);
 				
 				return count;
 			}

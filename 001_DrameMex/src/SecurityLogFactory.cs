@@ -286,7 +286,7 @@ public class SecurityLogFactory
         int vCount = pCriteria.UniqueResult<int>();
         // The projection is reset so the same criteria can still be used to list entities
         // afterwards.
-        pCriteria.SetProjection(null);
+        pCriteria.SetProjection((NHibernate.Criterion.IProjection)null);
         return vCount;
     }
     /// <summary>

@@ -301,7 +301,7 @@ namespace DrameMex
 			// the same object can be reused for a list query afterwards.
 			pCriteria.SetProjection(NHibernate.Criterion.Projections.RowCount());
 			int _count = pCriteria.UniqueResult<int>();
-			pCriteria.SetProjection(null);
+			pCriteria.SetProjection((NHibernate.Criterion.IProjection)null);
 			return _count;
 		}
 		

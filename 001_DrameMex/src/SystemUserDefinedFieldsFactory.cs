@@ -168,7 +168,7 @@ namespace DrameMex
          // entities.
          pCriteria.SetProjection(Projections.RowCount());
          int result = pCriteria.UniqueResult<int>();
-         pCriteria.SetProjection(null);
+         pCriteria.SetProjection((NHibernate.Criterion.IProjection)null);
          return result;
       }
 

@@ -179,7 +179,7 @@ namespace DrameMex
 
             pCriteria.SetProjection(Projections.RowCount());
             int total = pCriteria.UniqueResult<int>();
-            pCriteria.SetProjection(null);
+            pCriteria.SetProjection((NHibernate.Criterion.IProjection)null);
             return total;
         }
 

@@ -331,7 +331,7 @@ namespace DrameMex
 			// counts.
 			pCriteria.SetProjection(Projections.RowCount());
 			int count = pCriteria.UniqueResult<int>();
-			pCriteria.SetProjection(null);
+			pCriteria.SetProjection((NHibernate.Criterion.IProjection)null);
 			return count;
 		}
 

@@ -259,7 +259,7 @@ System.Diagnostics.Debug.Assert(!string.IsNullOrEmpty(pCode),"Primary Key Value 
 			// it can be listed again.
 			pCriteria.SetProjection(NHibernate.Criterion.Projections.RowCount());
 			int cnt = pCriteria.UniqueResult<int>();
-			pCriteria.SetProjection(null);
+			pCriteria.SetProjection((NHibernate.Criterion.IProjection)null);
 			return cnt;
 		}
 

@@ -119,7 +119,7 @@ namespace DrameMex
 			// the criteria.
 			pCriteria.SetProjection(NHibernate.Criterion.Projections.RowCount());
 			int currentTotal = pCriteria.UniqueResult<int>();
-			pCriteria.SetProjection(null);
+			pCriteria.SetProjection((NHibernate.Criterion.IProjection)null);
 			return currentTotal;
         }
  

@@ -324,7 +324,7 @@ namespace DrameMex
 			// reused afterwards to list entities.
 			pCriteria.SetProjection(NHibernate.Criterion.Projections.RowCount());
             int iResult = pCriteria.UniqueResult<int>();
-			pCriteria.SetProjection(null);
+			pCriteria.SetProjection((NHibernate.Criterion.IProjection)null);
             return iResult;
 		}
         

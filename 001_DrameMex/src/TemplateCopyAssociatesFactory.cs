@@ -213,7 +213,7 @@ namespace DrameMex {
             // the same criteria can still be used to list entities.
             pCriteria.SetProjection(Projections.RowCount());
             int totalRowCount = pCriteria.UniqueResult<int>();
-            pCriteria.SetProjection(null);
+            pCriteria.SetProjection((NHibernate.Criterion.IProjection)null);
             return totalRowCount;
         }
 

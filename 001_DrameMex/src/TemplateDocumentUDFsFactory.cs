@@ -312,7 +312,7 @@ System.Diagnostics.Debug.Assert(!string.IsNullOrEmpty(pUdfcode),"Primary Key Val
 			pCriteria.SetProjection(NHibernate.Criterion.Projections.RowCount());
 			// Any filters or paging already on the criteria apply to the count as well.
 			int cnt = pCriteria.UniqueResult<int>();
-			pCriteria.SetProjection(null);
+			pCriteria.SetProjection((NHibernate.Criterion.IProjection)null);
 			return cnt;
 		}
 

@@ -252,7 +252,7 @@ namespace DrameMex
 
             pCriteria.SetProjection(Projections.RowCount());
             int retCount = pCriteria.UniqueResult<int>();
-            pCriteria.SetProjection(null);
+            pCriteria.SetProjection((NHibernate.Criterion.IProjection)null);
             
             return retCount;
         }

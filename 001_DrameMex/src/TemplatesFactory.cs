@@ -285,7 +285,7 @@ namespace DrameMex
             // The projection is reset afterwards so the same criteria can still list entities.
             pCriteria.SetProjection(Projections.RowCount());
             int count = pCriteria.UniqueResult<int>();
-            pCriteria.SetProjection(null);
+            pCriteria.SetProjection((NHibernate.Criterion.IProjection)null);
             return count;
         }
 

@@ -213,7 +213,7 @@ namespace DrameMex{
 			// used to list entities.
 			pCriteria.SetProjection(Projections.RowCount());
 			int lresult = pCriteria.UniqueResult<int>();
-			pCriteria.SetProjection(null);
+			pCriteria.SetProjection((NHibernate.Criterion.IProjection)null);
  			return lresult;
 		}
 		#endregion

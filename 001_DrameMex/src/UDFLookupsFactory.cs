@@ -209,7 +209,7 @@ namespace DrameMex
             if (pCriteria == null) throw new ArgumentNullException("pCriteria");
             pCriteria.SetProjection(Projections.RowCount());
             int count = pCriteria.UniqueResult<int>();
-            pCriteria.SetProjection(null);
+            pCriteria.SetProjection((NHibernate.Criterion.IProjection)null);
             return count;
         }
         #region GetAll

@@ -351,7 +351,7 @@ namespace DrameMex
       // list rows. Filters are not added here, only whatever the criteria already has.
       pCriteria.SetProjection(NHibernate.Criterion.Projections.RowCount());
       int lCount = pCriteria.UniqueResult<int>();
-      pCriteria.SetProjection(null);
+      pCriteria.SetProjection((NHibernate.Criterion.IProjection)null);
       return lCount;
     }
 

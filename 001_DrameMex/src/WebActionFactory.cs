@@ -255,7 +255,7 @@ namespace DrameMex
             // entities.
             pCriteria.SetProjection(Projections.RowCount());
             int rowCount = pCriteria.UniqueResult<int>();
-            pCriteria.SetProjection(null);
+            pCriteria.SetProjection((NHibernate.Criterion.IProjection)null);
             return rowCount;
         }
         #endregion

@@ -261,7 +261,7 @@ namespace DrameMex
             int count = pCriteria.UniqueResult<int>();
             // Without clearing, a later List on this criteria would return the count instead of
             // entities.
-            pCriteria.SetProjection(null);
+            pCriteria.SetProjection((NHibernate.Criterion.IProjection)null);
             return count;
         }
 

@@ -223,7 +223,7 @@ namespace DrameMex
             // also applies to the count.
             pCriteria.SetProjection(Projections.RowCount());
             int returnValue = pCriteria.UniqueResult<int>();
-            pCriteria.SetProjection(null);
+            pCriteria.SetProjection((NHibernate.Criterion.IProjection)null);
             return returnValue;
         }//public int Count()
 

@@ -240,7 +240,7 @@ namespace DrameMex {
 	       	if (pCriteria == null) throw new ArgumentNullException("pCriteria");
             pCriteria.SetProjection(Projections.RowCount());
             int results = pCriteria.UniqueResult<int>();
-            pCriteria.SetProjection(null);
+            pCriteria.SetProjection((NHibernate.Criterion.IProjection)null);
             return results;
 		}
 

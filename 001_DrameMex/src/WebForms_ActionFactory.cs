@@ -216,7 +216,7 @@ namespace DrameMex
             // used to list objects.
             pCriteria.SetProjection(Projections.RowCount());
             int _count = pCriteria.UniqueResult<int>();
-            pCriteria.SetProjection(null);
+            pCriteria.SetProjection((NHibernate.Criterion.IProjection)null);
             return _count;
         }
 

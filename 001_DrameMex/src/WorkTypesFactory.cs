@@ -200,7 +200,7 @@ namespace DrameMex
             if (pCriteria == null) throw new ArgumentNullException("pCriteria");
             pCriteria.SetProjection(NHibernate.Criterion.Projections.RowCount());
             int vCnt = pCriteria.UniqueResult<int>();
-            pCriteria.SetProjection(null);
+            pCriteria.SetProjection((NHibernate.Criterion.IProjection)null);
             return vCnt;
         }
 
