@@ -212,7 +212,9 @@ namespace DrameMex
         matterFactory.Insert(_boMatter);
         Debug.WriteLine("*** Insert Matter =" + _boMatter.Code);
         
-        CaseMasterFactory caseMasterFactory = new CaseMasterFactory(SessionScope.SessionFactory);
+        // This factory (like CaseContactsFactory) closes its own transaction level only when
+        // PerOperation; under SessionFactory it would leave the outer transaction uncommitted.
+        CaseMasterFactory caseMasterFactory = new CaseMasterFactory(SessionScope.PerOperation);
         caseMasterFactory.Insert(_boCaseMaster);
         
         // Contacts are inserted after the matter and case master, because each CaseContacts row
@@ -274,7 +276,7 @@ namespace DrameMex
         CaseContacts caseContact= new CaseContacts(_boMatter.Code, associate.Type, 1);
         caseContact.Namecode = associate.Code;
         caseContact.Publish = "Y";
-        CaseContactsFactory caseContactFactory = new CaseContactsFactory(SessionScope.SessionFactory);
+        CaseContactsFactory caseContactFactory = new CaseContactsFactory(SessionScope.PerOperation);
         if(previousContactType!=null){
           if(previousContactType.Trim() == caseContact.Contype.Trim())
             numberOfContactTypes++;

@@ -26,10 +26,9 @@ namespace DrameMex.MatterConfig
         {
             Dictionary<string, int> MatterCodeDictionary = new Dictionary<string, int>();
 
-            // MapPath(".") usually returns no trailing separator, so the file name is appended
-            // directly to the folder path.
+            // The file sits in the requested page's folder (MapPath(".") has no trailing separator).
             string urlWebConfig = HttpContext.Current.Server.MapPath(".");
-            urlWebConfig += "web.config.xml";
+            urlWebConfig = System.IO.Path.Combine(urlWebConfig, "web.config.xml");
 
             XmlDocument xmlDocument = new XmlDocument();
             // A null XmlResolver stops the document from resolving external entities or a DTD.

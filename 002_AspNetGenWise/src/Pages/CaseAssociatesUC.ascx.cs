@@ -130,11 +130,11 @@ public partial class CaseAssociatesUC : System.Web.UI.UserControl
             System.Web.UI.WebControls.Image _sortImage = new System.Web.UI.WebControls.Image();
             if (((GridView)pSender).SortDirection == SortDirection.Ascending)
             {
-                _sortImage.ImageUrl = "./App_Themes/EvlaVel/asc.gif";    
+                _sortImage.ImageUrl = "~/App_Themes/EvlaVel/asc.gif";    
             }
             else
             {
-                _sortImage.ImageUrl = "./App_Themes/EvlaVel/desc.gif";
+                _sortImage.ImageUrl = "~/App_Themes/EvlaVel/desc.gif";
             }
             pEventArgs.Row.Cells[_columnIndex].Controls.Add(_sortImage);
         }
@@ -464,7 +464,7 @@ public partial class CaseAssociatesUC : System.Web.UI.UserControl
             {
                 case "Namecode": _criterion = new LikeExpression("Namecode", SearchText1.Text, MatchMode.Anywhere, null, true); break; //Property_Format_NHibernate
                 case "Contype": _criterion = new LikeExpression("Contype", SearchText1.Text, MatchMode.Anywhere, null, true); break; //Property_Format_NHibernate
-                case "CaseAssociate.Name": _criterion = new LikeExpression("CaseAssociate.Name", SearchText1.Text, MatchMode.Anywhere, null, true); break; //Property_Format_NHibernate
+                case "CaseAssociatesNames.Name": _criterion = new LikeExpression("CaseAssociatesNames.Name", SearchText1.Text, MatchMode.Anywhere, null, true); break; //Property_Format_NHibernate
                 case "CaseAssociatesNames.Address": _criterion = new LikeExpression("CaseAssociatesNames.Address", SearchText1.Text, MatchMode.Anywhere, null, true); break; //Property_Format_NHibernate
 
                 default: _criterion = null; break;

@@ -129,11 +129,11 @@ namespace AspNet_GenWise.Pages
         System.Web.UI.WebControls.Image image = new System.Web.UI.WebControls.Image();
         if ((pSender as GridView).SortDirection == SortDirection.Ascending)
         {
-          image.ImageUrl = "./App_Themes/EvlaVel/asc.gif";
+          image.ImageUrl = "~/App_Themes/EvlaVel/asc.gif";
         }
         else
         {
-          image.ImageUrl = "./App_Themes/EvlaVel/desc.gif";
+          image.ImageUrl = "~/App_Themes/EvlaVel/desc.gif";
         }
         pEventArgs.Row.Cells[columnIndex].Controls.Add(image);
       }

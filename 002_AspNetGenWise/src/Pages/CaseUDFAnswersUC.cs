@@ -86,8 +86,8 @@ public class CaseUDFAnswersUC : System.Web.UI.UserControl
 
             Image _sortImage = new Image();
             if (((GridView)pSender).SortDirection == SortDirection.Ascending)
-                _sortImage.ImageUrl = "./App_Themes/EvlaVel/asc.gif";
-            else _sortImage.ImageUrl = "./App_Themes/EvlaVel/desc.gif";
+                _sortImage.ImageUrl = "~/App_Themes/EvlaVel/asc.gif";
+            else _sortImage.ImageUrl = "~/App_Themes/EvlaVel/desc.gif";
             pEventArgs.Row.Cells[_columnIndex].Controls.Add(_sortImage);
         }
     }
@@ -139,12 +139,12 @@ public class CaseUDFAnswersUC : System.Web.UI.UserControl
         } 
         else 
         {
-            // Data key order is assumed to be case code, prompt, then partner type. Keep this in
-            // line with the grid's DataKeyNames.
+            // Data key order is case code, UDF file, then UDF name, as the grid's DataKeyNames
+            // and the factory's Fetch take them.
             string _pCaseCode = (string)this.Browse1.DataKeys[pIndex][0];
-            string _pPrompt = (string)this.Browse1.DataKeys[pIndex][1];
-            string _pPartnerType = (string)this.Browse1.DataKeys[pIndex][2];
-            DrameMex.CaseUDFAnswers _item = _caseUDFAnswersFactory.Fetch(_pCaseCode, _pPrompt, _pPartnerType);
+            string _pUdffile = (string)this.Browse1.DataKeys[pIndex][1];
+            string _pUdfname = (string)this.Browse1.DataKeys[pIndex][2];
+            DrameMex.CaseUDFAnswers _item = _caseUDFAnswersFactory.Fetch(_pCaseCode, _pUdffile, _pUdfname);
             return _item;
         }
     }

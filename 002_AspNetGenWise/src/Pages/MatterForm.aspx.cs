@@ -340,6 +340,7 @@ namespace AspNet_GenWise.Pages
             }
             switch (pNewAction)
             {
+                case "Insert":
                 case "View":
                     FormMatters.ChangeMode(FormViewMode.ReadOnly);
                     break;
@@ -501,11 +502,11 @@ namespace AspNet_GenWise.Pages
                 Image vImage = new Image();
                 if ((pSender as GridView).SortDirection == SortDirection.Ascending)
                 {
-                    vImage.ImageUrl = @"./App_Themes/EvlaVel/asc.gif";
+                    vImage.ImageUrl = @"~/App_Themes/EvlaVel/asc.gif";
                 }
                 else
                 {
-                    vImage.ImageUrl = @"./App_Themes/EvlaVel/desc.gif";
+                    vImage.ImageUrl = @"~/App_Themes/EvlaVel/desc.gif";
                 }
                 pEventArgs.Row.Cells[vColumnIndex].Controls.Add(vImage);
             }
@@ -789,7 +790,7 @@ namespace AspNet_GenWise.Pages
         private void ConfigureTabs()
         {
             Tabs.SelectedTab = GetSelectedTab();
-            Session["CaseCode"] = Request.QueryString["Form1_Code"];
+            if (Request.QueryString["Form1_Code"] != null) Session["CaseCode"] = Request.QueryString["Form1_Code"];
             if (!CheckTab("ShowPaymentDetails", "TabPayments"))
             {
                 Control vCasePaymentsUC = Page.LoadControl("CasePaymentsUC.ascx");

@@ -193,11 +193,11 @@ namespace AspNet_GenWise.Pages
                 System.Web.UI.WebControls.Image lSortImage = new System.Web.UI.WebControls.Image();
                 if ((pSender as GridView).SortDirection == SortDirection.Ascending)
                 {
-                    lSortImage.ImageUrl = "./App_Themes/EvlaVel/asc.gif";
+                    lSortImage.ImageUrl = "~/App_Themes/EvlaVel/asc.gif";
                 }
                 else
                 {
-                    lSortImage.ImageUrl = "./App_Themes/EvlaVel/desc.gif";
+                    lSortImage.ImageUrl = "~/App_Themes/EvlaVel/desc.gif";
                 }
                 pEventArgs.Row.Cells[lColumn].Controls.Add(lSortImage);
             }

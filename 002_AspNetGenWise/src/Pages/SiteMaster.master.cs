@@ -74,8 +74,8 @@ namespace AspNet_GenWise.Pages
         protected void WebFormsDropDown_SelectedIndexChanged(object pSender, EventArgs pE)
         {
         // An invalid form definition throws, so the user is never sent to GenericForm with a bad
-        // definition. WebFormsWebFormsDropDown is null when the placeholder entry is selected, and
-        // this dereferences it.
+        // definition. The placeholder entry (null here) opens nothing: Mono posts it back as a change.
+        if (WebFormsWebFormsDropDown == null) return;
         if (! WebFormsWebFormsDropDown.IsValid) 
 			{
 			List<Error> errors = WebFormsWebFormsDropDown.Validate();

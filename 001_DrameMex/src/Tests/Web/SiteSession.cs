@@ -86,10 +86,13 @@ namespace DrameMex.Tests.Web
             return Send(new Uri(Url, action), body.ToString());
         }
 
+        /// <summary>The rest of a tag, whose quoted attribute values may hold a '&gt;'.</summary>
+        private const string TagRest = "(?:[^>\"']|\"[^\"]*\"|'[^']*')*>";
+
         private static Dictionary<string, string> FormFields(string html)
         {
             Dictionary<string, string> fields = new Dictionary<string, string>();
-            foreach (Match m in Regex.Matches(html, "<input[^>]*>", RegexOptions.IgnoreCase))
+            foreach (Match m in Regex.Matches(html, "<input" + TagRest, RegexOptions.IgnoreCase))
             {
                 string name = Attr(m.Value, "name"), type = (Attr(m.Value, "type") ?? "text").ToLower();
                 if (name == null || type == "submit" || type == "button" || type == "image") continue;
@@ -100,7 +103,7 @@ namespace DrameMex.Tests.Web
             {
                 string name = Attr(m.Groups[1].Value, "name");
                 if (name == null) continue;
-                MatchCollection options = Regex.Matches(m.Groups[2].Value, "<option[^>]*>", RegexOptions.IgnoreCase);
+                MatchCollection options = Regex.Matches(m.Groups[2].Value, "<option" + TagRest, RegexOptions.IgnoreCase);
                 string value = null;
                 foreach (Match o in options)
                     if (value == null || o.Value.IndexOf("selected", StringComparison.OrdinalIgnoreCase) >= 0)

@@ -25,7 +25,7 @@ namespace DrameMex.Tests.Web
             StringAssert.Contains("User : web01", s.Html);
 
             s.Post(submit: s.Field("btnLogOut"));
-            StringAssert.EndsWith("/Pages/Login.aspx", s.Url.AbsolutePath, "log out returns to the login page");
+            Assert.That(s.Url.AbsolutePath, Does.EndWith("/Pages/Login.aspx").IgnoreCase, "log out returns to the login page");
             s.Get("/Pages/MattersBrowse.aspx");
             StringAssert.EndsWith("/Pages/Login.aspx", s.Url.AbsolutePath, "logged out");
         }
