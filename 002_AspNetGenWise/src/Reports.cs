@@ -39,9 +39,7 @@ namespace AspNet_GenWise
         {
             get
             {
-                // The separator is added here, so a configured path ending in a backslash gives a
-                // doubled separator.
-                return BaseReportsFolder+@"\Case\";
+                return Path.Combine(BaseReportsFolder, "Case") + Path.DirectorySeparatorChar;
             }
         }
 
@@ -49,7 +47,7 @@ namespace AspNet_GenWise
         {
             get
             {
-                return BaseReportsFolder+@"\General\";
+                return Path.Combine(BaseReportsFolder, "General") + Path.DirectorySeparatorChar;
             }
         }
 

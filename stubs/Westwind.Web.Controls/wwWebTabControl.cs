@@ -135,11 +135,15 @@ namespace Westwind.Web.Controls
             _owner = pOwner;
         }
 
-        /// <summary>Takes the tab (header and content) off the control. A null or foreign tab is ignored.</summary>
+        /// <summary>
+        /// Takes the tab (header and content) off the control. A null or foreign tab is ignored.
+        /// The page stays in the control tree, hidden, so that the view state of the tabs after it
+        /// still lines up on the next postback.
+        /// </summary>
         public void Remove(TabPage pTabPage)
         {
             if (pTabPage != null && pTabPage.Parent == _owner)
-                _owner.Controls.Remove(pTabPage);
+                pTabPage.Visible = false;
         }
 
         public IEnumerator<TabPage> GetEnumerator()
@@ -147,7 +151,7 @@ namespace Westwind.Web.Controls
             foreach (Control lControl in _owner.Controls)
             {
                 TabPage lTab = lControl as TabPage;
-                if (lTab != null) yield return lTab;
+                if (lTab != null && lTab.Visible) yield return lTab;
             }
         }
 

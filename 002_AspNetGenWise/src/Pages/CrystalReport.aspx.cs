@@ -107,9 +107,9 @@ namespace AspNet_GenWise.Pages
                         throw new Exception("Unknown Report Type :" + lTypeReport);
                 }
             }
-            // The folder always ends in a backslash before the name is appended, so "Reports" plus
-            // "Sales" gives "Reports\Sales.rpt", not "ReportsSales.rpt".
-            if (!lPath.EndsWith("\\")) lPath += "\\";
+            // The folder always ends in a separator before the name is appended, so "Reports" plus
+            // "Sales" gives "Reports/Sales.rpt", not "ReportsSales.rpt".
+            if (!lPath.EndsWith(System.IO.Path.DirectorySeparatorChar.ToString())) lPath += System.IO.Path.DirectorySeparatorChar;
             string lReportsFolder = lPath;
             lPath += lRptName;
             if (!lPath.EndsWith(".rpt")) lPath += ".rpt";
@@ -352,7 +352,7 @@ namespace AspNet_GenWise.Pages
             string lFolder = System.IO.Path.GetFullPath(pFolder);
             // Adding the trailing separator stops a sibling such as "Reports2" from passing as
             // inside "Reports".
-            if (!lFolder.EndsWith("\\")) lFolder += "\\";
+            if (!lFolder.EndsWith(System.IO.Path.DirectorySeparatorChar.ToString())) lFolder += System.IO.Path.DirectorySeparatorChar;
             return System.IO.Path.GetFullPath(pPath).StartsWith(lFolder, StringComparison.OrdinalIgnoreCase);
         }
     }

@@ -229,7 +229,7 @@ namespace AspNet_GenWise.Pages
 
     protected void Form1_Deleting(object pSender, ObjectDataSourceMethodEventArgs pEventArgs)
     {
-      if (_sec_RolesForm1 == null) throw new Exception("Error: Object to delete is null.");
+      if (Sec_RolesForm1 == null) throw new Exception("Error: Object to delete is null.");
       pEventArgs.InputParameters.Clear();
       pEventArgs.InputParameters.Add("pSec_Roles", _sec_RolesForm1);
     }

@@ -41,7 +41,7 @@ namespace AspNet_GenWise.Pages
 
 		private bool _isRefreshing;
 
-		StatusCodesFactory _statusCodesFactory = new StatusCodesFactory(SessionScope.FactoryScope);
+		StatusCodesFactory _statusCodesFactory = new StatusCodesFactory(SessionScope.SessionFactory);
 
 		private StatusCodes _statusCodesForm1;
 
@@ -226,7 +226,7 @@ namespace AspNet_GenWise.Pages
 
 		protected void Form1_Deleting(object pSender, ObjectDataSourceMethodEventArgs pEventArgs)
 		{
-			if (_statusCodesForm1 == null)
+			if (StatusCodesForm1 == null)
 				throw new Exception("Error: Object to delete is null.");
 			pEventArgs.InputParameters.Clear();
 			pEventArgs.InputParameters.Add("pStatusCodes", _statusCodesForm1);

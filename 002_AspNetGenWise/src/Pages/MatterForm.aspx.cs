@@ -209,6 +209,7 @@ namespace AspNet_GenWise.Pages
             }
             Session["CaseCode"] = MattersForm1.Code;
             Session["mattersForms_SelectedTab"] = "TabReports";
+            Session["CaseReports_URLBack"] = Request.RawUrl;
             NavigationManager.Current.GoTo("CrystalReport.aspx?TypeReport=Case&ReportName=" + ddReports.SelectedValue, true);
         }
 

@@ -253,11 +253,11 @@ namespace AspNet_GenWise.Pages
                 Image lSortImage = new Image();
                 if ((pSender as GridView).SortDirection == SortDirection.Ascending)
                 {
-                    lSortImage.ImageUrl = "./App_Themes/EvlaVel/asc.gif";
+                    lSortImage.ImageUrl = "~/App_Themes/EvlaVel/asc.gif";
                 }
                 else
                 {
-                    lSortImage.ImageUrl = "./App_Themes/EvlaVel/desc.gif";
+                    lSortImage.ImageUrl = "~/App_Themes/EvlaVel/desc.gif";
                 }
                 // add it to the column
                 pEventArgs.Row.Cells[lColumnIndex].Controls.Add(lSortImage);
@@ -408,12 +408,7 @@ namespace AspNet_GenWise.Pages
             else 
             {                      
                 // Transaction: attempts to execute the database logic   
-                if(Browse1_Transaction()) 
-                {
-                    // Commit runs only after the data source reports no exception; if the commit
-                    // fails, Finish is skipped and the error is shown.
-                    NavigationManager.Current.Finish();
-                }
+                Browse1_Transaction();
             }
 		}
 
@@ -428,10 +423,7 @@ namespace AspNet_GenWise.Pages
             else 
             {                      
                 // Transaction: attempts to execute the database logic   
-                if(Browse1_Transaction()) 
-                {
-                    NavigationManager.Current.Finish();
-                }  
+                Browse1_Transaction();
             }
         }
         #endregion

@@ -149,11 +149,11 @@ namespace AspNet_GenWise.Pages
                 Image lSortImage = new Image();
                 if ((pSender as GridView).SortDirection == SortDirection.Ascending)
                 {
-                    lSortImage.ImageUrl = "./App_Themes/EvlaVel/asc.gif";
+                    lSortImage.ImageUrl = "~/App_Themes/EvlaVel/asc.gif";
                 }
                 else
                 {
-                    lSortImage.ImageUrl = "./App_Themes/EvlaVel/desc.gif";
+                    lSortImage.ImageUrl = "~/App_Themes/EvlaVel/desc.gif";
                 }
                 //and add the image to the column being sorted.
                 pEventArgs.Row.Cells[lColumnIndex].Controls.Add(lSortImage);
@@ -243,10 +243,7 @@ namespace AspNet_GenWise.Pages
             }
             else
             {
-                if (this.Browse1_Transaction())
-                {
-                    NavigationManager.Current.Finish();
-                }
+                this.Browse1_Transaction();
             }
         }
         protected void Browse1_Updated(object pSender, ObjectDataSourceStatusEventArgs pEventArgs)
@@ -258,10 +255,7 @@ namespace AspNet_GenWise.Pages
             }
             else
             {
-                if (this.Browse1_Transaction())
-                {
-                    NavigationManager.Current.Finish();
-                }
+                this.Browse1_Transaction();
             }
         }
         private void Browse1_Refresh(IOrderedDictionary pDictionary)

@@ -233,7 +233,7 @@ namespace AspNet_GenWise.Pages
             }
             else
                 // Cancel the operation, if the object cannot be saved
-                pEventArgs.Cancel = !_sec_UsersRolesForm1.IsValid;
+                pEventArgs.Cancel = !Sec_UsersRolesForm1.IsValid;
         }
 
         /// <summary>
@@ -398,7 +398,7 @@ namespace AspNet_GenWise.Pages
         /// </summary>
 		protected void Form1_Deleting(Object pSender, ObjectDataSourceMethodEventArgs pEventArgs)
 		{
-			if (_sec_UsersRolesForm1 == null) throw new Exception("Error: Object to delete is null.");
+			if (Sec_UsersRolesForm1 == null) throw new Exception("Error: Object to delete is null.");
 
             pEventArgs.InputParameters.Clear();
 			pEventArgs.InputParameters.Add("pSec_UsersRoles", _sec_UsersRolesForm1);
@@ -458,8 +458,8 @@ namespace AspNet_GenWise.Pages
                             pDictionary[vField] + ". Error Detail:" + e.Message);
                 }
             }
-            this.Sec_UsersRolesForm1.Sec_Users = Sec_UsersDropDown1;
-            this.Sec_UsersRolesForm1.Sec_Roles = Sec_RolesDropDown2;
+            if (this.DropDown1 != null) this.Sec_UsersRolesForm1.Sec_Users = Sec_UsersDropDown1;
+            if (this.DropDown2 != null) this.Sec_UsersRolesForm1.Sec_Roles = Sec_RolesDropDown2;
 
             if (!this._isRefreshing)
             {

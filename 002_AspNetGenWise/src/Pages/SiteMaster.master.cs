@@ -74,7 +74,7 @@ namespace AspNet_GenWise.Pages
         protected void WebFormsDropDown_SelectedIndexChanged(object pSender, EventArgs pE)
         {
         // An invalid form definition throws, so the user is never sent to GenericForm with a bad
-        // definition. The placeholder entry (null here) opens nothing: Mono posts it back as a change.
+        // definition. The placeholder entry (null here) opens nothing.
         if (WebFormsWebFormsDropDown == null) return;
         if (! WebFormsWebFormsDropDown.IsValid) 
 			{

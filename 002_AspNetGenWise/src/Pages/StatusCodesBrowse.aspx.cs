@@ -24,7 +24,7 @@ public class StatusCodesBrowse : System.Web.UI.Page, IPageValidation
 	/// Same factory instance as in ObjectCreating, so updates, deletes and the commit in
 	/// Browse1_Transaction use one session.
 	/// </summary>
-	private StatusCodesFactory _statusCodesFactory = new StatusCodesFactory(SessionScope.FactoryScope);
+	private StatusCodesFactory _statusCodesFactory = new StatusCodesFactory(SessionScope.SessionFactory);
 	private DrameMex.StatusCodes _statusCodesBrowse1;
 
 	protected System.Web.UI.ScriptManager scriptManager1;
@@ -205,11 +205,11 @@ public class StatusCodesBrowse : System.Web.UI.Page, IPageValidation
 			Image lImage = new Image();
 			if ((pSender as GridView).SortDirection == SortDirection.Ascending)
 			{
-				lImage.ImageUrl = "./App_Themes/EvlaVel/asc.gif";
+				lImage.ImageUrl = "~/App_Themes/EvlaVel/asc.gif";
 			}
 			else
 			{
-				lImage.ImageUrl = "./App_Themes/EvlaVel/desc.gif";
+				lImage.ImageUrl = "~/App_Themes/EvlaVel/desc.gif";
 			}
 			pEventArgs.Row.Cells[lColumnIndex].Controls.Add(lImage);
 		}
@@ -331,12 +331,8 @@ public class StatusCodesBrowse : System.Web.UI.Page, IPageValidation
 	    }
 	    else
 	    {
-	        // The delete is saved only when the commit succeeds; on failure the message is shown
-	        // and no navigation happens.
-	        if (Browse1_Transaction())
-	        {
-	            NavigationManager.Current.Finish();
-	        }
+	        // The delete is saved only when the commit succeeds; on failure the message is shown.
+	        Browse1_Transaction();
 	    }
 	}
 
@@ -349,10 +345,7 @@ public class StatusCodesBrowse : System.Web.UI.Page, IPageValidation
 	    }
 	    else
 	    {
-	        if (Browse1_Transaction())
-	        {
-	            NavigationManager.Current.Finish();
-	        }
+	        Browse1_Transaction();
 	    }
 	}
 

@@ -189,11 +189,11 @@ namespace AspNet_GenWise.Pages
                 Image SortOrderImage = new Image();
                 if ((pSender as GridView).SortDirection == SortDirection.Ascending)
                 {
-                    SortOrderImage.ImageUrl = "./App_Themes/EvlaVel/asc.gif"; 
+                    SortOrderImage.ImageUrl = "~/App_Themes/EvlaVel/asc.gif"; 
                 }
                 else
                 {
-                    SortOrderImage.ImageUrl = "./App_Themes/EvlaVel/desc.gif"; 
+                    SortOrderImage.ImageUrl = "~/App_Themes/EvlaVel/desc.gif"; 
                 }
                 
                 pEventArgs.Row.Cells[HeaderIndex].Controls.Add(SortOrderImage);
@@ -300,10 +300,7 @@ namespace AspNet_GenWise.Pages
             }
             else
             {
-                if(Browse1_Transaction())
-                {
-                    NavigationManager.Current.Finish();
-                }
+                Browse1_Transaction();
             }
         }
         
@@ -316,10 +313,7 @@ namespace AspNet_GenWise.Pages
             }
             else
             {
-                if(Browse1_Transaction())
-                {
-                    NavigationManager.Current.Finish();
-                }
+                Browse1_Transaction();
             }
         }
 

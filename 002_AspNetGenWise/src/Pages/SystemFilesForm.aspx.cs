@@ -197,7 +197,7 @@ namespace AspNet_GenWise.Pages
         }
         protected void Form1_Deleting(object pSender, ObjectDataSourceMethodEventArgs pEventArgs)
         {
-            if (_systemFilesForm1 == null) throw new Exception("Error: Object to delete is null.");
+            if (SystemFilesForm1 == null) throw new Exception("Error: Object to delete is null.");
             pEventArgs.InputParameters.Clear();
             pEventArgs.InputParameters.Add("pSystemFiles", _systemFilesForm1);
         }

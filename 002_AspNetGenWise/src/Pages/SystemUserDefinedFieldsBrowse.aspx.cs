@@ -278,11 +278,11 @@ namespace AspNet_GenWise.Pages
 				Image img = new Image();
 				if (((GridView)pSender).SortDirection == SortDirection.Ascending)
 				{
-					img.ImageUrl = "./App_Themes/EvlaVel/asc.gif";
+					img.ImageUrl = "~/App_Themes/EvlaVel/asc.gif";
 				}
 				else
 				{
-					img.ImageUrl = "./App_Themes/EvlaVel/desc.gif";
+					img.ImageUrl = "~/App_Themes/EvlaVel/desc.gif";
 				}
 				pEventArgs.Row.Cells[colIndex].Controls.Add(img);
             }
@@ -452,12 +452,9 @@ namespace AspNet_GenWise.Pages
 			}
 			else
 			{
-				// Changes are committed only after a successful delete; if the commit fails,
-				// Finish is skipped and the user stays on this page.
-				if (Browse1_Transaction ()) 
-                {
-                    NavigationManager.Current.Finish();
-                }
+				// Changes are committed only after a successful delete; a failed commit shows its
+				// message on this page.
+				Browse1_Transaction ();
 			}
 		}
 	
@@ -477,10 +474,7 @@ namespace AspNet_GenWise.Pages
 			}
 			else
 			{
-				if (Browse1_Transaction ()) 
-                {
-                    NavigationManager.Current.Finish();
-                }
+				Browse1_Transaction ();
 			}
 		}
 

@@ -252,7 +252,7 @@ namespace AspNet_GenWise.Pages
         protected void Form1_Deleting(object pSender, ObjectDataSourceMethodEventArgs pEventArgs)
         {
             #region Check whether object is null.
-            if (_systemUserDefinedFieldsForm1 == null)
+            if (SystemUserDefinedFieldsForm1 == null)
                 throw new Exception("Error: Object to delete is null.");
             #endregion
             pEventArgs.InputParameters.Clear();
@@ -307,7 +307,7 @@ namespace AspNet_GenWise.Pages
                     ShowError("There was a datatype mismatch error for the Property " + key + " could not assign value =" + pDictionary[key] + ". Error Detail:" + exc.Message);
                 }
             }
-            SystemUserDefinedFieldsForm1.SystemFiles = this.SystemFilesDropDown1;
+            if (DropDown1 != null) SystemUserDefinedFieldsForm1.SystemFiles = this.SystemFilesDropDown1;
             if (!_isRefreshing)
             {
                 this.Validate();

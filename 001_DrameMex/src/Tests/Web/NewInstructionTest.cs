@@ -113,6 +113,8 @@ namespace DrameMex.Tests.Web
             values[DebtorFields(s, 603)[1]] = "5 Low Road";
             s.Post(values, submit: s.Field("BtnSaveInstruction"));
             StringAssert.EndsWith("/Pages/MattersBrowse.aspx", s.Url.AbsolutePath);
+            StringAssert.Contains(code, s.Html, "the new matter is listed");
+            StringAssert.Contains("Unpaid invoices of 2023", s.Html);
 
             List<object[]> matter = Rows("SELECT trim(ClientCode), Description, trim(Dept), trim(WType), trim(FECode), Publish FROM Matters WHERE Code = @p0", code);
             Assert.AreEqual(1, matter.Count, "the matter " + code);
