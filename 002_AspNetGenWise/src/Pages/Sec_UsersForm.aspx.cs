@@ -263,7 +263,7 @@ namespace AspNet_GenWise.Pages
         
         protected void Form1_Deleting(object pSender, ObjectDataSourceMethodEventArgs pEventArgs)
         {
-            if (_sec_UsersForm1 == null) throw new Exception("Error: Object to delete is null.");
+            if (Sec_UsersForm1 == null) throw new Exception("Error: Object to delete is null.");
 
             pEventArgs.InputParameters.Clear();
             pEventArgs.InputParameters.Add("pSec_Users", _sec_UsersForm1);

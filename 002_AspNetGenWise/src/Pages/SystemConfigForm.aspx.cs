@@ -21,7 +21,7 @@ namespace AspNet_GenWise.Pages
     public partial class SystemConfigForm : System.Web.UI.Page, IPageValidation
     {
         #region Private Members
-        private SystemConfigFactory _systemConfigFactory = new SystemConfigFactory(SessionScope.FactoryScope);
+        private SystemConfigFactory _systemConfigFactory = new SystemConfigFactory(SessionScope.SessionFactory);
         private bool _isRefreshing = false;
         #endregion
 
@@ -290,7 +290,7 @@ namespace AspNet_GenWise.Pages
         protected void Form1_Deleting(object pSender, ObjectDataSourceMethodEventArgs pEventArgs)
         {
             // Make sure _systemConfigForm1 is populated before executing the delete.
-            if (_systemConfigForm1 == null)
+            if (SystemConfigForm1 == null)
                 throw new Exception("Error: Object to delete is null.");
             pEventArgs.InputParameters.Clear();
             pEventArgs.InputParameters.Add("pSystemConfig", _systemConfigForm1);

@@ -298,7 +298,7 @@ namespace AspNet_GenWise.Pages
         /// </summary>
         protected void Form1_Deleting(object pSender, ObjectDataSourceMethodEventArgs pEventArgs)
         {
-            if (_templateActionCommandsForm1 == null)
+            if (TemplateActionCommandsForm1 == null)
                 throw new Exception("Error: Object to delete is null.");
             pEventArgs.InputParameters.Clear();
             pEventArgs.InputParameters.Add("pTemplateActionCommands", _templateActionCommandsForm1);
@@ -365,7 +365,7 @@ namespace AspNet_GenWise.Pages
                         tEx.Message);
                 }
             }
-            TemplateActionCommandsForm1.TemplateActions = TemplateActionsDropDown1;
+            if (TemplateActionCommandsForm1 != null && DropDown1 != null) TemplateActionCommandsForm1.TemplateActions = TemplateActionsDropDown1;
             //Validate if object is not refreshing.
             if (!_isRefreshing)
                 Validate();

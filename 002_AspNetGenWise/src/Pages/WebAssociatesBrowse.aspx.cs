@@ -186,10 +186,10 @@ namespace AspNet_GenWise.Pages {
 				}
 				System.Web.UI.WebControls.Image _sortImage = new System.Web.UI.WebControls.Image();
 				if (((pSender as GridView).SortDirection == SortDirection.Ascending)) {
-					_sortImage.ImageUrl = "./App_Themes/EvlaVel/asc.gif";
+					_sortImage.ImageUrl = "~/App_Themes/EvlaVel/asc.gif";
 				}
 				else {
-					_sortImage.ImageUrl = "./App_Themes/EvlaVel/desc.gif";
+					_sortImage.ImageUrl = "~/App_Themes/EvlaVel/desc.gif";
 				}
 				pEventArgs.Row.Cells[_i].Controls.Add(_sortImage);
 			}

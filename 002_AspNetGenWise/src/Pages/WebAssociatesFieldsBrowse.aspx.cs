@@ -260,11 +260,11 @@ protected void Page_Load(object pSender, System.EventArgs pEventArgs)
                 Image sortImage = new Image();
                 if ((pSender as GridView).SortDirection == SortDirection.Ascending)
                 {
-                    sortImage.ImageUrl = "./App_Themes/EvlaVel/asc.gif";
+                    sortImage.ImageUrl = "~/App_Themes/EvlaVel/asc.gif";
                 }
                 else
                 {
-                    sortImage.ImageUrl = "./App_Themes/EvlaVel/desc.gif";
+                    sortImage.ImageUrl = "~/App_Themes/EvlaVel/desc.gif";
                 }
                 pEventArgs.Row.Cells[columnIndex].Controls.Add(sortImage);
             }

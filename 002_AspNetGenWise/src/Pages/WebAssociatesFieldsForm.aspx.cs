@@ -320,7 +320,7 @@ namespace AspNet_GenWise.Pages
 
 		protected void Form1_Deleting(object pSender, ObjectDataSourceMethodEventArgs pEventArgs)
 		{
-			if (this._webAssociatesFieldsForm1 == null)
+			if (this.WebAssociatesFieldsForm1 == null)
 				throw new Exception("Error: Object to delete is null.");
 
 			pEventArgs.InputParameters.Clear();

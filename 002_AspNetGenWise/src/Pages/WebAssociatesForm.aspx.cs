@@ -278,7 +278,7 @@ namespace AspNet_GenWise.Pages
     }
     protected void Form1_Deleting(object pSender, ObjectDataSourceMethodEventArgs pEventArgs)
     {
-      if (_webAssociatesForm1 == null)
+      if (WebAssociatesForm1 == null)
         throw new Exception("Error: Object to delete is null.");
 
       pEventArgs.InputParameters.Clear();

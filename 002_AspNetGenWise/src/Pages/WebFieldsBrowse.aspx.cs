@@ -289,11 +289,11 @@ if (pEventArgs.CommandName == "Select")
 				Image Image1 = new Image();
 				if (((GridView)pSender).SortDirection == SortDirection.Ascending)
 				{
-					Image1.ImageUrl = "./App_Themes/EvlaVel/asc.gif";
+					Image1.ImageUrl = "~/App_Themes/EvlaVel/asc.gif";
 				}
 				else
 				{
-					Image1.ImageUrl = "./App_Themes/EvlaVel/desc.gif";
+					Image1.ImageUrl = "~/App_Themes/EvlaVel/desc.gif";
 				}
 			 
 				pEventArgs.Row.Cells[vCellIndex].Controls.Add(Image1);

@@ -338,7 +338,7 @@ namespace AspNet_GenWise.Pages
     /// </summary>
     protected void Form1_Deleting(object pSender, ObjectDataSourceMethodEventArgs pEventArgs)
     {
-      if (_webFieldsForm1 == null)
+      if (WebFieldsForm1 == null)
         throw new Exception("Error: Object to delete is null.");
 
       // for now we assume just one object. Clear old values first.

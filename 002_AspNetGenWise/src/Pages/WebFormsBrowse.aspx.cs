@@ -225,11 +225,11 @@ namespace AspNet_GenWise.Pages
 				Image img = new Image();
 				if ((pSender as GridView).SortDirection == SortDirection.Ascending)
 				{
-					img.ImageUrl = "./App_Themes/EvlaVel/asc.gif";
+					img.ImageUrl = "~/App_Themes/EvlaVel/asc.gif";
 				}
 				else
 				{
-					img.ImageUrl = "./App_Themes/EvlaVel/desc.gif";
+					img.ImageUrl = "~/App_Themes/EvlaVel/desc.gif";
 				}
 				pEventArgs.Row.Cells[columnIndex].Controls.Add(img);
 			}

@@ -201,7 +201,7 @@ namespace AspNet_GenWise.Pages
 
 		protected void FormWebForms_ModeChanging(object pSender, DetailsViewModeEventArgs pEventArgs)
 		{
-			if (pEventArgs.NewMode == DetailsViewMode.Edit && (Form1_Action == "Insert" || Form1_Action == "Change"))
+			if (pEventArgs.NewMode == DetailsViewMode.ReadOnly && (Form1_Action == "Insert" || Form1_Action == "Change"))
 			{
 				pEventArgs.Cancel = true;
 				if (_webFormsForm1 != null)
@@ -264,7 +264,7 @@ namespace AspNet_GenWise.Pages
 
 		protected void Form1_Deleting(object pSender, ObjectDataSourceMethodEventArgs pEventArgs)
 		{	
-			if (_webFormsForm1 == null)
+			if (WebFormsForm1 == null)
 				throw new Exception("Error: Object to delete is null.");
 
 			pEventArgs.InputParameters.Clear();
