@@ -139,11 +139,11 @@ namespace AspNet_GenWise.Pages
                 Image lImage = new Image();
                 if ((pSender as GridView).SortDirection == SortDirection.Ascending)
                 {
-                    lImage.ImageUrl = "./App_Themes/EvlaVel/asc.gif";
+                    lImage.ImageUrl = "~/App_Themes/EvlaVel/asc.gif";
                 }
                 else
                 {
-                    lImage.ImageUrl = "./App_Themes/EvlaVel/desc.gif";
+                    lImage.ImageUrl = "~/App_Themes/EvlaVel/desc.gif";
                 }
                 pEventArgs.Row.Cells[lColumnIndex].Controls.Add(lImage);
             }
