@@ -43,3 +43,9 @@ INSERT INTO WebAssociatesFields (WebAssociateFieldID, WebAssociateId, FieldPrefi
   (603, 601, 'CAN:', 'Address', 3, 'Address', 'N', 601, 1, 60) ON CONFLICT DO NOTHING;
 INSERT INTO CaseAssociatesNames (Code, Type, Name, Company, Address)
 VALUES ('DB0601', 'DEBTOR', 'Ann Debtor', 'Debtor Trading Ltd', '9 High Street') ON CONFLICT DO NOTHING;
+
+-- What NewDiary writes (web.config NewDiary_ACTIONCODE / _TEAMCODE / _ACTIONSTATUS): the note's action,
+-- its status, and the fee earner FE1 as a handler of team WEB.
+INSERT INTO TemplateActions (Actioncode, "Desc", Acttype) VALUES ('NOTE', 'Note', 'A') ON CONFLICT DO NOTHING;
+INSERT INTO StatusCodes (Code, Description) VALUES ('C', 'Completed') ON CONFLICT DO NOTHING;
+INSERT INTO Handlers (Code, Team) VALUES ('FE1', 'WEB') ON CONFLICT DO NOTHING;

@@ -325,6 +325,12 @@ namespace AspNet_GenWise.Pages
                         FormCaseAssociatesNames.ChangeMode(DetailsViewMode.ReadOnly);
                         break;
                     }
+                case "Insert":
+                    {
+                        FormCaseAssociatesNames.ChangeMode(DetailsViewMode.Edit);
+                        ObjectDataSource1.UpdateMethod = "Insert";
+                        break;
+                    }
                 case "Change_Dummy":
                 case "Change":
                     {

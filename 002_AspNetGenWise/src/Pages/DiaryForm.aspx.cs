@@ -245,6 +245,7 @@ namespace AspNet_GenWise.Pages
         case "View":
           FormDiary.ChangeMode(System.Web.UI.WebControls.DetailsViewMode.ReadOnly);
           break;
+        case "Insert":
         case "Browse":
           break;
         default:
@@ -282,11 +283,11 @@ namespace AspNet_GenWise.Pages
 
         if ((pSender as GridView).SortDirection == System.Web.UI.WebControls.SortDirection.Ascending)
         {
-          arrow.ImageUrl = "./App_Themes/EvlaVel/asc.gif";
+          arrow.ImageUrl = "~/App_Themes/EvlaVel/asc.gif";
         }
         else
         {
-          arrow.ImageUrl = "./App_Themes/EvlaVel/desc.gif";
+          arrow.ImageUrl = "~/App_Themes/EvlaVel/desc.gif";
         }
         
         pEventArgs.Row.Cells[columnIndex].Controls.Add(arrow);

@@ -44,6 +44,8 @@ namespace AspNet_GenWise.Pages
         /// </summary>
         protected void BtnSave_Click(object pSender, EventArgs pE)
         {
+            if (!IsValid)
+                return;
             Matters _currentMatter = BOUtils.GetCurrentMatter();
             if (_currentMatter == null)
                 throw new Exception("Did not find associated matter");

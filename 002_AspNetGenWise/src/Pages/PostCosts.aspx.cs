@@ -68,7 +68,7 @@ namespace AspNet_GenWise.Pages
     private void UpdateMatter()
     {
       Matters currentMatter = this._debtCostingLedgerForm1.Matters;
-      MattersFactory mf = new MattersFactory(SessionScope.FactoryScope);
+      MattersFactory mf = new MattersFactory();
       currentMatter.RecoverableCosts = currentMatter.RecoverableCosts.GetValueOrDefault() + this._debtCostingLedgerForm1.Costs.Value;
       mf.Save(currentMatter);
     }
@@ -405,6 +405,7 @@ namespace AspNet_GenWise.Pages
       }
       switch (pNewAction)
       {
+        case "Change_Dummy":
         case "Insert":
           FormDebtCostingLedger.ChangeMode(DetailsViewMode.Edit);
           break;

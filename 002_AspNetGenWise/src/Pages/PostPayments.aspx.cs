@@ -334,6 +334,7 @@ namespace AspNet_GenWise.Pages
             }
             switch (pNewAction)
             {
+                case "Change_Dummy":
                 case "Insert":
                     {
                         FormDebtCostingLedger.ChangeMode(FormViewMode.Edit);
