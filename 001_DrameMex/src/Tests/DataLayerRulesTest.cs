@@ -90,7 +90,7 @@ namespace DrameMex.Tests
             InRolledBackTransaction(() =>
             {
                 // The highest is inserted first, so neither the last row nor the row order wins.
-                Execute("INSERT INTO DebtCostingLedger (Postingref) VALUES (2000000007), (2000000003)");
+                Execute("INSERT INTO DebtCostingLedger (Postingref) VALUES (@p0), (@p1)", 2000000007, 2000000003);
 
                 Assert.AreEqual(2000000008, BOUtils.GetNextDebtCostingLedgerNumber());
             });
@@ -101,7 +101,7 @@ namespace DrameMex.Tests
         {
             InRolledBackTransaction(() =>
             {
-                Execute("INSERT INTO Diary (Actionid) VALUES (9000000007), (9000000003)");
+                Execute("INSERT INTO Diary (Actionid) VALUES (@p0), (@p1)", 9000000007m, 9000000003m);
 
                 Assert.AreEqual(9000000008m, BOUtils.GetNextDiaryNumber());
             });
@@ -129,7 +129,7 @@ namespace DrameMex.Tests
                 InRolledBackTransaction(() =>
                 {
                     // The codes with letters sort above the highest code without them.
-                    Execute("INSERT INTO CaseAssociatesNames (Code) VALUES ('999907'), ('999903'), ('99999Z'), ('9999a9')");
+                    Execute("INSERT INTO CaseAssociatesNames (Code) VALUES (@p0), (@p1), (@p2), (@p3)", "999907", "999903", "99999Z", "9999a9");
 
                     Assert.AreEqual("999912", BOUtils.GetMaximumCodeForAssociatesNames());
                 });
@@ -179,14 +179,21 @@ namespace DrameMex.Tests
             }
         }
 
-        /// <summary>Runs a statement on the thread session's connection, in its transaction.</summary>
-        private static void Execute(string pSql)
+        /// <summary>Runs a statement, its values as @p0, @p1..., on the thread session's connection, in its transaction.</summary>
+        private static void Execute(string pSql, params object[] pValues)
         {
             ISession session = SessionFactory.GetSession();
             using (DbCommand command = session.Connection.CreateCommand())
             {
                 session.Transaction.Enlist(command);
                 command.CommandText = pSql;
+                for (int i = 0; i < pValues.Length; i++)
+                {
+                    DbParameter parameter = command.CreateParameter();
+                    parameter.ParameterName = "p" + i;
+                    parameter.Value = pValues[i];
+                    command.Parameters.Add(parameter);
+                }
                 command.ExecuteNonQuery();
             }
         }

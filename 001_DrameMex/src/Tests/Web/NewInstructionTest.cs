@@ -56,7 +56,7 @@ namespace DrameMex.Tests.Web
 
         private static int LastMatter()
         {
-            return Convert.ToInt32(Rows("SELECT LastMatter FROM Contacts WHERE Code = 'web01'")[0][0]);
+            return Convert.ToInt32(Rows("SELECT LastMatter FROM Contacts WHERE Code = @p0", "web01")[0][0]);
         }
 
         private static string MatterCode(int number)
