@@ -114,16 +114,10 @@ public class WebUtils
         {
             string lKey = lKeys[0].Trim();
             if (lKey.EndsWith(DescendingSuffix, StringComparison.OrdinalIgnoreCase))
-            {
-                lKey = lKey.Substring(0, lKey.Length - DescendingSuffix.Length).Trim();
                 pEventArgs.SortDirection = SortDirection.Descending;
-            }
             else if (lKey.EndsWith(AscendingSuffix, StringComparison.OrdinalIgnoreCase))
-            {
-                lKey = lKey.Substring(0, lKey.Length - AscendingSuffix.Length).Trim();
                 pEventArgs.SortDirection = SortDirection.Ascending;
-            }
-            pEventArgs.SortExpression = lKey;
+            pEventArgs.SortExpression = RemoveDirection(lKey);
             return;
         }
 
