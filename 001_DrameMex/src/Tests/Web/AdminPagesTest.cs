@@ -31,15 +31,7 @@ namespace DrameMex.Tests.Web
         {
             s.Get("/Pages/" + pPage);
             StringAssert.Contains("<a href=\"" + pPage + "\">", s.Html, "menu link");
-            AssertOn(s, pPage);
-        }
-
-        /// <summary>The browse grid's text, tags removed.</summary>
-        private static string Grid(SiteSession s)
-        {
-            Match m = Regex.Match(s.Html, "<table[^>]*id=\"[^\"]*_Browse1\".*?</table>", RegexOptions.Singleline);
-            Assert.IsTrue(m.Success, "no grid on " + s.Url);
-            return HttpUtility.HtmlDecode(Regex.Replace(Regex.Replace(m.Value, "<[^>]+>", " "), "\\s+", " "));
+            s.AssertOn(pPage);
         }
 
         private static int GridDataRows(SiteSession s)
@@ -53,38 +45,9 @@ namespace DrameMex.Tests.Web
         /// </summary>
         private static void Find(SiteSession s, string pSortExpression, string pText)
         {
-            s.Post(Values(s, "SearchText1", ""), submit: s.Field("SearchBtn1"));
-            Match m = Regex.Match(s.Html, "__doPostBack\\(&#39;([^&]*\\$Browse1)&#39;,&#39;Sort\\$" + Regex.Escape(pSortExpression) + "&#39;\\)");
-            Assert.IsTrue(m.Success, "no sortable column " + pSortExpression);
-            s.Post(eventTarget: m.Groups[1].Value, eventArgument: "Sort$" + pSortExpression);
-            s.Post(Values(s, "SearchText1", pText), submit: s.Field("SearchBtn1"));
-        }
-
-        private static string OptionValue(SiteSession s, string pSelectId, string pText)
-        {
-            Match select = Regex.Match(s.Html, "<select[^>]*name=\"[^\"]*\\$" + pSelectId + "\".*?</select>", RegexOptions.Singleline);
-            Match option = Regex.Match(select.Value, "<option[^>]*value=\"([^\"]*)\"[^>]*>" + Regex.Escape(pText) + "\\s*</option>");
-            Assert.IsTrue(option.Success, "no option " + pText + " in " + pSelectId);
-            return HttpUtility.HtmlDecode(option.Groups[1].Value);
-        }
-
-        private static Dictionary<string, string> Values(SiteSession s, params string[] pIdsAndValues)
-        {
-            Dictionary<string, string> values = new Dictionary<string, string>();
-            for (int i = 0; i < pIdsAndValues.Length; i += 2) values[s.Field(pIdsAndValues[i])] = pIdsAndValues[i + 1];
-            return values;
-        }
-
-        private static string Summary(SiteSession s)
-        {
-            Match summary = Regex.Match(s.Html, "<div[^>]*_ValidationSummary1\".*?</div>", RegexOptions.Singleline);
-            return HttpUtility.HtmlDecode(Regex.Replace(summary.Value, "<[^>]+>", " ")).Trim();
-        }
-
-        private static void AssertOn(SiteSession s, string pPage)
-        {
-            StringAssert.EndsWith("/Pages/" + pPage.Split('?')[0], s.Url.AbsolutePath, "an error page or another page: " + s.Url);
-            Assert.AreEqual("", Summary(s), "the page reports an error");
+            s.Post(s.Values("SearchText1", ""), submit: s.Field("SearchBtn1"));
+            s.SortBy(pSortExpression);
+            s.Post(s.Values("SearchText1", pText), submit: s.Field("SearchBtn1"));
         }
 
         [Test]
@@ -94,25 +57,25 @@ namespace DrameMex.Tests.Web
             SiteSession s = SiteSession.LoggedIn();
             Open(s, "Sec_RolesBrowse.aspx");
             s.Post(submit: s.Field("BtnInsert"));
-            AssertOn(s, "Sec_RolesForm.aspx");
-            s.Post(Values(s, "RoleID", role, "Description", "K7A role"), submit: s.Field("BtnSave"));
-            AssertOn(s, "Sec_RolesBrowse.aspx");
+            s.AssertOn("Sec_RolesForm.aspx");
+            s.Post(s.Values("RoleID", role, "Description", "K7A role"), submit: s.Field("BtnSave"));
+            s.AssertOn("Sec_RolesBrowse.aspx");
 
             Find(s, "RoleID", role);
             Assert.AreEqual(1, GridDataRows(s));
-            StringAssert.Contains(role + " K7A role", Grid(s));
+            StringAssert.Contains(role + " K7A role", s.Grid());
 
             s.Post(submit: s.Field("BtnChange"));
-            AssertOn(s, "Sec_RolesForm.aspx");
-            s.Post(Values(s, "Description", "K7A role changed"), submit: s.Field("BtnSave"));
-            AssertOn(s, "Sec_RolesBrowse.aspx");
+            s.AssertOn("Sec_RolesForm.aspx");
+            s.Post(s.Values("Description", "K7A role changed"), submit: s.Field("BtnSave"));
+            s.AssertOn("Sec_RolesBrowse.aspx");
             Find(s, "Description", "K7A role changed");
-            StringAssert.Contains(role + " K7A role changed", Grid(s));
+            StringAssert.Contains(role + " K7A role changed", s.Grid());
 
             // Deleted in the list, which stays open with its search.
             Find(s, "RoleID", role);
             s.Post(submit: s.Field("BtnDelete"));
-            AssertOn(s, "Sec_RolesBrowse.aspx");
+            s.AssertOn("Sec_RolesBrowse.aspx");
             Assert.AreEqual(0, GridDataRows(s));
         }
 
@@ -123,26 +86,26 @@ namespace DrameMex.Tests.Web
             SiteSession s = SiteSession.LoggedIn();
             Open(s, "StatusCodesBrowse.aspx");
             s.Post(submit: s.Field("BtnInsert"));
-            AssertOn(s, "StatusCodesForm.aspx");
-            s.Post(Values(s, "CODE", code, "Description", "K7A status " + code), submit: s.Field("BtnSave"));
-            AssertOn(s, "StatusCodesBrowse.aspx");
+            s.AssertOn("StatusCodesForm.aspx");
+            s.Post(s.Values("CODE", code, "Description", "K7A status " + code), submit: s.Field("BtnSave"));
+            s.AssertOn("StatusCodesBrowse.aspx");
 
             Find(s, "Description", "K7A status " + code);
             Assert.AreEqual(1, GridDataRows(s));
-            StringAssert.Contains(code + " K7A status " + code, Grid(s));
+            StringAssert.Contains(code + " K7A status " + code, s.Grid());
 
             // Changed in the list, which stays open.
             s.Post(submit: s.Field("BtnEdit"));
-            s.Post(Values(s, "Description", "K7A changed " + code), submit: s.Field("BtnUpdate"));
-            AssertOn(s, "StatusCodesBrowse.aspx");
+            s.Post(s.Values("Description", "K7A changed " + code), submit: s.Field("BtnUpdate"));
+            s.AssertOn("StatusCodesBrowse.aspx");
             Find(s, "Code", code);
-            StringAssert.Contains(code + " K7A changed " + code, Grid(s));
+            StringAssert.Contains(code + " K7A changed " + code, s.Grid());
 
             s.Post(submit: s.Field("BtnView"));
-            AssertOn(s, "StatusCodesForm.aspx");
+            s.AssertOn("StatusCodesForm.aspx");
             StringAssert.Contains("K7A changed " + code, s.Html);
             s.Post(submit: s.Field("BtnDelete"));
-            AssertOn(s, "StatusCodesBrowse.aspx");
+            s.AssertOn("StatusCodesBrowse.aspx");
             Find(s, "Code", code);
             Assert.AreEqual(0, GridDataRows(s));
         }
@@ -154,24 +117,24 @@ namespace DrameMex.Tests.Web
             SiteSession s = SiteSession.LoggedIn();
             Open(s, "SystemFilesBrowse.aspx");
             s.Post(submit: s.Field("BtnInsert"));
-            AssertOn(s, "SystemFilesForm.aspx");
-            s.Post(Values(s, "NAME", name, "Prefix", prefix, "Actual_prefix", "K7A1"), submit: s.Field("BtnSave"));
-            AssertOn(s, "SystemFilesBrowse.aspx");
+            s.AssertOn("SystemFilesForm.aspx");
+            s.Post(s.Values("NAME", name, "Prefix", prefix, "Actual_prefix", "K7A1"), submit: s.Field("BtnSave"));
+            s.AssertOn("SystemFilesBrowse.aspx");
 
             Find(s, "Prefix", prefix);
             Assert.AreEqual(1, GridDataRows(s));
-            StringAssert.Contains(name + " " + prefix + " K7A1", Grid(s));
+            StringAssert.Contains(name + " " + prefix + " K7A1", s.Grid());
 
             // The name is the key: an edit of it in the list is not applied, the other columns are.
             s.Post(submit: s.Field("BtnEdit"));
-            s.Post(Values(s, "NAME", name + "x", "Actual_prefix", "K7A2"), submit: s.Field("BtnUpdate"));
-            AssertOn(s, "SystemFilesBrowse.aspx");
+            s.Post(s.Values("NAME", name + "x", "Actual_prefix", "K7A2"), submit: s.Field("BtnUpdate"));
+            s.AssertOn("SystemFilesBrowse.aspx");
             Find(s, "Name", name);
             Assert.AreEqual(1, GridDataRows(s));
-            StringAssert.Contains(name + " " + prefix + " K7A2", Grid(s));
+            StringAssert.Contains(name + " " + prefix + " K7A2", s.Grid());
 
             s.Post(submit: s.Field("BtnDelete"));
-            AssertOn(s, "SystemFilesBrowse.aspx");
+            s.AssertOn("SystemFilesBrowse.aspx");
             Assert.AreEqual(0, GridDataRows(s));
         }
 
@@ -182,28 +145,28 @@ namespace DrameMex.Tests.Web
             SiteSession s = SiteSession.LoggedIn();
             Open(s, "SystemUserDefinedFieldsBrowse.aspx");
             s.Post(submit: s.Field("BtnInsert"));
-            AssertOn(s, "SystemUserDefinedFieldsForm.aspx");
-            s.Post(Values(s, "DropDown1", OptionValue(s, "DropDown1", "K7A Lookup File"), "FILEPREFIX", "K7AF",
+            s.AssertOn("SystemUserDefinedFieldsForm.aspx");
+            s.Post(s.Values("DropDown1", s.OptionValue("DropDown1", "K7A Lookup File"), "FILEPREFIX", "K7AF",
                 "FIELDNAME", field, "Prompt", "K7A prompt", "Length", "12"), submit: s.Field("BtnSave"));
-            AssertOn(s, "SystemUserDefinedFieldsBrowse.aspx");
+            s.AssertOn("SystemUserDefinedFieldsBrowse.aspx");
 
             Find(s, "Fieldname", field);
             Assert.AreEqual(1, GridDataRows(s));
-            StringAssert.Contains("K7AF " + field + " K7A prompt 12", Grid(s));
-            StringAssert.Contains("K7AF K7AACT", Grid(s));
+            StringAssert.Contains("K7AF " + field + " K7A prompt 12", s.Grid());
+            StringAssert.Contains("K7AF K7AACT", s.Grid());
 
             s.Post(submit: s.Field("BtnChange"));
-            AssertOn(s, "SystemUserDefinedFieldsForm.aspx");
-            s.Post(Values(s, "Prompt", "K7A changed prompt", "Length", "15"), submit: s.Field("BtnSave"));
-            AssertOn(s, "SystemUserDefinedFieldsBrowse.aspx");
+            s.AssertOn("SystemUserDefinedFieldsForm.aspx");
+            s.Post(s.Values("Prompt", "K7A changed prompt", "Length", "15"), submit: s.Field("BtnSave"));
+            s.AssertOn("SystemUserDefinedFieldsBrowse.aspx");
             Find(s, "Prompt", "K7A changed prompt");
-            StringAssert.Contains("K7AF " + field + " K7A changed prompt 15", Grid(s));
+            StringAssert.Contains("K7AF " + field + " K7A changed prompt 15", s.Grid());
 
             s.Post(submit: s.Field("BtnView"));
-            AssertOn(s, "SystemUserDefinedFieldsForm.aspx");
+            s.AssertOn("SystemUserDefinedFieldsForm.aspx");
             StringAssert.Contains("K7AACT", s.Html);
             s.Post(submit: s.Field("BtnDelete"));
-            AssertOn(s, "SystemUserDefinedFieldsBrowse.aspx");
+            s.AssertOn("SystemUserDefinedFieldsBrowse.aspx");
             Find(s, "Fieldname", field);
             Assert.AreEqual(0, GridDataRows(s));
         }
@@ -218,21 +181,21 @@ namespace DrameMex.Tests.Web
             SiteSession s = SiteSession.LoggedIn();
             Open(s, "Sec_UsersRolesBrowse.aspx");
             s.Post(submit: s.Field("BtnInsert"));
-            AssertOn(s, "Sec_UsersRolesForm.aspx");
-            s.Post(Values(s, "UserID", "k7aUser", "RoleID", "k7aRole", "DropDown1", OptionValue(s, "DropDown1", "k7aUser"),
-                "DropDown2", OptionValue(s, "DropDown2", "K7A Lookup Role")), submit: s.Field("BtnSave"));
-            AssertOn(s, "Sec_UsersRolesBrowse.aspx");
+            s.AssertOn("Sec_UsersRolesForm.aspx");
+            s.Post(s.Values("UserID", "k7aUser", "RoleID", "k7aRole", "DropDown1", s.OptionValue("DropDown1", "k7aUser"),
+                "DropDown2", s.OptionValue("DropDown2", "K7A Lookup Role")), submit: s.Field("BtnSave"));
+            s.AssertOn("Sec_UsersRolesBrowse.aspx");
 
             Find(s, "Sec_Roles.Description", "K7A Lookup Role");
             Assert.AreEqual(1, GridDataRows(s));
-            StringAssert.Contains("k7aUser k7aRole K7A Lookup Role", Grid(s));
+            StringAssert.Contains("k7aUser k7aRole K7A Lookup Role", s.Grid());
 
             s.Post(submit: s.Field("BtnView"));
-            AssertOn(s, "Sec_UsersRolesForm.aspx");
+            s.AssertOn("Sec_UsersRolesForm.aspx");
             StringAssert.Contains("K7A Lookup Role", s.Html);
             s.Post(submit: s.Field("BtnDelete"));
-            AssertOn(s, "Sec_UsersRolesBrowse.aspx");
-            StringAssert.DoesNotContain("k7aUser k7aRole", Grid(s));
+            s.AssertOn("Sec_UsersRolesBrowse.aspx");
+            StringAssert.DoesNotContain("k7aUser k7aRole", s.Grid());
         }
 
         [Test]
@@ -240,17 +203,17 @@ namespace DrameMex.Tests.Web
         {
             SiteSession s = SiteSession.LoggedIn();
             s.Get("/Pages/StatusCodesForm.aspx?Action=Change&CODE=K7V");
-            AssertOn(s, "StatusCodesForm.aspx");
-            s.Post(Values(s, "Description", ""), submit: s.Field("BtnSave"));
+            s.AssertOn("StatusCodesForm.aspx");
+            s.Post(s.Values("Description", ""), submit: s.Field("BtnSave"));
             StringAssert.EndsWith("/Pages/StatusCodesForm.aspx", s.Url.AbsolutePath, "stays on the form");
             s.Get("/Pages/StatusCodesForm.aspx?Action=View&CODE=K7V");
             StringAssert.Contains(">K7A validation code", s.Html);
 
             s.Get("/Pages/SystemUserDefinedFieldsForm.aspx?Action=Change&FILEPREFIX=K7AF&FIELDNAME=K7AVALID");
-            AssertOn(s, "SystemUserDefinedFieldsForm.aspx");
-            s.Post(Values(s, "Prompt", "K7A not saved", "Length", "twelve"), submit: s.Field("BtnSave"));
+            s.AssertOn("SystemUserDefinedFieldsForm.aspx");
+            s.Post(s.Values("Prompt", "K7A not saved", "Length", "twelve"), submit: s.Field("BtnSave"));
             StringAssert.EndsWith("/Pages/SystemUserDefinedFieldsForm.aspx", s.Url.AbsolutePath, "stays on the form");
-            StringAssert.Contains("mismatch error for the Property Length could not assign value =twelve", Summary(s));
+            StringAssert.Contains("mismatch error for the Property Length could not assign value =twelve", s.Summary());
             s.Get("/Pages/SystemUserDefinedFieldsForm.aspx?Action=View&FILEPREFIX=K7AF&FIELDNAME=K7AVALID");
             StringAssert.Contains(">K7A validation field<", s.Html);
             StringAssert.Contains(">8.00000<", s.Html);

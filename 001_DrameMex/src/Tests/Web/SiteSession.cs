@@ -51,6 +51,54 @@ namespace DrameMex.Tests.Web
             return Field(Html, id);
         }
 
+        /// <summary>Posted names and values for control ids and values given in turn (id, value, id, value...).</summary>
+        public Dictionary<string, string> Values(params string[] pIdsAndValues)
+        {
+            Dictionary<string, string> values = new Dictionary<string, string>();
+            for (int i = 0; i < pIdsAndValues.Length; i += 2) values[Field(pIdsAndValues[i])] = pIdsAndValues[i + 1];
+            return values;
+        }
+
+        /// <summary>The text of the page's Browse1 grid, tags removed.</summary>
+        public string Grid()
+        {
+            Match m = Regex.Match(Html, "<table[^>]*id=\"[^\"]*_Browse1\".*?</table>", RegexOptions.Singleline);
+            if (!m.Success) throw new Exception("no grid on " + Url);
+            return HttpUtility.HtmlDecode(Regex.Replace(Regex.Replace(m.Value, "<[^>]+>", " "), "\\s+", " "));
+        }
+
+        /// <summary>Clicks the Browse1 grid's column header that sorts on pSortExpression.</summary>
+        public void SortBy(string pSortExpression)
+        {
+            Match m = Regex.Match(Html, "__doPostBack\\(&#39;([^&]*\\$Browse1)&#39;,&#39;Sort\\$" + Regex.Escape(pSortExpression) + "&#39;\\)");
+            if (!m.Success) throw new Exception("no sortable column " + pSortExpression);
+            Post(eventTarget: m.Groups[1].Value, eventArgument: "Sort$" + pSortExpression);
+        }
+
+        /// <summary>The value of the option showing pText in the drop-down pSelectId.</summary>
+        public string OptionValue(string pSelectId, string pText)
+        {
+            Match select = Regex.Match(Html, "<select[^>]*name=\"[^\"]*\\$" + pSelectId + "\".*?</select>", RegexOptions.Singleline);
+            Match option = Regex.Match(select.Value, "<option[^>]*value=\"([^\"]*)\"[^>]*>" + Regex.Escape(pText) + "\\s*</option>");
+            if (!option.Success) throw new Exception("no option " + pText + " in " + pSelectId);
+            return HttpUtility.HtmlDecode(option.Groups[1].Value);
+        }
+
+        /// <summary>The text of the page's ValidationSummary1, tags removed.</summary>
+        public string Summary()
+        {
+            Match summary = Regex.Match(Html, "<div[^>]*_ValidationSummary1\".*?</div>", RegexOptions.Singleline);
+            return HttpUtility.HtmlDecode(Regex.Replace(summary.Value, "<[^>]+>", " ")).Trim();
+        }
+
+        /// <summary>Asserts the page is pPage (its query string aside) and reports no error.</summary>
+        public void AssertOn(string pPage)
+        {
+            if (!Url.AbsolutePath.EndsWith("/Pages/" + pPage.Split('?')[0]))
+                throw new Exception("an error page or another page: " + Url);
+            if (Summary() != "") throw new Exception("the page reports an error: " + Summary());
+        }
+
         public string Get(string path)
         {
             return Send(new Uri(new Uri(BaseUrl), path), null);
