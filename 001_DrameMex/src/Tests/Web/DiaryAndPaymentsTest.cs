@@ -86,7 +86,7 @@ namespace DrameMex.Tests.Web
             StringAssert.EndsWith("/Pages/NewDiary.aspx", s.Url.AbsolutePath);
 
             string text = Unique("Debtor phoned and promised to pay");
-            s.Post(new Dictionary<string, string> { { s.Field("tbDate"), "03/20/2024" }, { s.Field("txtText"), text } },
+            s.Post(s.Values("tbDate", "03/20/2024", "txtText", text),
                 submit: s.Field("BtnSave"));
             StringAssert.EndsWith("/Pages/MatterForm.aspx", s.Url.AbsolutePath);
             StringAssert.Contains(text, s.Html, "the Diary tab");
@@ -108,12 +108,12 @@ namespace DrameMex.Tests.Web
             s.Post(submit: s.Field("BtnInsert1"));
             string text = Unique("Note without a proper date");
 
-            s.Post(new Dictionary<string, string> { { s.Field("tbDate"), "" }, { s.Field("txtText"), text } },
+            s.Post(s.Values("tbDate", "", "txtText", text),
                 submit: s.Field("BtnSave"));
             StringAssert.EndsWith("/Pages/NewDiary.aspx", s.Url.AbsolutePath);
             AssertShown(s, "RequiredFieldValidator1");
 
-            s.Post(new Dictionary<string, string> { { s.Field("tbDate"), "31/12/2024" } }, submit: s.Field("BtnSave"));
+            s.Post(s.Values("tbDate", "31/12/2024"), submit: s.Field("BtnSave"));
             StringAssert.EndsWith("/Pages/NewDiary.aspx", s.Url.AbsolutePath);
             AssertShown(s, "CompareValidator1");
 
@@ -160,7 +160,7 @@ namespace DrameMex.Tests.Web
             s.Post(submit: s.Field("BtnPostCosts"));
             StringAssert.EndsWith("/Pages/PostCosts.aspx", s.Url.AbsolutePath);
 
-            s.Post(new Dictionary<string, string> { { s.Field("tbDate"), "03/22/2024" }, { s.Field("tbCosts"), "12.25" } },
+            s.Post(s.Values("tbDate", "03/22/2024", "tbCosts", "12.25"),
                 submit: s.Field("BtnSave"));
             StringAssert.EndsWith("/Pages/MatterForm.aspx", s.Url.AbsolutePath);
             Assert.AreEqual(costs + 12.25m, Matter().RecoverableCosts);
@@ -176,7 +176,7 @@ namespace DrameMex.Tests.Web
             StringAssert.Contains("Form1_CODE=K5B001", s.Url.Query);
 
             string name = Unique("Dora Debtor");
-            s.Post(new Dictionary<string, string> { { s.Field("tbName"), name }, { s.Field("tbAddress"), "12 New Road" } },
+            s.Post(s.Values("tbName", name, "tbAddress", "12 New Road"),
                 submit: s.Field("BtnSave"));
             StringAssert.EndsWith("/Pages/MatterForm.aspx", s.Url.AbsolutePath);
             StringAssert.Contains(name, s.Html, "the Contacts tab");

@@ -30,7 +30,7 @@ namespace DrameMex.Tests.Web
             StringAssert.DoesNotContain("oth01/0001", s.Html, "another client's");
 
             // The search box looks in the sorted column, Our Ref. (Code) at first.
-            s.Post(new Dictionary<string, string> { { s.Field("SearchText1"), "0902" } }, submit: s.Field("SearchBtn1"));
+            s.Post(s.Values("SearchText1", "0902"), submit: s.Field("SearchBtn1"));
             StringAssert.Contains("web01/0902", s.Html);
             StringAssert.DoesNotContain("web01/0901", s.Html);
 

@@ -69,7 +69,7 @@ namespace DrameMex.Tests.Web
         {
             SiteSession s = SiteSession.LoggedIn();
             s.Get("/Pages/GenericFormCaller.aspx");
-            s.Post(new Dictionary<string, string> { { s.Field("WebFormsDropDown"), "601" } }, eventTarget: s.Field("WebFormsDropDown"));
+            s.Post(s.Values("WebFormsDropDown", "601"), eventTarget: s.Field("WebFormsDropDown"));
             StringAssert.EndsWith("/Pages/GenericForm.aspx?FormID=601", s.Url.PathAndQuery);
             StringAssert.Contains("Debt recovery", s.Html);
             return s;
@@ -98,11 +98,11 @@ namespace DrameMex.Tests.Web
             string code = MatterCode(last + 1);
             SiteSession s = OpenForm();
 
-            s.Post(new Dictionary<string, string> { { s.Field("ddAmountOfDebtors"), "2" } }, eventTarget: s.Field("ddAmountOfDebtors"));
+            s.Post(s.Values("ddAmountOfDebtors", "2"), eventTarget: s.Field("ddAmountOfDebtors"));
             Assert.AreEqual(2, DebtorFields(s, 601).Count, "two debtor blocks");
             // The first debtor is picked from the pop-up, the second typed in.
             s.Post(submit: s.Field("BtnOpenSelect"));
-            s.Post(new Dictionary<string, string> { { s.Field("SearchText1"), "Trading" } }, submit: s.Field("SearchBtn1"));
+            s.Post(s.Values("SearchText1", "Trading"), submit: s.Field("SearchBtn1"));
             StringAssert.Contains("Debtor Trading Ltd", s.Html);
             string grid = Regex.Match(s.Html, "__doPostBack\\(&#39;([^&]*\\$Browse1)&#39;,&#39;Select\\$0&#39;\\)").Groups[1].Value;
             s.Post(eventTarget: grid, eventArgument: "Select$0");

@@ -20,7 +20,7 @@ namespace DrameMex.Tests.Web
             s.Get("/Pages/ReportsPage.aspx");
             StringAssert.Contains("<option value=\"ClientMatters\">ClientMatters</option>", s.Html);
 
-            s.Post(new Dictionary<string, string> { { s.Field("ddGeneralReports"), "ClientMatters" } },
+            s.Post(s.Values("ddGeneralReports", "ClientMatters"),
                 submit: s.Field("btnRun_GeneralReports"));
             StringAssert.EndsWith("/Pages/CrystalReport.aspx", s.Url.AbsolutePath);
             StringAssert.IsMatch("<h2>\\s*ClientMatters\\s*</h2>", s.Html);
@@ -32,7 +32,7 @@ namespace DrameMex.Tests.Web
         {
             SiteSession s = SiteSession.LoggedIn();
             s.Get("/Pages/MatterForm.aspx?Form1_Action=View&Form1_Code=web01/0921");
-            s.Post(new Dictionary<string, string> { { s.Field("ddReports"), "CaseSummary" } }, submit: s.Field("BtnRun"));
+            s.Post(s.Values("ddReports", "CaseSummary"), submit: s.Field("BtnRun"));
             StringAssert.EndsWith("/Pages/CrystalReport.aspx", s.Url.AbsolutePath);
             StringAssert.Contains("TypeReport=Case", s.Url.Query);
             StringAssert.IsMatch("<th>CaseCode</th><td>web01/0921\\s*</td>", s.Html);

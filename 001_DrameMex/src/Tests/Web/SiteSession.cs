@@ -28,13 +28,17 @@ namespace DrameMex.Tests.Web
         public static SiteSession LoggedIn(string user = "web01", string password = "secret1")
         {
             SiteSession s = new SiteSession();
-            s.Get("/Pages/Login.aspx");
-            s.Post(new Dictionary<string, string> {
-                { Field(s.Html, "UserName"), user }, { Field(s.Html, "Password"), password } },
-                submit: Field(s.Html, "LoginButton"));
+            s.LogIn(user, password);
             if (!s.Url.AbsolutePath.EndsWith("MattersBrowse.aspx", StringComparison.OrdinalIgnoreCase))
                 throw new Exception("login failed: " + s.Url);
             return s;
+        }
+
+        /// <summary>Fills in and posts the login page.</summary>
+        public void LogIn(string user, string password)
+        {
+            Get("/Pages/Login.aspx");
+            Post(Values("UserName", user, "Password", password), submit: Field("LoginButton"));
         }
 
         /// <summary>The name attribute of the first field whose name ends with the given id.</summary>

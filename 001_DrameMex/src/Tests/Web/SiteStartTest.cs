@@ -9,13 +9,6 @@ namespace DrameMex.Tests.Web
     [TestFixture]
     public class SiteStartTest
     {
-        private static void LogIn(SiteSession s, string user, string password)
-        {
-            s.Get("/Pages/Login.aspx");
-            s.Post(new Dictionary<string, string> { { s.Field("UserName"), user }, { s.Field("Password"), password } },
-                submit: s.Field("LoginButton"));
-        }
-
         [Test]
         public void LoginLandsOnMattersBrowseWithTheMasterPage()
         {
@@ -34,12 +27,12 @@ namespace DrameMex.Tests.Web
         public void WrongPasswordsFailThenLockTheAccountOut()
         {
             SiteSession s = new SiteSession();
-            LogIn(s, "lock01", "wrong-1");
+            s.LogIn("lock01", "wrong-1");
             StringAssert.Contains("Your login attempt was not successful", s.Html);
-            LogIn(s, "lock01", "wrong-2");
-            LogIn(s, "lock01", "wrong-3");
+            s.LogIn("lock01", "wrong-2");
+            s.LogIn("lock01", "wrong-3");
             StringAssert.Contains("Your account has been locked out", s.Html);
-            LogIn(s, "lock01", "secret1");
+            s.LogIn("lock01", "secret1");
             StringAssert.EndsWith("/Pages/Login.aspx", s.Url.AbsolutePath, "the right password no longer opens a locked account");
         }
 
