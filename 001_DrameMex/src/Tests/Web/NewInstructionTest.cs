@@ -64,10 +64,10 @@ namespace DrameMex.Tests.Web
             return "web01/" + number.ToString("0000");
         }
 
-        /// <summary>Logs in and picks the form in the master page's drop-down.</summary>
-        private static SiteSession OpenForm()
+        /// <summary>Logs in (unless given a logged-in session) and picks the form in the master page's drop-down.</summary>
+        private static SiteSession OpenForm(SiteSession s = null)
         {
-            SiteSession s = SiteSession.LoggedIn();
+            s = s ?? SiteSession.LoggedIn();
             s.Get("/Pages/GenericFormCaller.aspx");
             s.Post(s.Values("WebFormsDropDown", "601"), eventTarget: s.Field("WebFormsDropDown"));
             StringAssert.EndsWith("/Pages/GenericForm.aspx?FormID=601", s.Url.PathAndQuery);
@@ -144,8 +144,8 @@ namespace DrameMex.Tests.Web
             CollectionAssert.AreEqual(new object[] { "INSTRUCT", "H01", "WEB", "Initial Instructions", "H01", "Created" }, diary[0]);
             Assert.AreEqual(last + 1, LastMatter());
 
-            // The next instruction takes the next number.
-            s = OpenForm();
+            // The next instruction, in the same login, starts again from one debtor and takes the next number.
+            OpenForm(s);
             values = MatterFields(s, "Second instruction");
             values[s.Field("WebAssoField_601")] = "Carl Debtor";
             s.Post(values, submit: s.Field("BtnSaveInstruction"));

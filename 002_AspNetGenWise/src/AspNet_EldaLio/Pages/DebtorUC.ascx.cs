@@ -193,7 +193,10 @@ namespace AspNet_EldaLio.Pages
 				if (IsPostBack && Session["DebtorUC_AmountOfDebtors"] != null)
 					_amountOfCaseAssociates = (int)Session["DebtorUC_AmountOfDebtors"];
 				else
+				{
 					_amountOfCaseAssociates = _webAssociate.DefaultMultiples.Value;
+					Session["DebtorUC_AmountOfDebtors"] = _amountOfCaseAssociates;
+				}
 
 				ddAmountOfDebtors.Items.Clear();
 
