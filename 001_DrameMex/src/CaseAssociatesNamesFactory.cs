@@ -67,7 +67,7 @@ namespace DrameMex
 
 		private void BeginTransaction(bool pForce)
 		{
-			// In Session scope, a non-forced call reuses the tracked transaction and only starts
+			// In FactoryScope, a non-forced call reuses the tracked transaction and only starts
 			// one when none is held; other scopes always start a new one.
 			if ((_sessionScope != SessionScope.FactoryScope || pForce) || (_lastTransaction == null))
 				_lastTransaction = SessionFactory.BeginTransaction();
@@ -90,7 +90,7 @@ namespace DrameMex
 
 		private void Commit(bool pForce)
 		{
-			// In Session scope a non-forced commit does nothing, so several writes share one
+			// In FactoryScope a non-forced commit does nothing, so several writes share one
 			// transaction until Commit() is called.
 			if (_sessionScope != SessionScope.FactoryScope || pForce)
 				try
@@ -117,7 +117,7 @@ namespace DrameMex
 
 		public void CloseSession(bool pForce)
 		{
-			// Same scope rule as Commit: in Session scope the session stays open unless forced.
+			// Same scope rule as Commit: in FactoryScope the session stays open unless forced.
 			if (_sessionScope != SessionScope.FactoryScope || pForce)
 			{
 				SessionFactory.CloseSession();

@@ -63,7 +63,7 @@ namespace DrameMex{
 
 		private void BeginTransaction(bool pForce)
 		{
-			// Under PerCall a new transaction is always begun; otherwise one is begun only when
+			// Under PerOperation a new transaction is always begun; otherwise one is begun only when
 			// none is held, so repeated calls share the first transaction.
 			if(_sessionScope == SessionScope.PerOperation || pForce || _lastTransaction == null)
 				_lastTransaction = SessionFactory.BeginTransaction();										

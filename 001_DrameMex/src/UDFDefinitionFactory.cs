@@ -67,7 +67,7 @@ namespace DrameMex{
 
 		private void BeginTransaction(bool pForce)
 		{
-			// Under PerCall a new transaction is always begun; otherwise one is begun only when
+			// Under PerOperation a new transaction is always begun; otherwise one is begun only when
 			// none is held, so repeated calls share the first transaction.
 			if(_sessionScope == SessionScope.PerOperation || pForce || _lastTransaction == null)
 				_lastTransaction = SessionFactory.BeginTransaction();										
@@ -116,7 +116,7 @@ namespace DrameMex{
 
 		public void CloseSession(bool pForce)
 		{
-			// Under PerCall every write closes the session in its finally block; other scopes keep
+			// Under PerOperation every write closes the session in its finally block; other scopes keep
 			// it open until CloseSession(true).
 			if(_sessionScope == SessionScope.PerOperation || pForce) {
 				SessionFactory.CloseSession();			    				

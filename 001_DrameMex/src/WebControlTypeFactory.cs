@@ -113,7 +113,7 @@ namespace DrameMex
 
         private void Commit(bool pForce)
         {
-            // If we are in TransactionPerCall session scope - go ahead and commit the transaction on the 
+            // If we are in PerOperation session scope - go ahead and commit the transaction on the 
             // call itself
             if (_sessionScope == SessionScope.PerOperation || pForce)
             {
@@ -155,7 +155,7 @@ namespace DrameMex
 
         public void CloseSession(bool pForce)
         {
-            // If we are in TransactionPerCall session scope - go ahead and close the session on the 
+            // If we are in PerOperation session scope - go ahead and close the session on the 
             // call itself
             if (_sessionScope == SessionScope.PerOperation || pForce)
             {
@@ -528,7 +528,7 @@ namespace DrameMex
 			catch (Exception exception)
 			{
 				// Rollback runs before the exception is rethrown, and the finally block then
-				// closes the session in TransactionPerCall mode.
+				// closes the session in PerOperation mode.
 				RollBack();
 				string e = exception.Message;
 				throw;

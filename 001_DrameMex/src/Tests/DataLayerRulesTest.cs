@@ -9,10 +9,10 @@ namespace DrameMex.Tests
 {
     /// <summary>
     /// The rules the data layer rests on, one test each: fixed-width keys, paging, sorting and
-    /// counting in the factories, deleting by key, and the next-number helpers of BOUtils. The
-    /// tests read the rows of testdata.sql (client tst01 has the matters tst01/0001 to 0003 on work
-    /// types TW1 to TW3, whose descriptions run C to A); rows a test needs on top of those are
-    /// written inside a transaction that the test rolls back.
+    /// counting in the factories, deleting by key, the next-number helpers of BOUtils and the
+    /// Clarion date and time of ClarionUtils. The tests read the rows of testdata.sql (client tst01
+    /// has the matters tst01/0001 to 0003 on work types TW1 to TW3, whose descriptions run C to A);
+    /// rows a test needs on top of those are written inside a transaction that the test rolls back.
     /// </summary>
     [TestFixture]
     public class DataLayerRulesTest
@@ -138,6 +138,20 @@ namespace DrameMex.Tests
             {
                 BOUtils.IncrementBy = increment;
             }
+        }
+
+        #endregion
+
+        #region ClarionUtils
+
+        [Test]
+        public void ClarionDateCountsDaysFrom28Dec1800AndTimeHundredthsPlusOneSecond()
+        {
+            Assert.AreEqual(0, ClarionUtils.ConvertToClarionDate(new DateTime(1800, 12, 28)));
+            Assert.AreEqual(4, ClarionUtils.ConvertToClarionDate(new DateTime(1801, 1, 1)));
+            Assert.AreEqual(81527, ClarionUtils.ConvertToClarionDate(new DateTime(2024, 3, 15, 10, 30, 0)));
+            Assert.AreEqual(100, ClarionUtils.ConvertToClarionTime(new DateTime(2024, 3, 15)));
+            Assert.AreEqual(3780100, ClarionUtils.ConvertToClarionTime(new DateTime(2024, 3, 15, 10, 30, 0)));
         }
 
         #endregion
