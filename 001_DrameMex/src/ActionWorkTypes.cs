@@ -286,14 +286,15 @@ namespace DrameMex
 		}
 
 		/// <summary>
-		/// Two instances are equal when their key hashes match, regardless of other fields.
+		/// Two instances are equal when their Worktype and Actioncode match, regardless of other fields.
 		/// </summary>
 		public override bool Equals(object pObject)
 		{
 			ActionWorkTypes voToCompare = pObject as ActionWorkTypes;
 			if(voToCompare == null) 
 				return false;
-			if(voToCompare.GetHashCode() == GetHashCode())
+			if(string.Equals(voToCompare.Worktype ?? string.Empty, Worktype ?? string.Empty)
+				&& string.Equals(voToCompare.Actioncode ?? string.Empty, Actioncode ?? string.Empty))
 				return true;
 			return false;
 		}
