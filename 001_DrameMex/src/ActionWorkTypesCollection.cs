@@ -131,13 +131,12 @@ namespace DrameMex{
 
             if (_itemList != null)
             {
-                // The sort uses the stored direction, then flips it. For example, a first sort is
-                // Ascending and a second is Descending.
-                PropertyComparer<ActionWorkTypes> _pc = new PropertyComparer<ActionWorkTypes>(pProperty, _currentDirection);
+                // The sort uses the direction the caller requested and stores it.
+                PropertyComparer<ActionWorkTypes> _pc = new PropertyComparer<ActionWorkTypes>(pProperty, pDirection);
                 _itemList.Sort(_pc);
 
-                //reverse the direction
-                SwitchDirection();
+                //remember the direction
+                _currentDirection = pDirection;
 
                 //mark this list as being sorted.
                 _isSorted = true;
@@ -184,7 +183,7 @@ namespace DrameMex{
         /// </summary>
         protected override ListSortDirection SortDirectionCore
         {
-            // This is the direction the next ApplySortCore will use.
+            // This is the direction the last ApplySortCore used.
             get { return _currentDirection; }
         }
         #endregion
