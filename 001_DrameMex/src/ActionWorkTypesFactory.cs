@@ -79,12 +79,12 @@ namespace DrameMex
             // session scoping was applied.
             if (_sessionScope != SessionScope.SessionFactory)
             {
-                // Raise an error if the transaction was neither committed nor rolled back.
+                // Report an error if the transaction was neither committed nor rolled back.
                 if (_lastTransaction != null && _lastTransaction.IsActive)
                 {
-                    // Raised only under a non-default scope when the last transaction is still
+                    // Reported only under a non-default scope when the last transaction is still
                     // active at finalization.
-                    throw (new Exception("You forgot to commit or rollback the current transaction!"));
+                    System.Diagnostics.Trace.WriteLine("You forgot to commit or rollback the current transaction!");
                 }
                 _lastTransaction = null;
             }
