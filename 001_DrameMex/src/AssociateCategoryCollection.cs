@@ -108,13 +108,12 @@ namespace DrameMex
 			List<AssociateCategory> itemsList = this.Items as List<AssociateCategory>;
 			if (itemsList != null)
 			{
-				// pDirection is ignored: the stored direction is used and then flipped, so each
-				// call reverses the order.
+				// The requested direction is stored and used for the sort.
+				_currentDirection = pDirection;
 				PropertyComparer<AssociateCategory> pc =
 					new PropertyComparer<AssociateCategory>(pProperty, 
 					_currentDirection);
 				itemsList.Sort((IComparer<AssociateCategory>)pc);
-				SwitchDirection();
 
 				_isSorted = true;
 			}
