@@ -113,11 +113,10 @@ namespace DrameMex
             List<AssociateTypes> tmpCurrentList = this.Items as List<AssociateTypes>;
             if (tmpCurrentList != null)
             {
-                // The stored direction is used, not pDirection. Each sort then flips it, so
-                // sorting twice on a column alternates ascending and descending.
+                // The requested direction is stored and used, so SortDirectionCore reports the applied order.
+                _currentDirection = pDirection;
                 PropertyComparer<AssociateTypes> tmpPC = new PropertyComparer<AssociateTypes>(pProperty, _currentDirection);
                 tmpCurrentList.Sort(tmpPC);
-                SwitchDirection();
                 _isSorted = true;
             }
 
