@@ -62,14 +62,14 @@ namespace DrameMex
 
         /// <summary>
         /// Only a scope other than SessionFactory is checked, and then only if a transaction is
-        /// still held; throwing from a finalizer runs on the finalizer thread.
+        /// still held; an active one is reported through tracing from the finalizer thread.
         /// </summary>
         ~AssociateTypesFactory()
         {
             if (_sessionScope != SessionScope.SessionFactory && _lastTransaction != null)
             {
                 if (_lastTransaction.IsActive)
-                    throw new Exception("You forgot to commit or rollback the current transaction!");
+                    System.Diagnostics.Trace.WriteLine("You forgot to commit or rollback the current transaction!");
                 _lastTransaction = null;
             }
         }
@@ -338,7 +338,7 @@ namespace DrameMex
             {
                 // Only an exact upper-case " DESC" suffix marks descending; anything else sorts
                 // ascending.
-                bool lDescending = lSortExp.EndsWith(" DESC");
+                bool lDescending = lSortExp.Trim().EndsWith(" DESC");
                 String[] lMembers = lSortExp.Split('.');
                 String lProperty = lMembers[lMembers.Length - 1].Trim();
                 if (lDescending)
@@ -353,7 +353,7 @@ namespace DrameMex
                 }
                 else
                 {
-                    String lPath = CnvPath(lMembers);
+                    String lPath = CnvPath(lMembers).Trim();
                     // When no subcriteria has a matching alias the order term is silently dropped.
                     foreach( ICriteria lSubCriteria in lCriteria.IterateSubcriteria())
                     {
