@@ -108,13 +108,12 @@ namespace DrameMex
 			List<CaseAssociatesNames> itemsList = this.Items as List<CaseAssociatesNames>;
 			if (itemsList != null)
 			{
-				// The requested direction is not used; the stored direction is applied and then
-				// flipped, so sorts alternate ascending and descending.
+				// The requested direction is applied and stored as the current direction.
 				PropertyComparer<CaseAssociatesNames> pc =
 					new PropertyComparer<CaseAssociatesNames>(pProperty, 
-					_currentDirection);
+					pDirection);
 				itemsList.Sort((IComparer<CaseAssociatesNames>)pc);
-				SwitchDirection();
+				_currentDirection = pDirection;
 
 				_isSorted = true;
 			}
