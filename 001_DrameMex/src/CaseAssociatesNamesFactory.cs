@@ -53,14 +53,14 @@ namespace DrameMex
 
 		/// <summary>
 		/// With a scope other than SessionFactory, finalizing while the tracked transaction is
-		/// still active throws, so callers must commit or roll back first.
+		/// still active writes a trace message, so callers must commit or roll back first.
 		/// </summary>
 		~CaseAssociatesNamesFactory()
 		{
 			if (_sessionScope != SessionScope.SessionFactory)
 				if(_lastTransaction != null)
 					if (_lastTransaction.IsActive)
-						throw new Exception("You forgot to commit or rollback the current transaction!");
+						System.Diagnostics.Trace.WriteLine("You forgot to commit or rollback the current transaction!");
 					else
 						_lastTransaction = null;
 		}
@@ -336,7 +336,7 @@ namespace DrameMex
 			foreach (string lSortExpression in pSortExpression.Split(','))
 			{
 				// Only an upper-case " DESC" suffix is recognised; anything else sorts ascending.
-				bool lIsDescending = lSortExpression.EndsWith(" DESC");
+				bool lIsDescending = lSortExpression.Trim().EndsWith(" DESC");
 				string[] lPath = lSortExpression.Split('.');
 				string lPropertyName = lPath[lPath.Length - 1].Trim();
 				if (lIsDescending)
@@ -353,7 +353,7 @@ namespace DrameMex
 				else
 				{
 					//Find the table alias name
-					string lAlias = CnvPath(lPath);
+					string lAlias = CnvPath(lPath).Trim();
 
 					//Attach the property to the correct table alias
 					foreach (ICriteria lSubCriteria in lCriteriaImpl.IterateSubcriteria())
