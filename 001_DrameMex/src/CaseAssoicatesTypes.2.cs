@@ -53,6 +53,7 @@ namespace DrameMex
             {
 			 if (_typecode != value)
                 {
+                    _associateTypes = null;
                     _typecode = value;
                     OnPropertyChanged( "Typecode" );
                 }
@@ -179,14 +180,15 @@ namespace DrameMex
 		}
 
 		/// <summary>
-		/// Two objects count as equal whenever their hash codes match; Searchcode is ignored.
+		/// Two objects count as equal when both key parts match, a null part counting as empty; Searchcode is ignored.
 		/// </summary>
 		public override bool Equals(
 			Object pObject)
 		{
 			CaseAssoicatesTypes casted = pObject as CaseAssoicatesTypes;
 			if(null == casted)return false;
-			if(casted.GetHashCode() == this.GetHashCode()) return true;
+			if(string.Equals(casted.Namecode ?? string.Empty, this.Namecode ?? string.Empty)
+				&& string.Equals(casted.Typecode ?? string.Empty, this.Typecode ?? string.Empty)) return true;
 			return false;
 		}
 
