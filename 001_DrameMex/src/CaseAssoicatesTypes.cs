@@ -38,14 +38,14 @@ namespace DrameMex
 		~CaseAssoicatesTypesFactory()
 		{
 			// Only factories given a session scope other than SessionFactory check for a pending
-			// transaction; an active one at finalization throws on the finalizer thread.
+			// transaction; an active one at finalization is reported through trace output.
 			if (_sessionScope != SessionScope.SessionFactory )
 			{
 				if (_lastTransaction != null )
 				{
 					if (_lastTransaction.IsActive)
 					{
-						throw  new System.Exception("You forgot to commit or rollback the current transaction!");
+						System.Diagnostics.Trace.WriteLine("You forgot to commit or rollback the current transaction!");
 					}
 					_lastTransaction = null;
 				}
@@ -345,7 +345,7 @@ namespace DrameMex
 			string[] allSorts = pSortExpression.Split(',');
 			for (int i = 0; i < allSorts.Length; i++)
 			{
-				string tSt = allSorts[i];
+				string tSt = allSorts[i].Trim();
 				bool desc = tSt.EndsWith(" DESC");
 
 				string[] path = tSt.Split('.');
