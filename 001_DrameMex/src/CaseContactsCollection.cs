@@ -108,13 +108,12 @@ namespace DrameMex
 			List<CaseContacts> itemsList = this.Items as List<CaseContacts>;
 			if (itemsList != null)
 			{
-				// pDirection is ignored: the stored direction is used and then flipped, so each
-				// sort reverses the previous one.
+				// The requested direction is used and stored as the current sort direction.
+				_currentDirection = pDirection;
 				PropertyComparer<CaseContacts> pc =
 					new PropertyComparer<CaseContacts>(pProperty, 
 					_currentDirection);
 				itemsList.Sort((IComparer<CaseContacts>)pc);
-				SwitchDirection();
 
 				_isSorted = true;
 			}
