@@ -46,7 +46,7 @@ namespace DrameMex{
 		}
 
 		/// <summary>
-		/// A finalizer that throws on an active transaction in non-SessionFactory scopes; under
+		/// A finalizer that reports an active transaction in non-SessionFactory scopes; under
 		/// SessionFactory scope it returns at once.
 		/// </summary>
 		~CaseMasterFactory()
@@ -54,7 +54,7 @@ namespace DrameMex{
 			if(_sessionScope == SessionScope.SessionFactory) return;
 			if(_lastTransaction != null )
 				if(_lastTransaction.IsActive)
-					throw new Exception("You forgot to commit or rollback the current transaction!");
+					System.Diagnostics.Trace.WriteLine("You forgot to commit or rollback the current transaction!");
 				else
 					_lastTransaction = null;
 		}
@@ -323,10 +323,9 @@ namespace DrameMex{
 			String[] arraySortTokens = pSortExpression.Split(new char[]{','});
 			for(int i=0;i<arraySortTokens.Length;i++)
 			{
-				string sortField = arraySortTokens[i];
+				string sortField = arraySortTokens[i].Trim();
 				
-				// The check is on the untrimmed token, so "Name DESC " with a trailing space sorts
-				// ascending and keeps " DESC" in the field name.
+				// Only an upper-case " DESC" at the end of the token sorts descending.
 				bool sortDescending = sortField.EndsWith(" DESC");
 
 				lExpression = sortField.Split(new char[]{'.'});
