@@ -407,11 +407,12 @@ namespace DrameMex
         public override bool Equals(object pObject)
         {
             CaseUDFAnswers _tmpCaseUDFAnswers = pObject as CaseUDFAnswers;
-            // Equality is decided by hash codes alone, so distinct keys whose joined strings
-            // match, or whose hashes collide, count as equal.
+            // Equality compares each key part in turn; a null part counts as an empty one.
             if (_tmpCaseUDFAnswers == null)
                 return false;
-            else if (_tmpCaseUDFAnswers.GetHashCode() == this.GetHashCode())
+            else if (string.Equals(_tmpCaseUDFAnswers.Casecode ?? string.Empty, Casecode ?? string.Empty)
+                && string.Equals(_tmpCaseUDFAnswers.Udffile ?? string.Empty, Udffile ?? string.Empty)
+                && string.Equals(_tmpCaseUDFAnswers.Udfname ?? string.Empty, Udfname ?? string.Empty))
                 return true;
             else
                 return false;
