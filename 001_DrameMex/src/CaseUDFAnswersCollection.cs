@@ -113,11 +113,10 @@ namespace DrameMex
             List<CaseUDFAnswers> tmpCurrentList = this.Items as List<CaseUDFAnswers>;
             if (tmpCurrentList != null)
             {
-                // The stored direction is used, not pDirection. Each sort then flips it, so
-                // sorting twice on a column alternates ascending and descending.
+                // The requested direction is used and stored as the current direction.
+                _currentDirection = pDirection;
                 PropertyComparer<CaseUDFAnswers> tmpPC = new PropertyComparer<CaseUDFAnswers>(pProperty, _currentDirection);
                 tmpCurrentList.Sort(tmpPC);
-                SwitchDirection();
                 _isSorted = true;
             }
 
