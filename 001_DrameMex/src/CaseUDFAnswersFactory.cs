@@ -122,12 +122,12 @@ namespace DrameMex
 			{
 				if (this._lastTransaction != null)
 				{
-					// An active transaction at finalization throws, and it does so on the
-					// finalizer thread.
+					// An active transaction at finalization is reported as a trace message, because
+					// this runs on the finalizer thread.
 					if (this._lastTransaction.IsActive)
 					{
 						//We cannot commit as there is no session , but we check to make sure the transaction is not active
-						throw new Exception("You forgot to commit or rollback the current transaction!");
+						System.Diagnostics.Trace.WriteLine("You forgot to commit or rollback the current transaction!");
 					}
 
 					this._lastTransaction = null;
