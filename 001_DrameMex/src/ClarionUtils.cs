@@ -17,9 +17,9 @@ namespace DrameMex
         {
             DateTime d = new DateTime(1800, 12, 28);
             TimeSpan ts = pDateTime.Subtract(d);
-            // Hundredths of a second since midnight, plus one second. For example, 00:00:00 gives
-            // 100 and 10:30:00 gives (37800 + 1) * 100 = 3780100.
-            int Time = (ts.Hours * 3600 + ts.Minutes * 60 + ts.Seconds + 1) * 100;
+            // Hundredths of a second since midnight, plus one. For example, 00:00:00 gives
+            // 1 and 10:30:00 gives 37800 * 100 + 1 = 3780001.
+            int Time = (ts.Hours * 3600 + ts.Minutes * 60 + ts.Seconds) * 100 + 1;
 
             return Time;
 

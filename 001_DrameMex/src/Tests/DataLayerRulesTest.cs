@@ -145,13 +145,13 @@ namespace DrameMex.Tests
         #region ClarionUtils
 
         [Test]
-        public void ClarionDateCountsDaysFrom28Dec1800AndTimeHundredthsPlusOneSecond()
+        public void ClarionDateCountsDaysFrom28Dec1800AndTimeHundredthsPlusOne()
         {
             Assert.AreEqual(0, ClarionUtils.ConvertToClarionDate(new DateTime(1800, 12, 28)));
             Assert.AreEqual(4, ClarionUtils.ConvertToClarionDate(new DateTime(1801, 1, 1)));
             Assert.AreEqual(81527, ClarionUtils.ConvertToClarionDate(new DateTime(2024, 3, 15, 10, 30, 0)));
-            Assert.AreEqual(100, ClarionUtils.ConvertToClarionTime(new DateTime(2024, 3, 15)));
-            Assert.AreEqual(3780100, ClarionUtils.ConvertToClarionTime(new DateTime(2024, 3, 15, 10, 30, 0)));
+            Assert.AreEqual(1, ClarionUtils.ConvertToClarionTime(new DateTime(2024, 3, 15)));
+            Assert.AreEqual(3780001, ClarionUtils.ConvertToClarionTime(new DateTime(2024, 3, 15, 10, 30, 0)));
         }
 
         #endregion
