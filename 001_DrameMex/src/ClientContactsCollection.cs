@@ -65,17 +65,16 @@ public class ClientContactsCollection : System.ComponentModel.BindingList<Client
   }
 
   /// <summary>
-  /// pDirection is ignored. The stored direction is applied and then toggled, so sorting the same
-  /// property twice reverses the order.
+  /// Sorts in the requested direction and stores it as the current direction.
   /// </summary>
   protected override void ApplySortCore(PropertyDescriptor pProperty, ListSortDirection pDirection)
   {
     List<ClientContacts> itemsList = this.Items as List<ClientContacts>;
     if ((itemsList != null))
     {
-      PropertyComparer<ClientContacts> _comparer = new PropertyComparer<ClientContacts>(pProperty, this._currentDirection);
+      PropertyComparer<ClientContacts> _comparer = new PropertyComparer<ClientContacts>(pProperty, pDirection);
       itemsList.Sort(_comparer);
-      this.SwitchDirection();
+      this._currentDirection = pDirection;
       this._isSorted = true;
     }
     _currentSortProp = pProperty;
