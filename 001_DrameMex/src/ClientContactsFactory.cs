@@ -92,9 +92,9 @@ public class ClientContactsFactory
             {
                 if(_lastTransaction.IsActive)
                 {
-                    // The exception is thrown from the finalizer thread, so it surfaces at garbage
-                    // collection rather than at the call that left the transaction open.
-                    throw new System.Exception("You forgot to commit or rollback the current transaction!");
+                    // This runs on the finalizer thread, so the condition is only traced; throwing
+                    // here would terminate the process.
+                    System.Diagnostics.Trace.WriteLine("You forgot to commit or rollback the current transaction!");
                 }
                 _lastTransaction = null;
             }
@@ -262,8 +262,13 @@ public class ClientContactsFactory
     /// <returns>number of instances stored in the data base</returns>
     public int Count()
     {
-        // GetBasicCriteria adds no conditions here, so this counts over the whole table.
-        return Count(GetBasicCriteria());
+        // The factory filters are added to the basic criteria, so the count matches GetAll.
+        ICriteria vCriteria = GetBasicCriteria();
+        foreach(ICriterion vFilter in Filters)
+        {
+            vCriteria.Add(vFilter);
+        }
+        return Count(vCriteria);
     }
     /// <summary>
     /// Counts the number of instances stored in a for the given criteria that match the current filters
