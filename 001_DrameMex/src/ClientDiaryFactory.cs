@@ -385,6 +385,10 @@ namespace DrameMex
                     // holds when DESC was the final word.
                     prop = prop.Substring(0, prop.Length - 5);
                 }
+                else if (prop.EndsWith(" ASC"))
+                {
+                    prop = prop.Substring(0, prop.Length - 4);
+                }
 
                 // A property without a dot is ordered on the root criteria.
                 if (pathSteps.Length < 2)
