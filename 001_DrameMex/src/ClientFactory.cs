@@ -514,16 +514,19 @@ namespace DrameMex
             string[] _sortCols = pSortExpression.Split(',');
             for (int i = 0; i < _sortCols.Length; i++)
             {
-                string sortcol = _sortCols[i];
-                // Only an upper-case " DESC" at the end of the term counts. Any other form sorts
-                // ascending.
-                bool isDescending = sortcol.EndsWith(" DESC");
+                string sortcol = _sortCols[i].Trim();
+                // A " DESC" at the end of the term, in any case, sorts descending. Any other form
+                // sorts ascending.
+                bool isDescending = sortcol.EndsWith(" DESC", StringComparison.OrdinalIgnoreCase);
+                bool isAscending = sortcol.EndsWith(" ASC", StringComparison.OrdinalIgnoreCase);
                 string[] path = sortcol.Split('.');
                 // The last dot-separated segment is the property name. For example, "a.Name DESC"
                 // gives "Name".
                 string propertyName = path[path.Length - 1].Trim();
                 if (isDescending)
-                    propertyName = propertyName.Substring(0, propertyName.Length - (" DESC").Length);
+                    propertyName = propertyName.Substring(0, propertyName.Length - (" DESC").Length).Trim();
+                else if (isAscending)
+                    propertyName = propertyName.Substring(0, propertyName.Length - (" ASC").Length).Trim();
                 // A term with no dot sorts on the root criteria.
                 if (path.Length < 2)
                 { /* No path */
