@@ -453,8 +453,10 @@ namespace DrameMex{
 			if (_testObject == null)
 				return false;
 
-			// Equality is decided only by comparing these hash codes.
-			if(_testObject.GetHashCode() == this.GetHashCode())
+			// Equality is decided by comparing each key part, with null treated as empty.
+			if(string.Equals(_testObject.Contact ?? string.Empty, this.Contact ?? string.Empty)
+				&& string.Equals(_testObject.Categorytype ?? string.Empty, this.Categorytype ?? string.Empty)
+				&& string.Equals(_testObject.Category ?? string.Empty, this.Category ?? string.Empty))
 				return true;
 
 			return false;
