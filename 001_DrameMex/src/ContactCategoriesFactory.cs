@@ -637,17 +637,18 @@ namespace DrameMex
             string[] _sortCols = pSortExpression.Split(',');
             for (int i = 0; i < _sortCols.Length; i++)
             {
-                string sortcol = _sortCols[i];
-                // The check matches only an upper-case " DESC" at the very end. "x desc" or a
-                // trailing space sorts ascending, with the suffix kept as part of the name. A
-                // trailing " ASC" is not stripped.
-                bool isDescending = sortcol.EndsWith(" DESC");
+                string sortcol = _sortCols[i].Trim();
+                // The term is trimmed first. A trailing " DESC" in any letter case sorts
+                // descending, and a trailing " ASC" in any letter case is stripped.
+                bool isDescending = sortcol.EndsWith(" DESC", StringComparison.OrdinalIgnoreCase);
+                if (!isDescending && sortcol.EndsWith(" ASC", StringComparison.OrdinalIgnoreCase))
+                    sortcol = sortcol.Substring(0, sortcol.Length - (" ASC").Length);
                 string[] path = sortcol.Split('.');
                 // Terms are split on '.', and the last segment is the property name. For example,
                 // " a.b.Name DESC" gives path ["a","b","Name DESC"] and property "Name".
                 string propertyName = path[path.Length - 1].Trim();
                 if (isDescending)
-                    propertyName = propertyName.Substring(0, propertyName.Length - (" DESC").Length);
+                    propertyName = propertyName.Substring(0, propertyName.Length - (" DESC").Length).Trim();
                 // A term with no dot is ordered on the root criteria.
                 if (path.Length < 2)
                 { /* No path */
@@ -656,14 +657,16 @@ namespace DrameMex
                 else
                 { /* Path */
                     // All segments but the last are joined back into a subcriteria alias. For
-                    // example, " a.b.Name DESC" gives " a.b", keeping the leading space left by
-                    // splitting on ','.
+                    // example, "a.b.Name DESC" gives "a.b", as the term was trimmed.
                     string childName = CnvPath(path);
+                    // The root alias itself, as in "ContactCategories.Category", orders the root
+                    // criteria.
+                    if (childName == criteriaImpl.Alias)
+                        pCriteria.AddOrder(new Order(propertyName, !isDescending));
                     foreach (ICriteria childCriteria in criteriaImpl.IterateSubcriteria())
                     {
-                        // If no subcriteria alias matches exactly, the term is dropped without
-                        // error. That includes the root alias itself, as in
-                        // "ContactCategories.Category".
+                        // If neither the root nor any subcriteria alias matches exactly, the term
+                        // is dropped without error.
                         if (childCriteria.Alias == childName)
                         {
                             childCriteria.AddOrder(new Order(propertyName, !isDescending));
