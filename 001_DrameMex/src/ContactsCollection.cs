@@ -11,7 +11,7 @@ namespace DrameMex
 	public class ContactsCollection : BindingList<Contacts>
 	{
 		/// <summary>
-		/// Not serialized, so a deserialized list has no factory and removals then fail.
+		/// Not serialized, so a deserialized list has no factory and removals then only change the list.
 		/// </summary>
 		[NonSerialized()]
 		private ContactsFactory _factory;
@@ -45,7 +45,8 @@ namespace DrameMex
 
 			// Deletes the record before removing the item from the list; a failed delete leaves
 			// the list unchanged.
-			_factory.Delete(lItem);
+			if (_factory != null)
+				_factory.Delete(lItem);
 
 			base.RemoveItem(pIndex);
 		}
@@ -80,11 +81,10 @@ namespace DrameMex
 			List<Contacts> lItems = Items as List<Contacts>;
 			if (lItems != null)
 			{
-				// The requested direction is ignored; the stored one is used and then flipped, so
-				// repeated sorts alternate between ascending and descending.
-				PropertyComparer<Contacts> lPropertyComparer = new PropertyComparer<Contacts>(pProperty, _currentDirection);
+				// The requested direction is used and stored as the current one.
+				PropertyComparer<Contacts> lPropertyComparer = new PropertyComparer<Contacts>(pProperty, pDirection);
 				lItems.Sort(lPropertyComparer);
-				SwitchDirection();
+				_currentDirection = pDirection;
 				_isSorted = true;
 			}
 			_currentSortProp = pProperty;
