@@ -134,13 +134,12 @@ namespace DrameMex{
 
             if (_itemList != null)
             {
-                // The comparer gets _currentDirection, so repeated sorts alternate Ascending and
-                // Descending whatever pDirection is.
-                PropertyComparer<Control> _pc = new PropertyComparer<Control>(pProperty, _currentDirection);
+                // The comparer gets the requested direction.
+                PropertyComparer<Control> _pc = new PropertyComparer<Control>(pProperty, pDirection);
                 _itemList.Sort(_pc);
 
-                //reverse the direction
-                SwitchDirection();
+                //remember the direction
+                _currentDirection = pDirection;
 
                 //mark this list as being sorted.
                 _isSorted = true;
@@ -187,8 +186,7 @@ namespace DrameMex{
         /// </summary>
         protected override ListSortDirection SortDirectionCore
         {
-            // Reports the direction for the next sort, which is the opposite of the last applied
-            // one.
+            // Reports the direction of the last applied sort.
             get { return _currentDirection; }
         }
         #endregion
