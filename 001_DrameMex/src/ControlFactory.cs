@@ -122,12 +122,12 @@ namespace DrameMex
 			{
 				if (this._lastTransaction != null)
 				{
-					// An exception thrown in a finalizer runs on the finalizer thread, not in the
-					// code that created this container.
+					// This runs on the finalizer thread, not in the code that created this container,
+					// so an active transaction is only traced.
 					if (this._lastTransaction.IsActive)
 					{
 						//We cannot commit as there is no session , but we check to make sure the transaction is not active
-						throw new Exception("You forgot to commit or rollback the current transaction!");
+						System.Diagnostics.Trace.WriteLine("You forgot to commit or rollback the current transaction!");
 					}
 
 					this._lastTransaction = null;
