@@ -94,14 +94,14 @@ namespace DrameMex
 		~Sec_RolesFactory()
 		{
 			// Only factories built with a custom scope check their transaction here. A transaction
-			// still active at finalization raises an exception from the finalizer thread.
+			// still active at finalization is reported through a trace message.
 			if(_sessionScope != SessionScope.SessionFactory)
 			{
 				if(_lastTransaction != null)
 				{
 					if(_lastTransaction.IsActive)
 					{
-						throw new Exception("You forgot to commit or rollback the current transaction!"); 
+						System.Diagnostics.Trace.WriteLine("You forgot to commit or rollback the current transaction!"); 
 					}
 					_lastTransaction=null;
 				}
@@ -805,14 +805,14 @@ namespace DrameMex
 		~ContactsFactory()
 		{
 			// Only factories built with a custom scope check their transaction here. A transaction
-			// still active at finalization raises an exception from the finalizer thread.
+			// still active at finalization is reported through a trace message.
 			if(_sessionScope != SessionScope.SessionFactory)
 			{
 				if(_lastTransaction != null)
 				{
 					if(_lastTransaction.IsActive)
 					{
-						throw new Exception("You forgot to commit or rollback the current transaction!"); 
+						System.Diagnostics.Trace.WriteLine("You forgot to commit or rollback the current transaction!"); 
 					}
 					_lastTransaction=null;
 				}
@@ -1542,13 +1542,12 @@ namespace DrameMex
 	
 			if (lItems != null)
 			{
-				// The comparer uses the stored direction, not pDirection, and the direction is
-				// flipped after each sort. Repeated sorts therefore alternate between ascending
-				// and descending.
+				// The comparer uses the requested direction, which is then stored as the current
+				// direction.
 				PropertyComparer<TemplateActionCommands> pc = 
-					new PropertyComparer<TemplateActionCommands>(pProperty, _currentDirection);
+					new PropertyComparer<TemplateActionCommands>(pProperty, pDirection);
 				lItems.Sort(pc);
-				SwitchDirection();
+				_currentDirection = pDirection;
 	
 				_isSorted = true;
 			}
