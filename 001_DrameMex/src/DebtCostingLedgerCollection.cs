@@ -87,12 +87,11 @@ namespace DrameMex
             List<DebtCostingLedger> items = this.Items as List<DebtCostingLedger>;
             if (items != null)
             {
-                // The sort uses the stored direction, not pDirection, then flips it, so clicking
-                // the same column toggles the order.
-                PropertyComparer<DebtCostingLedger> pc = new PropertyComparer<DebtCostingLedger>(pProperty, _currentDirection);
+                // The sort uses the requested direction and records it as the current direction.
+                PropertyComparer<DebtCostingLedger> pc = new PropertyComparer<DebtCostingLedger>(pProperty, pDirection);
                 items.Sort(pc);
              
-                SwitchDirection();
+                _currentDirection = pDirection;
                 _isSorted = true;
             }
             _currentSortProp = pProperty;
