@@ -44,7 +44,7 @@ namespace DrameMex {
         }
         
         /// <summary>
-        /// With a non-default scope, a transaction still active at finalization throws here, so a
+        /// With a non-default scope, a transaction still active at finalization is only traced here, so a
         /// caller that begins work through this factory must commit or roll back before dropping
         /// it.
         /// </summary>
@@ -53,7 +53,7 @@ namespace DrameMex {
             {
                 if ((this._lastTransaction != null)) {
                     if (this._lastTransaction.IsActive) {
-                        throw new System.Exception("You forgot to commit or rollback the current transaction!");
+                        System.Diagnostics.Trace.WriteLine("You forgot to commit or rollback the current transaction!");
                     }
                     this._lastTransaction = null;
                 }
@@ -289,7 +289,7 @@ namespace DrameMex {
             }
             string[] sortExpressions = pSortExpression.Split(',');
             for (int i = 0; (i < sortExpressions.Length); i = (i + 1)) {
-                string sortExpression = sortExpressions[i];
+                string sortExpression = sortExpressions[i].Trim();
                 // Only an upper-case " DESC" suffix counts. Anything else sorts ascending, and the
                 // five characters are cut off the trimmed last segment.
                 bool decending = sortExpression.EndsWith(" DESC");
