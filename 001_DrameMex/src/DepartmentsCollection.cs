@@ -113,11 +113,10 @@ namespace DrameMex
             List<Departments> tmpCurrentList = this.Items as List<Departments>;
             if (tmpCurrentList != null)
             {
-                // The stored direction is used, not pDirection. Each sort then flips it, so
-                // sorting twice on a column alternates ascending and descending.
-                PropertyComparer<Departments> tmpPC = new PropertyComparer<Departments>(pProperty, _currentDirection);
+                // The requested direction is used and stored, so SortDirection matches the order.
+                PropertyComparer<Departments> tmpPC = new PropertyComparer<Departments>(pProperty, pDirection);
                 tmpCurrentList.Sort(tmpPC);
-                SwitchDirection();
+                _currentDirection = pDirection;
                 _isSorted = true;
             }
 
