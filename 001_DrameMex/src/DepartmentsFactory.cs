@@ -59,14 +59,14 @@ namespace DrameMex
         }
 
         /// <summary>
-        /// Throws from the finalizer if a transaction in a shared scope was left active.
+        /// Writes a trace message from the finalizer if a transaction in a shared scope was left active.
         /// </summary>
         ~DepartmentsFactory()
         {
             if (_sessionScope != SessionScope.SessionFactory && _lastTransaction != null)
             {
                 if (_lastTransaction.IsActive)
-                    throw new Exception("You forgot to commit or rollback the current transaction!");
+                    System.Diagnostics.Trace.WriteLine("You forgot to commit or rollback the current transaction!");
                 _lastTransaction = null;
             }
         }
