@@ -13,7 +13,7 @@ namespace DrameMex
 	{
 		/// <summary>
 		/// Not serialized, so after deserialization the factory is null and removing an item
-		/// throws.
+		/// does not delete it through the factory.
 		/// </summary>
 		[NonSerialized()]
 		private DesktopControlFactory _factory;
@@ -34,7 +34,7 @@ namespace DrameMex
 		/// </summary>
 		public DesktopControlCollection(){}
 		/// <summary>
-		/// Only this constructor sets the factory; without it every removal throws.
+		/// Only this constructor sets the factory; without it removals skip the factory delete.
 		/// </summary>
 		public DesktopControlCollection(DesktopControlFactory pFactory){_factory = pFactory;}
 	
@@ -61,7 +61,8 @@ namespace DrameMex
 		{
 			DesktopControl delDTO = this.Items[pIndex];
 			// Delete runs first, so when it throws the item stays in the collection.
-			_factory.Delete(delDTO);
+			if (_factory != null)
+				_factory.Delete(delDTO);
 			base.RemoveItem(pIndex);
 		}
 
@@ -98,11 +99,10 @@ namespace DrameMex
 			List<DesktopControl> itemsList = (this.Items as List<DesktopControl>);
 			if (itemsList != null)
 			{
-				// The pDirection argument is unused; the stored direction is used and then
-				// toggled, so repeated sorts alternate direction.
-				PropertyComparer<DesktopControl> pc = new PropertyComparer<DesktopControl>(pProperty, _currentDirection);
+				// The requested direction is used and stored for later reads.
+				PropertyComparer<DesktopControl> pc = new PropertyComparer<DesktopControl>(pProperty, pDirection);
 				itemsList.Sort(pc);
-				SwitchDirection();
+				_currentDirection = pDirection;
 				_isSorted = true;
 			}
 			_currentSortProp = pProperty;
