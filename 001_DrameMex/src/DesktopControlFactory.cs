@@ -394,10 +394,10 @@ namespace DrameMex
 
 			for (int i = 0; i < sort.Length; i++)
 			{
-				string sortItem = sort[i];
+				string sortItem = sort[i].Trim();
 
-				// Only an upper-case " DESC" suffix is recognised, and it is tested before
-				// trimming, so trailing spaces stop the match.
+				// Only an upper-case " DESC" suffix is recognised; the item is trimmed before
+				// it is tested.
 				bool descending = sortItem.EndsWith(" DESC");
 
 				string[] sortName = sortItem.Split('.');
@@ -409,6 +409,10 @@ namespace DrameMex
 					// Removes the 5 characters of "DESC" plus the space, leaving the trimmed
 					// property name.
 					sortOrder = sortOrder.Substring(0, sortOrder.Length - 5);
+				}
+				else if (sortOrder.EndsWith(" ASC"))
+				{
+					sortOrder = sortOrder.Substring(0, sortOrder.Length - 4).TrimEnd();
 				}
 
 				if (sortName.Length < 2)
