@@ -62,9 +62,10 @@ namespace DrameMex
 		protected override void RemoveItem(int pIndex)
 		{
 			DiaryAttachments item = this.Items[pIndex];
-			// Removing an item deletes its record through the factory first; without a factory
-			// this throws, and a failed delete keeps the item listed.
-			_factory.Delete(item);
+			// Removing an item deletes its record through the factory first, when one is set;
+			// a failed delete keeps the item listed.
+			if (_factory != null)
+				_factory.Delete(item);
 			base.RemoveItem(pIndex);
 		}
 
@@ -108,13 +109,12 @@ namespace DrameMex
 			List<DiaryAttachments> itemsList = this.Items as List<DiaryAttachments>;
 			if (itemsList != null)
 			{
-				// The requested direction is ignored; the stored direction is used and then
-				// flipped, so repeated sorts alternate.
+				// The requested direction is used and stored as the current direction.
 				PropertyComparer<DiaryAttachments> pc =
 					new PropertyComparer<DiaryAttachments>(pProperty, 
-					_currentDirection);
+					pDirection);
 				itemsList.Sort((IComparer<DiaryAttachments>)pc);
-				SwitchDirection();
+				_currentDirection = pDirection;
 
 				_isSorted = true;
 			}
