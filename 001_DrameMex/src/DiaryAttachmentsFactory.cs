@@ -32,8 +32,8 @@ namespace DrameMex
         }
 
 		/// <summary>
-		/// A finalizer runs on the finalizer thread, so an exception thrown here can end the
-		/// process rather than reach the code that left the transaction open.
+		/// A finalizer runs on the finalizer thread, so an exception thrown here would end the
+		/// process rather than reach the code that left the transaction open; it is only traced.
 		/// </summary>
 		~DiaryAttachmentsFactory()
 		{
@@ -42,7 +42,7 @@ namespace DrameMex
 				if (_lastTransaction != null)
 				{
 					if(_lastTransaction.IsActive )
-					throw new System.Exception("You forgot to commit or rollback the current transaction!");
+					System.Diagnostics.Trace.WriteLine("You forgot to commit or rollback the current transaction!");
 					
 					_lastTransaction=null ;
 				}
@@ -400,9 +400,8 @@ namespace DrameMex
 
             for (int i = 0; i < wSortParameters.Length; i++)
             {
-                string wParam = wSortParameters[i];
-                // Only an exact trailing " DESC" sorts descending; lower case or an extra trailing
-                // space sorts ascending.
+                string wParam = wSortParameters[i].Trim();
+                // Only an exact trailing " DESC" sorts descending; lower case is not recognised.
                 bool wIsOrderByAsc = wParam.EndsWith(" DESC") == false;
 
                 //Split the property path
