@@ -69,17 +69,16 @@ namespace DrameMex
         }
 
         /// <summary>
-        /// Ignores pDirection; sorts by the stored direction and then flips it, so each repeated
-        /// sort reverses the order.
+        /// Sorts by the requested direction and stores it as the current direction.
         /// </summary>
         protected override void ApplySortCore(PropertyDescriptor pProperty, ListSortDirection pDirection)
         {
             List<DiaryDelegations> lItems = this.Items as List<DiaryDelegations>;
             if (lItems != null)
             {
-                PropertyComparer<DiaryDelegations> lPropertyComparer = new PropertyComparer<DiaryDelegations>(pProperty, _currentDirection);
+                PropertyComparer<DiaryDelegations> lPropertyComparer = new PropertyComparer<DiaryDelegations>(pProperty, pDirection);
                 lItems.Sort(lPropertyComparer);
-                SwitchDirection();
+                _currentDirection = pDirection;
                 _isSorted = true;
             }
             _currentSortProp = pProperty;
