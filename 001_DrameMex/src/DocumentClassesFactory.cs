@@ -28,8 +28,8 @@ namespace DrameMex
 		public DocumentClassesFactory(){}
 		public DocumentClassesFactory(SessionScope pSessionScope){ _sessionScope = pSessionScope; }
 		/// <summary>
-		/// An active transaction left open outside the SessionFactory scope throws when the
-		/// finaliser runs.
+		/// An active transaction left open outside the SessionFactory scope is reported as a
+		/// trace message when the finaliser runs.
 		/// </summary>
 		~DocumentClassesFactory()
 		{
@@ -39,7 +39,7 @@ namespace DrameMex
 				{
 					if(_lastTransaction.IsActive)
 					{
-					   throw new Exception("You forgot to commit or rollback the current transaction!");
+					   System.Diagnostics.Trace.WriteLine("You forgot to commit or rollback the current transaction!");
 					}
 					_lastTransaction = null;
 				}
