@@ -75,14 +75,14 @@ namespace DrameMex
         ~CaseContactsFactory()
         {
             // Only non-default scopes are checked. An exception thrown from a finalizer ends the
-            // process, so a transaction that is never ended shows up as a crash.
+            // process, so a transaction that is never ended is only reported as a trace message.
             if (_sessionScope != SessionScope.SessionFactory)
             {
                 if (_lastTransaction != null)
                 {
                     if (_lastTransaction.IsActive)
                     {
-                        throw new Exception("You forgot to commit or rollback the current transaction!");
+                        System.Diagnostics.Trace.WriteLine("You forgot to commit or rollback the current transaction!");
                     }
                     _lastTransaction = null;
                 }
@@ -458,9 +458,8 @@ namespace DrameMex
             string[] wholeSort = pSortExpression.Split(',');
             for (int i = 0; i < wholeSort.Length; ++i)
             {
-                string sortProperty = wholeSort[i];
-                // The match is case-sensitive and is made on the untrimmed segment, so "Casecode
-                // desc" or a trailing space gives ascending order.
+                string sortProperty = wholeSort[i].Trim();
+                // The match is case-sensitive, so "Casecode desc" is not read as descending.
                 bool isDesc = sortProperty.EndsWith(" DESC");
                 string[] propertyPath = sortProperty.Split('.');
                 string property = propertyPath[propertyPath.Length - 1].Trim();
