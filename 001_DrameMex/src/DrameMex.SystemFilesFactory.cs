@@ -118,10 +118,11 @@ namespace DrameMex
                 return;
             }
             // A transaction that was already rolled back is left alone so that a second rollback
-            // is not attempted. The reference is then kept, not cleared, so later non-forced
-            // writes do not start a new transaction.
+            // is not attempted. The reference is then cleared, so the next write begins a fresh
+            // transaction.
             if (_lastTransaction.WasRolledBack)
             {
+                _lastTransaction = null;
                 return;
             }
             SessionFactory.RollBackTransaction();
@@ -488,9 +489,8 @@ namespace DrameMex
             string[] wholeSort = pSortExpression.Split(',');
             for (int i = 0; i < wholeSort.Length; ++i)
             {
-                string sortProperty = wholeSort[i];
-                // The test is made before trimming and is case-sensitive. "Name DESC " with a
-                // trailing space, or "Name desc", therefore sorts ascending.
+                string sortProperty = wholeSort[i].Trim();
+                // The test is case-sensitive, so "Name desc" is not read as descending.
                 bool isDesc = sortProperty.EndsWith(" DESC");
                 string[] propertyPath = sortProperty.Split('.');
                 string property = propertyPath[propertyPath.Length - 1].Trim();
