@@ -352,6 +352,10 @@ namespace DrameMex
       var lCriteria = this.Session.CreateCriteria(typeof (Handlers),"Handlers");
       if (lCriteria == null)
         throw new Exception("Failed to create criteria for Handlers");
+      foreach (ICriterion lICriterion in this.Filters)
+      {
+        lCriteria.Add(lICriterion);
+      }
       return lCriteria;
       
     }
