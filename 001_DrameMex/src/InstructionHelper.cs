@@ -59,6 +59,7 @@ namespace DrameMex
     {
       _boMatter =  CreateBoMatter();
       _boCaseMaster = CreateCaseMaster();
+      _boDiary = CreateDiary();
     }
 
     public void UpdateRedundancy()
@@ -146,7 +147,7 @@ namespace DrameMex
         case "MAS:":
           return _boCaseMaster;
         case "DIA:":
-          // _boDiary is never assigned here, so DIA: yields null and SetValue then throws.
+          // _boDiary is created by Initialize, so DIA: sets fields of the first diary entry.
           return _boDiary;
         case "CAN:":
           return _caseAssociates;
@@ -221,7 +222,7 @@ namespace DrameMex
         // carries the matter code.
         SaveContacts();
         
-        Diary diary = CreateDiary();
+        Diary diary = _boDiary;
         BOUtils.CreateDiaryDelegation(diary);
         DiaryFactory diaryFactory = new DiaryFactory(SessionScope.SessionFactory);
         diaryFactory.Insert(diary);
