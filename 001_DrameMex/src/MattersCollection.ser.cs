@@ -36,9 +36,9 @@ namespace DrameMex
           if (wItems != null)
           {
                PropertyComparer<Matters> wPropertyComparer =
-                    new PropertyComparer<Matters > (pProperty, _currentDirection);
+                    new PropertyComparer<Matters > (pProperty, pDirection);
                wItems.Sort(wPropertyComparer);
-               SwitchDirection();
+               _currentDirection = pDirection;
                _isSorted = true;
           }
           _currentSortProp = pProperty;
