@@ -70,7 +70,7 @@ namespace DrameMex
         private NHibernate.ITransaction _lastTransaction;
 
         /// <summary>
-        /// Destructor that will throw an exception if a transaction was forgotten without closing
+        /// Destructor that will report an error if a transaction was forgotten without closing
         /// </summary>
         ~MattersFactory()
         {
@@ -82,7 +82,7 @@ namespace DrameMex
                 {
                     if (_lastTransaction.IsActive)
                     {
-                        throw new Exception("You forgot to commit or rollback the current transaction!");
+                        System.Diagnostics.Trace.WriteLine("You forgot to commit or rollback the current transaction!");
                     }
                     else
                     {
@@ -457,6 +457,9 @@ namespace DrameMex
             if (vCriteria == null) 
                 throw new Exception("Failed to create criteria for Matters");
             
+            foreach (ICriterion vFilter in Filters)
+                vCriteria.Add(vFilter);
+
             return vCriteria;
         }
 
