@@ -27,7 +27,7 @@ namespace DrameMex{
 		[NonSerialized]
 		private ListSortDirection _currentDirection = ListSortDirection.Ascending;
 		/// <summary>
-		/// The direction used by the next sort. It starts Ascending and flips after each sort.
+		/// The direction used by the last sort. It starts Ascending.
 		/// </summary>
 		[NonSerialized]
 		private PropertyDescriptor _currentSortProp = null;
@@ -134,13 +134,12 @@ namespace DrameMex{
 
             if (_itemList != null)
             {
-                // This uses the stored direction, not pDirection. Sorting twice on the same
-                // property gives Ascending and then Descending.
-                PropertyComparer<Sec_Roles> _pc = new PropertyComparer<Sec_Roles>(pProperty, _currentDirection);
+                // This uses the requested direction, pDirection.
+                PropertyComparer<Sec_Roles> _pc = new PropertyComparer<Sec_Roles>(pProperty, pDirection);
                 _itemList.Sort(_pc);
 
-                //reverse the direction
-                SwitchDirection();
+                //remember the direction applied
+                _currentDirection = pDirection;
 
                 //mark this list as being sorted.
                 _isSorted = true;
@@ -158,7 +157,7 @@ namespace DrameMex{
         /// </summary>
         private void SwitchDirection()
         {
-            // Toggles so that the next ApplySortCore reverses the order.
+            // Toggles the stored direction.
             if ( _currentDirection == ListSortDirection.Ascending )
                 _currentDirection = ListSortDirection.Descending;
             else
@@ -188,8 +187,7 @@ namespace DrameMex{
         /// </summary>
         protected override ListSortDirection SortDirectionCore
         {
-            // After a sort this holds the direction the next sort will use, not the one just
-            // applied.
+            // After a sort this holds the direction just applied.
             get { return _currentDirection; }
         }
         #endregion
