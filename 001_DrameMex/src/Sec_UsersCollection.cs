@@ -77,11 +77,10 @@ namespace DrameMex
 			List<Sec_Users> Items = this.Items as List<Sec_Users>;
 
 			if (Items != null) {
-				// The stored direction is used and then toggled, so a second sort reverses the
-				// first.
-				PropertyComparer<Sec_Users> pc = new PropertyComparer<Sec_Users>(pProperty, _currentDirection);
+				// The requested direction is used and stored, so it can be reported afterwards.
+				PropertyComparer<Sec_Users> pc = new PropertyComparer<Sec_Users>(pProperty, pDirection);
 				Items.Sort(pc);
-				SwitchDirection();
+				_currentDirection = pDirection;
 				_isSorted = true;
 			}
 
