@@ -214,10 +214,10 @@ namespace DrameMex
 				return false;
 			else
 			{
-				// Equality compares only hash codes, so it follows the concatenation above.
+				// Equality compares UserID and RoleID separately; a null part counts as empty.
 				// Entities used in NHibernate sets rely on this, and changing either member
 				// affects collection identity.
-				if(lObjectToCompare.GetHashCode() == this.GetHashCode())
+				if(string.Equals(lObjectToCompare.UserID ?? string.Empty, this.UserID ?? string.Empty) && string.Equals(lObjectToCompare.RoleID ?? string.Empty, this.RoleID ?? string.Empty))
 					return true;
 				else
 					return false;
