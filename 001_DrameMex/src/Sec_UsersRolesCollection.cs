@@ -113,11 +113,10 @@ namespace DrameMex
             List<Sec_UsersRoles> tmpCurrentList = this.Items as List<Sec_UsersRoles>;
             if (tmpCurrentList != null)
             {
-                // The stored direction is used, not pDirection. Each sort then flips it, so
-                // sorting twice on a column alternates ascending and descending.
+                // The requested direction is stored and used, so it matches the order applied.
+                _currentDirection = pDirection;
                 PropertyComparer<Sec_UsersRoles> tmpPC = new PropertyComparer<Sec_UsersRoles>(pProperty, _currentDirection);
                 tmpCurrentList.Sort(tmpPC);
-                SwitchDirection();
                 _isSorted = true;
             }
 
