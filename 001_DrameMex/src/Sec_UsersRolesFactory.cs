@@ -408,10 +408,9 @@ namespace DrameMex
 
 				for (int z = 0; z < lMultiSortingArr.Length; z++)
 				{
-					string lSortingPair = lMultiSortingArr[z];
+					string lSortingPair = lMultiSortingArr[z].Trim();
 
-					// Case-sensitive, and checked before trimming, so trailing spaces or "desc"
-					// give ascending order.
+					// Case-sensitive, so "desc" is not read as descending.
 					bool lDesc = lSortingPair.EndsWith(" DESC");
 
 					string[] nameArr = lSortingPair.Split('.');
