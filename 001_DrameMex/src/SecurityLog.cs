@@ -135,9 +135,9 @@ namespace DrameMex
     {
         SecurityLog tempObject = pObject as SecurityLog;
         if(tempObject == null) return false;
-        // Equality is decided by comparing hash codes alone, so two logs with the same code, IP
-        // and time count as equal whatever their Id.
-        if(tempObject.GetHashCode() == this.GetHashCode()) return true;
+        // Equality is decided by comparing code, IP and time (a null code or IP counting as empty),
+        // so two logs with the same code, IP and time count as equal whatever their Id.
+        if(string.Equals(tempObject.ContactCode ?? string.Empty, this.ContactCode ?? string.Empty) && string.Equals(tempObject.LoginIP ?? string.Empty, this.LoginIP ?? string.Empty) && tempObject.TimeLoginFailed == this.TimeLoginFailed) return true;
         return false;
     }
     #endregion
