@@ -93,9 +93,9 @@ public class SecurityLogFactory
             {
                 if(_lastTransaction.IsActive)
                 {
-                    // The exception is thrown from the finalizer thread, so it surfaces at garbage
+                    // The message is written from the finalizer thread, so it appears at garbage
                     // collection rather than at the call that left the transaction open.
-                    throw new System.Exception("You forgot to commit or rollback the current transaction!");
+                    System.Diagnostics.Trace.WriteLine("You forgot to commit or rollback the current transaction!");
                 }
                 _lastTransaction = null;
             }
@@ -472,7 +472,7 @@ public class SecurityLogFactory
         {
             string vSortExp = vSortExpItems[vCnt];
             // Only an uppercase " DESC" at the very end of the item, before trimming, marks a
-            // descending order. "ASC" gets no special handling.
+            // descending order. An " ASC" suffix is removed below and keeps ascending order.
             bool vIsDescending = vSortExp.EndsWith(" DESC");
             // Dots separate a subcriteria alias path from the property name. For example,
             // "a.b.Name DESC" gives the parts "a", "b" and "Name DESC".
@@ -485,6 +485,10 @@ public class SecurityLogFactory
                 // Five characters cover the " DESC" suffix. For example, "Name DESC" becomes
                 // "Name".
                 vSortField = vSortField.Substring(0, vSortField.Length - 5);
+            }
+            else if(vSortExp.EndsWith(" ASC"))
+            {
+                vSortField = vSortField.Substring(0, vSortField.Length - 4);
             }
 
             //usually it is one criteria just add the order and finish the task
