@@ -81,11 +81,10 @@ namespace DrameMex
 			List<SystemConfig> lItems = Items as List<SystemConfig>;
 			if (lItems != null)
 			{
-				// Uses the collection's own alternating direction and ignores the direction
-				// requested, so each sort call reverses the previous order.
-				PropertyComparer<SystemConfig> lPropertyComparer = new PropertyComparer<SystemConfig>(pProperty, _currentDirection);
+				// Sorts in the direction requested by the caller.
+				PropertyComparer<SystemConfig> lPropertyComparer = new PropertyComparer<SystemConfig>(pProperty, pDirection);
 				lItems.Sort(lPropertyComparer);
-				SwitchDirection();
+				_currentDirection = pDirection;
 				_isSorted = true;
 			}
 			_currentSortProp = pProperty;
