@@ -75,9 +75,9 @@ namespace DrameMex
 				if (_lastTransaction != null)
 					if (_lastTransaction.IsActive)
 					{
-						// Throwing from a finalizer runs on the finalizer thread and will usually
-						// end the process.
-						throw new Exception("You forgot to commit or rollback the current transaction!");
+						// Throwing from a finalizer would run on the finalizer thread and usually
+						// end the process, so the problem is only reported.
+						System.Diagnostics.Trace.WriteLine("You forgot to commit or rollback the current transaction!");
 					}
 					else
 						_lastTransaction = null;
@@ -437,10 +437,9 @@ namespace DrameMex
             // DESC", e.g. "Name, Dept.Code DESC".
             foreach (string orderby in pSortExpression.Split(','))
             {
-                string tOrderBy = orderby;
+                string tOrderBy = orderby.Trim();
 
-                // The DESC check runs before trimming, so trailing spaces after DESC are not
-                // recognised; a lowercase "desc" is also not recognised.
+                // A lowercase "desc" is not recognised.
                 bool isDescending = tOrderBy.EndsWith(" DESC");
                 string[] subPath = tOrderBy.Split('.');
                 string subOrderBY = subPath[subPath.Length - 1].Trim();
