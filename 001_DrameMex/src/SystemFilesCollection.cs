@@ -92,11 +92,10 @@ namespace DrameMex
 			List<SystemFiles> itemsList = this.Items as List<SystemFiles>; 
 			if (itemsList != null) 
 			{ 
-				// Uses the stored direction instead of pDirection, then flips it, so sorting the
-				// same property again reverses the order.
-				PropertyComparer<SystemFiles> pc = new PropertyComparer<SystemFiles>(pProperty, _currentDirection); 
+				// Sorts in the requested direction and records it.
+				PropertyComparer<SystemFiles> pc = new PropertyComparer<SystemFiles>(pProperty, pDirection); 
 				itemsList.Sort(pc); 
-				this.SwitchDirection();
+				this._currentDirection = pDirection;
 				this._isSorted = true; 
 			}			
 			// Recorded even when the list could not be sorted.
