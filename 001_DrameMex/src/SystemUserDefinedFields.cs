@@ -811,9 +811,10 @@ namespace DrameMex
 			if (theObject == null)
 				return false;
 
-			// Two instances count as equal exactly when these key-derived hashes match. No other
-			// property is compared.
-			if (theObject.GetHashCode() == GetHashCode())
+			// Two instances count as equal exactly when both key values match, with null parts
+			// counted as empty. No other property is compared.
+			if (string.Equals(theObject.Fileprefix ?? string.Empty, Fileprefix ?? string.Empty)
+				&& string.Equals(theObject.Fieldname ?? string.Empty, Fieldname ?? string.Empty))
 				return true;
 			else
 				return false;
