@@ -45,12 +45,13 @@ public class SystemUserDefinedFieldsCollection : System.ComponentModel.BindingLi
 
   /// <summary>
   /// Deletes the item through the factory before taking it out of the list. If the delete throws,
-  /// the item stays in the list. With the parameterless constructor there is no factory, so any
-  /// removal fails.
+  /// the item stays in the list. With the parameterless constructor there is no factory, so the
+  /// item is only taken out of the list.
   /// </summary>
   protected override void RemoveItem(int pIndex) {
     SystemUserDefinedFields item = this.Items[pIndex];
-    _factory.Delete(item);
+    if (_factory != null)
+      _factory.Delete(item);
     base.RemoveItem(pIndex);
   }
 
