@@ -47,6 +47,7 @@ namespace DrameMex
 				{
 					return;
 				}
+				_templateActions = null;
 				_action = value;
 				OnPropertyChanged("Action");
 			}
@@ -61,6 +62,7 @@ namespace DrameMex
 				{
 					return;
 				}
+				_templateDocuments = null;
 				_document = value;
 				OnPropertyChanged("Document");
 			}
@@ -260,8 +262,8 @@ namespace DrameMex
 		}
 		
 		/// <summary>
-		/// Equality is decided by hash codes alone, so pairs whose joined text matches, or whose
-		/// hashes collide, compare equal.
+		/// Equality compares the action code and the document code separately; a null code counts
+		/// as empty.
 		/// </summary>
 		public override bool Equals(Object pObject)
 		{	
@@ -269,7 +271,7 @@ namespace DrameMex
 			if(! (vComparisonObject is DrameMex.TemplateActionDcouments) )
 					return false;
 			else
-					if(!(vComparisonObject.GetHashCode()==this.GetHashCode()))
+					if(!(string.Equals(vComparisonObject.Action ?? string.Empty, this.Action ?? string.Empty) && string.Equals(vComparisonObject.Document ?? string.Empty, this.Document ?? string.Empty)))
 						return false;
 					else
 						return true;
