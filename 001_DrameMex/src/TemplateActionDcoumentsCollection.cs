@@ -100,11 +100,10 @@ namespace DrameMex
 			List<TemplateActionDcouments> itemsList = (this.Items as List<TemplateActionDcouments>);
 			if (itemsList != null)
 			{
-				// The requested direction is ignored; the stored direction is used and then
-				// flipped, so sorting on the same column twice gives ascending, then descending.
-				PropertyComparer<TemplateActionDcouments> pc = new PropertyComparer<TemplateActionDcouments>(pProperty, _currentDirection);
+				// The requested direction is used and stored as the current direction.
+				PropertyComparer<TemplateActionDcouments> pc = new PropertyComparer<TemplateActionDcouments>(pProperty, pDirection);
 				itemsList.Sort(pc);
-				SwitchDirection();
+				_currentDirection = pDirection;
 				_isSorted = true;
 			}
 			_currentSortProp = pProperty;
