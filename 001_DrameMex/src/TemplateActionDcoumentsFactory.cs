@@ -151,9 +151,9 @@ namespace DrameMex
 				{
 					if (_lastTransaction.IsActive)
 					{
-						// This throws from a finalizer, which runs on the finalizer thread rather
-						// than in the caller.
-						throw new Exception("You forgot to commit or rollback the current transaction!");
+						// This runs on the finalizer thread rather than in the caller, so the
+						// problem is reported as a trace message instead of thrown.
+						System.Diagnostics.Trace.WriteLine("You forgot to commit or rollback the current transaction!");
 					}
 
 					_lastTransaction = null;
