@@ -69,17 +69,16 @@ namespace DrameMex
         }
 
         /// <summary>
-        /// The passed direction is not used: the list sorts by the stored direction, then flips it,
-        /// so successive sorts alternate.
+        /// The list sorts by the passed direction and stores it as the current direction.
         /// </summary>
         protected override void ApplySortCore(PropertyDescriptor pProperty, ListSortDirection pDirection)
         {
             List<TemplateActionTypes> lItems = this.Items as List<TemplateActionTypes>;
             if (lItems != null)
             {
-                PropertyComparer<TemplateActionTypes> lPropertyComparer = new PropertyComparer<TemplateActionTypes>(pProperty, _currentDirection);
+                PropertyComparer<TemplateActionTypes> lPropertyComparer = new PropertyComparer<TemplateActionTypes>(pProperty, pDirection);
                 lItems.Sort(lPropertyComparer);
-                SwitchDirection();
+                _currentDirection = pDirection;
                 _isSorted = true;
             }
             _currentSortProp = pProperty;
