@@ -65,8 +65,9 @@ namespace DrameMex
 		{
 			TemplateActionUDF _templateActionUDF = this.Items[pIndex];
 			// Removing from the list deletes the row through the factory before the item leaves
-			// the list; a collection built without a factory throws NullReferenceException here.
-			_factory.Delete(_templateActionUDF);
+			// the list; a collection built without a factory only removes the item from the list.
+			if (_factory != null)
+				_factory.Delete(_templateActionUDF);
 			base.RemoveItem(pIndex);
 		}
 		
@@ -92,12 +93,10 @@ namespace DrameMex
 			List<TemplateActionUDF> itemsList = this.Items as List<TemplateActionUDF>; 
 			if (itemsList != null) 
 			{ 
-				// The requested direction is ignored: the stored direction is used and then
-				// flipped, so repeated sorts on a property alternate between ascending and
-				// descending.
-				PropertyComparer<TemplateActionUDF> pc = new PropertyComparer<TemplateActionUDF>(pProperty, _currentDirection); 
+				// The requested direction is used and stored as the current direction.
+				PropertyComparer<TemplateActionUDF> pc = new PropertyComparer<TemplateActionUDF>(pProperty, pDirection); 
 				itemsList.Sort(pc); 
-				this.SwitchDirection();
+				this._currentDirection = pDirection;
 				this._isSorted = true; 
 			}			
 			// Set even when the inner list is not a List and nothing was sorted.
