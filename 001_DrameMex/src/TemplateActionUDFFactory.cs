@@ -276,7 +276,7 @@ namespace DrameMex
             {
                 string columnSort = sortColumns[i];
                 //Column comes with "Asc" or "Desc"
-                bool descending = columnSort.EndsWith(" DESC");
+                bool descending = columnSort.EndsWith(" DESC", StringComparison.OrdinalIgnoreCase);
 
                 //Split between properties ( e.g. OBJECT.ATTRIB )
 				string[] colSortParts = columnSort.Split('.');
@@ -287,6 +287,11 @@ namespace DrameMex
 				{
 					//strip the DESC
 					propertyName = propertyName.Substring(0, propertyName.Length - 5);
+				}
+				else if (propertyName.EndsWith(" ASC", StringComparison.OrdinalIgnoreCase))
+				{
+					//strip the ASC
+					propertyName = propertyName.Substring(0, propertyName.Length - 4);
 				}
 
 				//in case table name ( parameter NodeName.Attribute)
@@ -553,7 +558,7 @@ namespace DrameMex
 		
 		/// <summary>
 		/// Under a scope other than SessionFactory, a transaction still active at collection time
-		/// means the caller never committed or rolled back. The finalizer throws rather than
+		/// means the caller never committed or rolled back. The finalizer reports it rather than
 		/// letting that pass silently.
 		/// </summary>
 		~TemplateActionUDFFactory()
@@ -564,7 +569,7 @@ namespace DrameMex
 				{
 					if(_lastTransaction.IsActive)
 					{
-						throw new Exception("You forgot to commit or rollback the current transaction!");
+						System.Diagnostics.Trace.WriteLine("You forgot to commit or rollback the current transaction!");
 					}
 					else
 					{
