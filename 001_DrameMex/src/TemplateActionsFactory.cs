@@ -78,13 +78,13 @@ namespace DrameMex
 		~TemplateActionsFactory() 
 		{	
 			// Only caller-controlled mode is checked, because automatic mode never leaves a
-			// transaction open between calls. An exception thrown here happens on the finalizer
-			// thread.
+			// transaction open between calls. The mistake is reported through tracing, because
+			// this runs on the finalizer thread.
 			if (_sessionScope != SessionScope.SessionFactory)
 			{
 				if (_lastTransaction != null)
 				{
-					if (_lastTransaction.IsActive) throw new Exception("You forgot to commit or rollback the current transaction!");
+					if (_lastTransaction.IsActive) System.Diagnostics.Trace.WriteLine("You forgot to commit or rollback the current transaction!");
 					_lastTransaction = null;
 				}
 			}
