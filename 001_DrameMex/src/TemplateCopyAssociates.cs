@@ -140,14 +140,15 @@ namespace DrameMex
 		}
 
 		/// <summary>
-		/// Equality is decided only by comparing these hash codes; AskUser plays no part.
+		/// Equality is decided by comparing PlanCode and AssociateType, a null key counting as empty;
+		/// AskUser plays no part.
 		/// </summary>
 		public override bool Equals(
 			Object pObject)
 		{
 			TemplateCopyAssociates casted = pObject as TemplateCopyAssociates;
 			if(null == casted)return false;
-			if(casted.GetHashCode() == this.GetHashCode()) return true;
+			if(string.Equals(casted.PlanCode ?? string.Empty, this.PlanCode ?? string.Empty) && string.Equals(casted.AssociateType ?? string.Empty, this.AssociateType ?? string.Empty)) return true;
 			return false;
 		}
 
