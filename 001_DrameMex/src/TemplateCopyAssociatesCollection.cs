@@ -103,18 +103,16 @@ namespace DrameMex
 			
 			if (itemsList != null)
 			{
-				// The sort uses the stored direction rather than pDirection, then flips it.
-				// Repeated sorts on the same or another property therefore alternate between
-				// ascending and descending.
+				// The sort uses pDirection and records it as the current direction.
 				PropertyComparer<TemplateCopyAssociates> lComparer = new PropertyComparer<TemplateCopyAssociates>
 				(
 					pProperty,
-					_currentDirection
+					pDirection
 				);
 				
 				itemsList.Sort(lComparer);
 				
-				SwitchDirection();
+				_currentDirection = pDirection;
 				
 				_isSorted = true;
 			}
