@@ -48,11 +48,11 @@ namespace DrameMex {
         ~TemplateCopyAssociatesFactory()
         {
             // Only non-SessionFactory scopes are checked. A transaction still active when the
-            // object is finalized throws, and one already finished is dropped.
+            // object is finalized is reported as a trace message, and one already finished is dropped.
             if (_sessionScope != SessionScope.SessionFactory)
                 if (_lastTransaction != null)
                     if (_lastTransaction.IsActive)
-                        throw new Exception("You forgot to commit or rollback the current transaction!");
+                        System.Diagnostics.Trace.WriteLine("You forgot to commit or rollback the current transaction!");
                     else
                         _lastTransaction = null;
         }
@@ -338,7 +338,7 @@ namespace DrameMex {
             string[] sortExpressions = pSortExpression.Split(',');
             for (int i = 0; i < sortExpressions.Length; i++)
             {
-                string currentSortExpression = sortExpressions[i];
+                string currentSortExpression = sortExpressions[i].Trim();
                 bool desc = currentSortExpression.EndsWith(" DESC");
                 string[] sortExpression = currentSortExpression.Split('.');
                 string sortField = sortExpression[sortExpression.Length - 1].Trim();
