@@ -87,12 +87,11 @@ namespace DrameMex
             List<TemplateNextActions> items = this.Items as List<TemplateNextActions>;
             if (items != null)
             {
-                // The caller's pDirection is ignored; sorting alternates, starting ascending,
-                // because the direction flips after each sort.
+                // The list is sorted in the direction the caller asks for.
+                _currentDirection = pDirection;
                 PropertyComparer<TemplateNextActions> pc = new PropertyComparer<TemplateNextActions>(pProperty, _currentDirection);
                 items.Sort(pc);
              
-                SwitchDirection();
                 _isSorted = true;
             }
             _currentSortProp = pProperty;
@@ -107,7 +106,7 @@ namespace DrameMex
         }
     
         /// <summary>
-        /// Clearing the flag neither restores the original order nor resets the next direction.
+        /// Clearing the flag neither restores the original order nor resets the stored direction.
         /// </summary>
         protected override void RemoveSortCore()
         {
