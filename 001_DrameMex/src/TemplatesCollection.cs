@@ -113,11 +113,10 @@ namespace DrameMex
             List<Templates> tmpCurrentList = this.Items as List<Templates>;
             if (tmpCurrentList != null)
             {
-                // The stored direction is used, not pDirection. Each sort then flips it, so
-                // sorting twice on a column alternates ascending and descending.
-                PropertyComparer<Templates> tmpPC = new PropertyComparer<Templates>(pProperty, _currentDirection);
+                // The requested direction is used and stored, so SortDirection reports it.
+                PropertyComparer<Templates> tmpPC = new PropertyComparer<Templates>(pProperty, pDirection);
                 tmpCurrentList.Sort(tmpPC);
-                SwitchDirection();
+                _currentDirection = pDirection;
                 _isSorted = true;
             }
 
