@@ -62,15 +62,15 @@ namespace DrameMex
         }
 
         /// <summary>
-        /// In a shared scope, a transaction still active when the factory is collected throws from
-        /// the finalizer, so callers must end it first.
+        /// In a shared scope, a transaction still active when the factory is collected is reported
+        /// from the finalizer as a trace message, so callers must end it first.
         /// </summary>
         ~TemplatesFactory()
         {
             if (_sessionScope != SessionScope.SessionFactory && _lastTransaction != null)
             {
                 if (_lastTransaction.IsActive)
-                    throw new Exception("You forgot to commit or rollback the current transaction!");
+                    System.Diagnostics.Trace.WriteLine("You forgot to commit or rollback the current transaction!");
                 _lastTransaction = null;
             }
         }
