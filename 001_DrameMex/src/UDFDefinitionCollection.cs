@@ -87,12 +87,11 @@ namespace DrameMex
             List<UDFDefinition> items = this.Items as List<UDFDefinition>;
             if (items != null)
             {
-                // pDirection is not used: the current direction sorts, then flips, so each call
-                // reverses the previous order.
-                PropertyComparer<UDFDefinition> pc = new PropertyComparer<UDFDefinition>(pProperty, _currentDirection);
+                // Sorts in the requested direction and records it as the current direction.
+                PropertyComparer<UDFDefinition> pc = new PropertyComparer<UDFDefinition>(pProperty, pDirection);
                 items.Sort(pc);
              
-                SwitchDirection();
+                _currentDirection = pDirection;
                 _isSorted = true;
             }
             _currentSortProp = pProperty;
@@ -107,8 +106,8 @@ namespace DrameMex
         }
     
         /// <summary>
-        /// Only the flag is cleared; items keep their sorted order and the next sort still uses the
-        /// flipped direction.
+        /// Only the flag is cleared; items keep their sorted order and the next sort uses its
+        /// requested direction.
         /// </summary>
         protected override void RemoveSortCore()
         {
