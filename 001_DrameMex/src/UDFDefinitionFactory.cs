@@ -340,10 +340,9 @@ namespace DrameMex{
 			String[] arraySortTokens = pSortExpression.Split(new char[]{','});
 			for(int i=0;i<arraySortTokens.Length;i++)
 			{
-				string sortField = arraySortTokens[i];
+				string sortField = arraySortTokens[i].Trim();
 				
-				// The check is on the untrimmed token, so "Name DESC " with a trailing space sorts
-				// ascending and keeps " DESC" in the field name.
+				// Only an upper-case " DESC" at the end of the token sorts descending.
 				bool sortDescending = sortField.EndsWith(" DESC");
 
 				lExpression = sortField.Split(new char[]{'.'});
