@@ -90,9 +90,9 @@ namespace DrameMex
 
             if (item == null) return false;
 
-            // Equality compares hash codes only, so two lookups whose hashes collide count as
-            // equal.
-            if(item.GetHashCode() == this.GetHashCode()) return true;
+            // Equality compares FieldName and Code, a null value counting as empty as in the hash.
+            if(string.Equals(item.FieldName ?? string.Empty, this.FieldName ?? string.Empty)
+                && string.Equals(item.Code ?? string.Empty, this.Code ?? string.Empty)) return true;
 
             return false;
         }
@@ -100,7 +100,7 @@ namespace DrameMex
         public override int GetHashCode()
         {
             // The parts are joined with nothing between them, so FieldName "AB" with Code "C"
-            // hashes like "A" with "BC" and the two compare equal.
+            // hashes like "A" with "BC"; Equals still tells the two apart.
             string ItemHashCode = string.Empty;
 
             if (this.FieldName != null)
