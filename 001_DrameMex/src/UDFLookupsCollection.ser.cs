@@ -41,9 +41,9 @@ namespace DrameMex
           if (wItems != null)
           {
                PropertyComparer<UDFLookups> wPropertyComparer =
-                    new PropertyComparer<UDFLookups > (pProperty, _currentDirection);
+                    new PropertyComparer<UDFLookups > (pProperty, pDirection);
                wItems.Sort(wPropertyComparer);
-               SwitchDirection();
+               _currentDirection = pDirection;
                _isSorted = true;
           }
           _currentSortProp = pProperty;
