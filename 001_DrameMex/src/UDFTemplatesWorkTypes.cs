@@ -274,8 +274,7 @@ namespace DrameMex
 		}
 		
 		/// <summary>
-		/// Equality is decided by hash codes alone, so key sets whose joined text matches, or whose
-		/// hashes collide, compare equal.
+		/// Equality compares each key part in turn; a null string part counts as empty.
 		/// </summary>
 		public override bool Equals(Object pObject)
 		{	
@@ -283,7 +282,7 @@ namespace DrameMex
 			if(! (vComparisonObject is DrameMex.UDFTemplatesWorkTypes) )
 					return false;
 			else
-					if(!(vComparisonObject.GetHashCode()==this.GetHashCode()))
+					if(!(string.Equals(vComparisonObject.Udfile ?? string.Empty, this.Udfile ?? string.Empty) && string.Equals(vComparisonObject.Uduvcode ?? string.Empty, this.Uduvcode ?? string.Empty) && string.Equals(vComparisonObject.Udwkcode ?? string.Empty, this.Udwkcode ?? string.Empty) && vComparisonObject.Udseq == this.Udseq))
 						return false;
 					else
 						return true;
