@@ -108,13 +108,12 @@ namespace DrameMex
 			List<UDFTemplatesWorkTypes> itemsList = this.Items as List<UDFTemplatesWorkTypes>;
 			if (itemsList != null)
 			{
-				// pDirection is not used: the stored direction is applied and then flipped, so
-				// each sort request reverses the last one.
+				// The requested direction is applied and stored as the current direction.
 				PropertyComparer<UDFTemplatesWorkTypes> pc =
 					new PropertyComparer<UDFTemplatesWorkTypes>(pProperty, 
-					_currentDirection);
+					pDirection);
 				itemsList.Sort((IComparer<UDFTemplatesWorkTypes>)pc);
-				SwitchDirection();
+				_currentDirection = pDirection;
 
 				_isSorted = true;
 			}
