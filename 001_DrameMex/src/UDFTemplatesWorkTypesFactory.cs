@@ -493,7 +493,7 @@ namespace DrameMex
       string[] lsortTerms = pSortExpression.Split(new char[] { ',' });
       for (int i = 0; i < lsortTerms.Length; i++)
       {
-        string lsortTerm = lsortTerms[i];
+        string lsortTerm = lsortTerms[i].Trim();
 
 
         // True when the term is descending, despite the name. Only an exact upper-case " DESC"
