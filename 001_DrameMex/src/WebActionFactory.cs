@@ -73,8 +73,8 @@ namespace DrameMex
 		
 		#region " Finalization "
 		/// <summary>
-		/// For any scope other than SessionFactory, an active transaction left open makes the
-		/// finalizer throw.
+		/// For any scope other than SessionFactory, an active transaction left open is reported
+		/// by the finalizer.
 		/// </summary>
 		~WebActionFactory() 
         {
@@ -84,7 +84,7 @@ namespace DrameMex
                 { 
                     if (_lastTransaction.IsActive)
                     { 
-                        throw new Exception("You forgot to commit or rollback the current transaction!");
+                        System.Diagnostics.Trace.WriteLine("You forgot to commit or rollback the current transaction!");
                     }
                     _lastTransaction = null;
                 }
@@ -242,7 +242,12 @@ namespace DrameMex
         /// </summary>
         public int Count()
         {
-            return Count(GetBasicCriteria());
+            ICriteria voCriteria = GetBasicCriteria();
+            foreach (ICriterion icr in Filters)
+            {
+                voCriteria.Add(icr);
+            }
+            return Count(voCriteria);
         }
 
         /// <summary>
