@@ -460,10 +460,10 @@ namespace DrameMex
 		
 		public virtual Error ValidatePopupSelectionListValidation()
 		{
-			if(this.PopupSelection.Equals("Y"))
+			if("Y".Equals(this.PopupSelection))
 				return null;
 		
-			if(this.PopupSelection.Equals("N"))
+			if("N".Equals(this.PopupSelection))
 				return null;
 			
 			var error = new Error();
@@ -490,10 +490,10 @@ namespace DrameMex
 		public virtual Error ValidateAllowMultiplesListValidation()
 		{
 			// Accepts only the exact upper-case "Y" or "N".
-			if(this.AllowMultiples.Equals("Y"))
+			if("Y".Equals(this.AllowMultiples))
 				return null;
 		
-			if(this.AllowMultiples.Equals("N"))
+			if("N".Equals(this.AllowMultiples))
 				return null;
 			
 			var error = new Error();
