@@ -108,13 +108,12 @@ namespace DrameMex
 			List<WebAssociates> itemsList = this.Items as List<WebAssociates>;
 			if (itemsList != null)
 			{
-				// The requested direction is ignored; the stored direction is used and then
-				// flipped, so repeated sorts alternate ascending and descending.
+				// The requested direction is used and stored as the current direction.
 				PropertyComparer<WebAssociates> pc =
 					new PropertyComparer<WebAssociates>(pProperty, 
-					_currentDirection);
+					pDirection);
 				itemsList.Sort((IComparer<WebAssociates>)pc);
-				SwitchDirection();
+				_currentDirection = pDirection;
 
 				_isSorted = true;
 			}
