@@ -52,7 +52,7 @@ namespace DrameMex
                 {
                     if (_lastTransaction.IsActive)
                     {
-                        throw new Exception("You forgot to commit or rollback the current transaction!");
+                        System.Diagnostics.Trace.WriteLine("You forgot to commit or rollback the current transaction!");
                     }
                     _lastTransaction = null;
                 }
@@ -198,7 +198,10 @@ namespace DrameMex
         /// </summary>
         public int Count()
         {
-            return Count(GetBasicCriteria());
+            ICriteria crit = GetBasicCriteria();
+            foreach (ICriterion criterio in Filters)
+                crit.Add(criterio);
+            return Count(crit);
         }
 
         /// <summary>
