@@ -369,6 +369,7 @@ namespace DrameMex
 						else
 							_fieldName = value.Fieldname;
                             
+						_systemFiles = null;
 						_systemUserDefinedFields = value;
 					}
 				}
@@ -490,7 +491,7 @@ namespace DrameMex
 			
 			// More than one line is only allowed when the control type description is "memo",
 			// compared case-insensitively.
-			if(Lines.HasValue && Lines.Value > 1 && WebControlType.Description.ToLower() != "memo")
+			if(Lines.HasValue && Lines.Value > 1 && (WebControlType == null || WebControlType.Description.ToLower() != "memo"))
 			{
 				errors.Add(new DrameMex.Error("Use a MEMO if you want >1 line"));
 			}
@@ -573,10 +574,10 @@ namespace DrameMex
 		/// </summary>
 		public virtual Error ValidateRequiredListValidation()
 		{
-			if(this.Required.Equals("Y"))
+			if("Y".Equals(this.Required))
 				return null;
 		
-			if(this.Required.Equals("N"))
+			if("N".Equals(this.Required))
 				return null;
 			
 			var error = new Error();
