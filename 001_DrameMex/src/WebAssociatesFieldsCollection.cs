@@ -62,7 +62,7 @@ namespace DrameMex
 	{		
 		/// <summary>
 		/// The factory is not serialized, so a deserialized collection has no factory and removing
-		/// an item throws.
+		/// an item only takes it out of the list.
 		/// </summary>
 		[NonSerialized()]
     	private WebAssociatesFieldsFactory _factory;
@@ -115,9 +115,10 @@ namespace DrameMex
 		{
 			WebAssociatesFields objWebAssociatesFields = this.Items[pIndex];
 			// The stored record is deleted before the item leaves the list; if the delete throws,
-			// the item stays in the list. This runs for Remove, RemoveAt and every item removed by
-			// Clear.
-			_factory.Delete(objWebAssociatesFields);
+			// the item stays in the list. This runs for Remove and RemoveAt, not for Clear.
+			// Without a factory the item is only taken out of the list.
+			if (_factory != null)
+				_factory.Delete(objWebAssociatesFields);
 			base.RemoveItem(pIndex);
 		}
 
@@ -168,13 +169,11 @@ namespace DrameMex
 			List<WebAssociatesFields> _itemsList = this.Items as List<WebAssociatesFields>;
 			if (_itemsList != null)
 			{
-                // The requested direction is ignored: the stored direction is used and then
-                // flipped, so each call to sort alternates between ascending and descending,
-                // starting with ascending.
-                PropertyComparer<WebAssociatesFields> pc = new PropertyComparer<WebAssociatesFields>(pProperty, _currentDirection);			    
+                // The requested direction is used and stored as the current direction.
+                PropertyComparer<WebAssociatesFields> pc = new PropertyComparer<WebAssociatesFields>(pProperty, pDirection);			    
 
                 _itemsList.Sort(pc);
-                SwitchDirection();
+                _currentDirection = pDirection;
 				_isSorted = true;
 			}
 			_currentSortProp = pProperty;
