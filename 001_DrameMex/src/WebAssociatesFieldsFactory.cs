@@ -427,10 +427,9 @@ namespace DrameMex
 
 				for (int z = 0; z < lMultiSortingArr.Length; z++)
 				{
-					string lSortingPair = lMultiSortingArr[z];
+					string lSortingPair = lMultiSortingArr[z].Trim();
 
-					// The match is case-sensitive and looks at the untrimmed item, so "City desc"
-					// or "City DESC " sorts ascending.
+					// The match is case-sensitive, so "City desc" is not read as descending.
 					bool lDesc = lSortingPair.EndsWith(" DESC");
 
 					string[] nameArr = lSortingPair.Split('.');
