@@ -71,10 +71,10 @@ namespace DrameMex
             if (_lastTransaction != null)
             {
                 // An exception thrown from a finalizer runs on the finalizer thread and can
-                // terminate the process.
+                // terminate the process, so the unfinished transaction is reported through tracing.
                 if (_lastTransaction.IsActive)
                 {
-                    throw new Exception("You forgot to commit or rollback the current transaction!");
+                    System.Diagnostics.Trace.WriteLine("You forgot to commit or rollback the current transaction!");
                 }
                 _lastTransaction = null;
             }
