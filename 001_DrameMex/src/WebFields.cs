@@ -429,7 +429,7 @@ public class WebFields : IValidatable, INotifyPropertyChanged
     // This reads WebControlType, which may load it.
     if (Lines.HasValue && Lines.Value > 1)
     {
-      if (this.WebControlType.Description.ToLower() != "memo")
+      if (this.WebControlType == null || this.WebControlType.Description.ToLower() != "memo")
       {
         ErrorList.Add(new Error("When using Lines>1 the Control Type must be MEMO!"));
       }
@@ -451,6 +451,8 @@ public class WebFields : IValidatable, INotifyPropertyChanged
     object o = null;
     // The prefix, including its colon, picks an entity type whose properties FieldName must match.
     // For example, "MAT: " becomes "MAT:" and is checked against Matters.
+    if (String.IsNullOrEmpty(FilePreFix))
+      return null;
     switch (FilePreFix.Trim())
     {
       case "MAT:":
@@ -470,6 +472,8 @@ public class WebFields : IValidatable, INotifyPropertyChanged
       default:
         throw new Exception("Prefix : " + FilePreFix + " is unknown for this process");
     }
+    if (String.IsNullOrEmpty(FieldName))
+      return null;
     return CheckObjectProperty(o, FieldName.Trim());
   }
 
