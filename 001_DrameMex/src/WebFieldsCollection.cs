@@ -69,17 +69,16 @@ namespace DrameMex
         }
 
         /// <summary>
-        /// The requested direction is ignored: each call sorts by the stored direction and then
-        /// flips it, so repeated sorts alternate ascending and descending.
+        /// Each call sorts by the requested direction and stores it as the current direction.
         /// </summary>
         protected override void ApplySortCore(PropertyDescriptor pProperty, ListSortDirection pDirection)
         {
             List<WebFields> lItems = this.Items as List<WebFields>;
             if (lItems != null)
             {
-                PropertyComparer<WebFields> lPropertyComparer = new PropertyComparer<WebFields>(pProperty, _currentDirection);
+                PropertyComparer<WebFields> lPropertyComparer = new PropertyComparer<WebFields>(pProperty, pDirection);
                 lItems.Sort(lPropertyComparer);
-                SwitchDirection();
+                _currentDirection = pDirection;
                 _isSorted = true;
             }
             _currentSortProp = pProperty;
