@@ -52,8 +52,8 @@ namespace DrameMex
         #endregion constructors
 
         /// <summary>
-        /// Only a factory built with a different scope checks for leftover work. Throwing here
-        /// means an active uncommitted transaction raises an error on the finalizer thread.
+        /// Only a factory built with a different scope checks for leftover work. An active
+        /// uncommitted transaction is reported as a trace message from the finalizer thread.
         /// </summary>
         ~WebFieldsFactory()
         {
@@ -65,7 +65,7 @@ namespace DrameMex
                 if (_lastTransaction.IsActive)
                 {
                     {
-                        throw new Exception("You forgot to commit or rollback the current transaction!"); 
+                        System.Diagnostics.Trace.WriteLine("You forgot to commit or rollback the current transaction!"); 
                     }
                 }
                 _lastTransaction = null;
