@@ -54,8 +54,9 @@ namespace DrameMex
 
 		protected override void RemoveItem(int pIndex) {
 			WebForms AWebForms = this.Items[pIndex];
-			// Deletes the entity in the store first. If Delete throws, the item stays in the list.
-			_factory.Delete(AWebForms);
+			// When a factory is set, deletes the entity in the store first. If Delete throws, the item stays in the list.
+			if (_factory != null)
+				_factory.Delete(AWebForms);
 
 			base.RemoveItem(pIndex);
 		}
@@ -79,11 +80,10 @@ namespace DrameMex
 			List<WebForms> Items = this.Items as List<WebForms>;
 
 			if (Items != null) {
-				// Sorts in the stored direction, not in pDirection, then flips it. Sorting twice
-				// on the same property toggles between ascending and descending.
-				PropertyComparer<WebForms> pc = new PropertyComparer<WebForms>(pProperty, _currentDirection);
+				// Sorts in pDirection and stores it as the current direction.
+				PropertyComparer<WebForms> pc = new PropertyComparer<WebForms>(pProperty, pDirection);
 				Items.Sort(pc);
-				SwitchDirection();
+				_currentDirection = pDirection;
 				_isSorted = true;
 			}
 
