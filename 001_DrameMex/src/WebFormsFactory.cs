@@ -68,7 +68,7 @@ namespace DrameMex {
             {
                 if (_lastTransaction != null)
                 { 
-                    if (_lastTransaction.IsActive) throw new Exception("You forgot to commit or rollback the current transaction!");
+                    if (_lastTransaction.IsActive) System.Diagnostics.Trace.WriteLine("You forgot to commit or rollback the current transaction!");
                     _lastTransaction = null;
                 }
             }
