@@ -44,6 +44,7 @@ namespace DrameMex
 				{
 					return;
 				}
+				_webForms = null;
 				_formID = value;
 				OnPropertyChanged("FormID");
 			}
@@ -58,6 +59,7 @@ namespace DrameMex
 				{
 					return;
 				}
+				_webAction = null;
 				_actionID = value;
 				OnPropertyChanged("ActionID");
 			}
@@ -236,8 +238,7 @@ namespace DrameMex
 		}
 		
 		/// <summary>
-		/// Equality is decided by hash codes alone, so any pair that collides, such as 1/23 and
-		/// 12/3, compares equal.
+		/// Equality is decided by comparing FormID and ActionID.
 		/// </summary>
 		public override bool Equals(Object pObject)
 		{	
@@ -245,7 +246,7 @@ namespace DrameMex
 			if(! (vComparisonObject is DrameMex.WebForms_Action) )
 					return false;
 			else
-					if(!(vComparisonObject.GetHashCode()==this.GetHashCode()))
+					if(!(vComparisonObject.FormID == this.FormID && vComparisonObject.ActionID == this.ActionID))
 						return false;
 					else
 						return true;
