@@ -11,7 +11,7 @@ namespace DrameMex
     {
         /// <summary>
         /// The factory is not serialized, so a deserialized collection has none and removing an
-        /// item from it throws.
+        /// item from it only takes it out of the list.
         /// </summary>
         [System.NonSerialized]
         private WebForms_ActionFactory _factory;
@@ -56,7 +56,7 @@ namespace DrameMex
 			// The record is deleted through the factory before leaving the list, so if Delete
 			// throws the item stays in the list.
 			WebForms_Action item = this.Items[pIndex];
-			_factory.Delete(item);
+			if (_factory != null) _factory.Delete(item);
 			base.RemoveItem(pIndex);
 		}
 
@@ -88,12 +88,11 @@ namespace DrameMex
             List<WebForms_Action> items = this.Items as List<WebForms_Action>;
             if (items != null)
             {
-                // The requested pDirection is ignored; the stored direction is used and then
-                // flipped, so repeated sorts alternate ascending and descending.
-                PropertyComparer<WebForms_Action> pc = new PropertyComparer<WebForms_Action>(pProperty, _currentDirection);
+                // The requested pDirection is used and stored as the current direction.
+                PropertyComparer<WebForms_Action> pc = new PropertyComparer<WebForms_Action>(pProperty, pDirection);
                 items.Sort(pc);
              
-                SwitchDirection();
+                _currentDirection = pDirection;
                 _isSorted = true;
             }
             _currentSortProp = pProperty;
@@ -103,8 +102,7 @@ namespace DrameMex
 
         private void SwitchDirection()
         {
-            // After a sort this holds the direction of the next sort, which SortDirectionCore also
-            // reports.
+            // Flips the stored direction, which SortDirectionCore reports.
             if (_currentDirection == ListSortDirection.Ascending) _currentDirection = ListSortDirection.Descending;
             else _currentDirection = ListSortDirection.Ascending;
         }
