@@ -57,8 +57,8 @@ namespace DrameMex
 		}
 		
 		/// <summary>
-		/// Runs on the finalizer thread, so an exception here may end the process rather than reach
-		/// the caller.
+		/// Runs on the finalizer thread, so an exception here would end the process rather than reach
+		/// the caller; an active transaction is only traced.
 		/// </summary>
 		~WebForms_ActionFactory()
 		{
@@ -68,7 +68,7 @@ namespace DrameMex
 				{
 					if (_lastTransaction.IsActive) 
 					{
-						throw new Exception("You forgot to commit or rollback the current transaction!");
+						System.Diagnostics.Trace.WriteLine("You forgot to commit or rollback the current transaction!");
 					}
 					_lastTransaction = null;
 				}
