@@ -38,7 +38,8 @@ namespace DrameMex
 		protected override void RemoveItem(int pIndex)
 		{
 			WorkTypes lWorkTypes = Items[pIndex];
-			_factory.Delete(lWorkTypes);
+			if (_factory != null)
+				_factory.Delete(lWorkTypes);
 			base.RemoveItem(pIndex);
 		}
 
@@ -71,8 +72,8 @@ namespace DrameMex
 		}
 
 		/// <summary>
-		/// Sorts in place with the stored direction and then flips it, so repeated sorts alternate
-		/// between ascending and descending. The Reset event makes bound controls reload every row.
+		/// Sorts in place with the requested direction and records it as the current direction.
+		/// The Reset event makes bound controls reload every row.
 		/// </summary>
 		protected override void ApplySortCore(PropertyDescriptor pProperty, ListSortDirection pDirection)
 		{
@@ -81,10 +82,10 @@ namespace DrameMex
 			// recorded and Reset is still raised.
 			if (items != null)
 			{
+				_currentDirection = pDirection;
 				PropertyComparer<WorkTypes> pc =
 					new PropertyComparer<WorkTypes>(pProperty, _currentDirection);
 				items.Sort(pc);
-				SwitchDirection();
 				_isSorted = true;
 			}
 			_currentSortProp = pProperty;
