@@ -68,7 +68,7 @@ namespace DrameMex
                 {
                     if (_lastTransaction.IsActive)
                     {
-                        throw new Exception("You forgot to commit or rollback the current transaction!");
+                        System.Diagnostics.Trace.WriteLine("You forgot to commit or rollback the current transaction!");
 
                     }
                     _lastTransaction = null;
@@ -322,6 +322,10 @@ namespace DrameMex
                 {
                     vLookup = vLookup.Substring(0, vLookup.Length - 5);
                 }
+                else if (vLookup.EndsWith(" ASC"))
+                {
+                    vLookup = vLookup.Substring(0, vLookup.Length - 4);
+                }
 
 
 
@@ -340,7 +344,7 @@ namespace DrameMex
                     {
                         if (vSubCriteria.Alias == vKey)
                         {
-                            vSubCriteria.AddOrder(new Order(vLookup, vDesc));
+                            vSubCriteria.AddOrder(new Order(vLookup, !vDesc));
                         }
                     }
                 }
