@@ -200,7 +200,7 @@ namespace AspNet_EldaLio.Pages
 
 				ddAmountOfDebtors.Items.Clear();
 
-				for (int i = 1; i < 5; i++)
+				for (int i = 1; i <= Math.Max(4, _amountOfCaseAssociates); i++)
 					ddAmountOfDebtors.Items.Add(i.ToString());
 
 				ddAmountOfDebtors.SelectedValue = _amountOfCaseAssociates.ToString();
