@@ -259,7 +259,7 @@ namespace AspNet_EldaLio.Security
 				"EldaLioMemberShipProvider", // Provider name
 				pContacts.Code, // Username
 				null, // providerUserKey
-				null, // Email
+				pContacts.Email, // Email
 				null, // passwordQuestion
 				null, // Comment
 				true, // Approved
