@@ -224,10 +224,11 @@ public class CaseUDFAnswersUC : System.Web.UI.UserControl
         // The date form is used only for date-typed fields with a year after 1900. Earlier years
         // fall through to the text value.
         if (pDataItem.DateValue.HasValue 
+            && pDataItem.SystemUserDefinedFields != null
             && pDataItem.SystemUserDefinedFields.Type.TrimEnd ().ToLower() == "date"
             && pDataItem.DateValue.Value.Year > 1900  )
             return pDataItem.DateValue_Date;
-        else if (pDataItem.Text1.Contains(System.Environment.NewLine))
+        else if (pDataItem.Text1 != null && pDataItem.Text1.Contains(System.Environment.NewLine))
             return HttpUtility.HtmlEncode(pDataItem.Text1).Replace(System.Environment.NewLine, "<br/>");
         else
             return HttpUtility.HtmlEncode(pDataItem.Text1);
