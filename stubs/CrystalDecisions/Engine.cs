@@ -14,7 +14,7 @@ using CrystalDecisions.Shared;
 
 namespace CrystalDecisions.CrystalReports.Engine
 {
-    public class ReportDocument
+    public class ReportDocument : IDisposable
     {
         private string _fileName;
         private readonly ParameterFields _parameterFields = new ParameterFields();
@@ -55,6 +55,18 @@ namespace CrystalDecisions.CrystalReports.Engine
             if (lField == null)
                 throw new ArgumentException("The report " + ReportName + " has no parameter named [" + name + "].", "name");
             lField.CurrentValue = val;
+        }
+
+        /// <summary>Unloads the report: it must be loaded again before it is shown.</summary>
+        public void Close()
+        {
+            _fileName = null;
+            _parameterFields.Clear();
+        }
+
+        public void Dispose()
+        {
+            Close();
         }
 
         /// <summary>Writes the report to the disk file its ExportOptions name.</summary>

@@ -20,6 +20,9 @@ namespace AspNet_GenWise.Pages
     {
         protected CrystalDecisions.Web.CrystalReportViewer Cr;
 
+        // The report loaded for this request; closed and disposed when the page unloads.
+        private ReportDocument mDoc;
+
         /// <summary>
         /// The report is loaded in Init so the viewer has its ReportSource before view state and
         /// postback events are processed.
@@ -46,6 +49,20 @@ namespace AspNet_GenWise.Pages
         protected void Page_Load(object pSender, EventArgs pEventArgs)
         {
             InvalidatePage();
+        }
+
+        /// <summary>
+        /// The viewer has rendered by now, so the report and its engine resources are released.
+        /// </summary>
+        protected override void OnUnload(EventArgs pEventArgs)
+        {
+            base.OnUnload(pEventArgs);
+            if (mDoc != null)
+            {
+                mDoc.Close();
+                mDoc.Dispose();
+                mDoc = null;
+            }
         }
 
         /// <summary>
@@ -82,6 +99,7 @@ namespace AspNet_GenWise.Pages
         {
             // Load The Report File from the file system.
             ReportDocument doc = new ReportDocument();
+            mDoc = doc;
 
             // Get the Rpt file name from the query string.
             string lRptName = Request.QueryString["ReportName"];
@@ -161,7 +179,7 @@ namespace AspNet_GenWise.Pages
             }            
         
             // Connect subreports    
-            ReportDocument lSubrptDoc = new ReportDocument();
+            ReportDocument lSubrptDoc = null;
             // Subreports keep their own table logons, so each one must be reconnected the same way
             // or it would use its saved connection.
             foreach (CrystalDecisions.CrystalReports.Engine.Section lSection in doc.ReportDefinition.Sections)
