@@ -391,7 +391,7 @@ namespace AspNet_GenWise.Pages
                 // A parsed date has no time part, so stepping back one second makes a "greater"
                 // search include records stamped at any time on the entered day itself. A blank or
                 // unparsable entry falls back to today.
-                lTypedEnteredValue = lOutputDate.AddSeconds(-1);
+                lTypedEnteredValue = property.SearchType.ToLower() == "greater" ? lOutputDate.AddSeconds(-1) : lOutputDate;
 
             }
             // Only "like" searches on the raw text. "equal" and "greater" use the typed value,
