@@ -31,9 +31,9 @@ namespace AspNet_GenWise.Pages
 
         protected void btnRun_GeneralReports_Click(object pSender, EventArgs pE)
         {
-            // The name is put into the query string as it is, unencoded, so CrystalReport reads it
+            // The name is URL-encoded into the query string, and CrystalReport reads it
             // back through ReportName.
-            Response.Redirect("CrystalReport.aspx?TypeReport=General&ReportName=" + this.ddGeneralReports.SelectedValue);
+            Response.Redirect("CrystalReport.aspx?TypeReport=General&ReportName=" + HttpUtility.UrlEncode(this.ddGeneralReports.SelectedValue));
         }
 
         private void AddGeneralReports()
