@@ -61,6 +61,7 @@ namespace AspNet_GenWise.Pages
 		/// Updating hands it on.
 		/// </summary>
 		private SystemUserDefinedFields _systemUserDefinedFieldsBrowse1 = null;
+		private bool _browse1ValueMismatch = false;
 		public SystemUserDefinedFields SystemUserDefinedFieldsBrowse1
 		{
 			get
@@ -197,7 +198,7 @@ namespace AspNet_GenWise.Pages
 			Browse1_Refresh(pEventArgs.NewValues);
 			// Cancelling keeps the grid in edit mode with the errors shown, and Browse1_Updating
 			// is never reached with an invalid object.
-			if (_systemUserDefinedFieldsBrowse1.IsValid == false) 
+			if (_systemUserDefinedFieldsBrowse1.IsValid == false || _browse1ValueMismatch) 
 			{
 				pEventArgs.Cancel = true;
 			}
@@ -485,6 +486,7 @@ namespace AspNet_GenWise.Pages
         /// <param name="pDictionary">the dictionary of NEW values from user input.</param>
 		private void Browse1_Refresh (IOrderedDictionary pDictionary)
 		{
+			List<string> mismatches = new List<string>();
 			foreach (string key in pDictionary.Keys)
 			{
 			    // Key columns are skipped so the composite key of the fetched object is never
@@ -507,13 +509,18 @@ namespace AspNet_GenWise.Pages
 				}
 				catch (Exception ex)
 				{
-					ShowError("There was a datatype mismatch error for the Property " 
+					mismatches.Add("There was a datatype mismatch error for the Property " 
 						+ key + " could not assign value =" + ((IDictionary)pDictionary)[key] + ". Error Detail:" + ex.Message);
 				}
 			}
 			// Validation runs after all values are applied, so the BO's rules see the complete
 			// edited state.
 			Validate();
+			foreach (string mismatch in mismatches)
+			{
+				ShowError(mismatch);
+			}
+			_browse1ValueMismatch = mismatches.Count > 0;
 			Browse1.DataBind();
 		}
 
