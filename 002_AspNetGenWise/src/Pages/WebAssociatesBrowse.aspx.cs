@@ -591,6 +591,10 @@ namespace AspNet_GenWise.Pages {
 					this.ShowError("The Search content was not correct (did not match the Property\'s type).");
 					this.SearchText1.Text = string.Empty;
 				}
+				catch (System.OverflowException) {
+					this.ShowError("The Search content was not correct (did not match the Property\'s type).");
+					this.SearchText1.Text = string.Empty;
+				}
 				return _filter;
 			}
 		}
