@@ -68,10 +68,10 @@ namespace DrameMex
                 {
                     if (_lastTransaction.IsActive)
                     {
-                        // Throwing from a finalizer runs on the finalizer thread, so an
-                        // uncommitted active transaction surfaces as a process-level error, not at
+                        // This runs on the finalizer thread, where a throw would end the process, so an
+                        // uncommitted active transaction is only traced here rather than raised at
                         // the caller.
-                        throw (new Exception("You forgot to commit or rollback the current transaction!"));
+                        System.Diagnostics.Trace.WriteLine("You forgot to commit or rollback the current transaction!");
                     }
                     _lastTransaction = null;
                 }
@@ -133,7 +133,7 @@ namespace DrameMex
         /// <remarks>
         /// If the SessionFactory is created with SessionScope.PerOperation
         /// it's your responsibility to commit and test your code for bugs.
-        /// If you don't Const. throws an Exception in Destructor
+        /// If you don't, the Destructor writes a trace message
         /// </remarks>
         public void Commit()
         {

@@ -65,7 +65,7 @@ namespace DrameMex
 
         /// <summary>
         /// Ensures that we can't have a half finished transaction. If the _lastTransaction 
-        /// member is not null and the transaction is still active, an exception is thrown.
+        /// member is not null and the transaction is still active, a trace message is written.
         /// </summary>
         ~ClientFactory()
         {
@@ -75,9 +75,9 @@ namespace DrameMex
             {
                 if (_lastTransaction != null)
                 {
-                    // The throw happens on the finalizer thread, not in any caller's try block.
+                    // This runs on the finalizer thread, not in any caller's try block, so it only traces.
                     if (_lastTransaction.IsActive)
-                        throw new Exception("You forgot to commit or rollback the current transaction!");
+                        System.Diagnostics.Trace.WriteLine("You forgot to commit or rollback the current transaction!");
                     else
                         _lastTransaction = null;
                 }

@@ -75,7 +75,7 @@ namespace DrameMex
 
         /// <summary>
         /// Ensures that we can't have a half finished transaction. If the _lastTransaction 
-        /// member is not null and the transaction is still active, an exception is thrown.
+        /// member is not null and the transaction is still active, a trace message is written.
         /// </summary>
         ~ContactCategoriesFactory()
         {
@@ -86,11 +86,11 @@ namespace DrameMex
             {
                 if (_lastTransaction != null)
                 {
-                    // The exception is raised on the finalizer thread, outside any caller's try
+                    // The message is traced on the finalizer thread, outside any caller's try
                     // block. Leaving a transaction active in a non-default scope therefore
                     // surfaces at garbage collection time, not at the call that left it open.
                     if (_lastTransaction.IsActive)
-                        throw new Exception("You forgot to commit or rollback the current transaction!");
+                        System.Diagnostics.Trace.WriteLine("You forgot to commit or rollback the current transaction!");
                     else
                         _lastTransaction = null;
                 }

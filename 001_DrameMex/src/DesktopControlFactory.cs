@@ -49,11 +49,11 @@ namespace DrameMex
 			{
 				if (_lastTransaction != null)
 				{
-					// An exception thrown here is raised on the finalizer thread, not in the
-					// caller's code.
+					// This runs on the finalizer thread, not in the caller's code, so an active
+					// transaction is only traced.
 					if (_lastTransaction.IsActive)
 					{
-						throw new Exception("You forgot to commit or rollback the current transaction!");
+						System.Diagnostics.Trace.WriteLine("You forgot to commit or rollback the current transaction!");
 					}
 					else
 					{

@@ -90,7 +90,7 @@ namespace DrameMex
 			if (_sessionScope != SessionScope.SessionFactory) {
 				if (_lastTransaction != null) {
 					if (_lastTransaction.IsActive) {
-						throw new Exception("You forgot to commit or rollback the current transaction!");
+						System.Diagnostics.Trace.WriteLine("You forgot to commit or rollback the current transaction!");
 					} else {
 						_lastTransaction = null;
 					}

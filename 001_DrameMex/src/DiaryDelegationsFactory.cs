@@ -92,7 +92,7 @@ namespace DrameMex
                     // never reached for work started in this scope.
                     if (_lastTransaction.IsActive)
                     {
-                        throw new Exception("You forgot to commit or rollback the current transaction!");
+                        System.Diagnostics.Trace.WriteLine("You forgot to commit or rollback the current transaction!");
                     }
                     else
                     {

@@ -79,14 +79,14 @@ namespace DrameMex
             // Only non-default scopes are checked, because under SessionFactory scope a
             // transaction left open is expected to be ended by the caller. An exception thrown
             // from a finalizer runs on the finalizer thread and takes down the process, so an
-            // active transaction that is never ended shows up as a crash, not as a silent leak.
+            // active transaction that is never ended is only reported as a trace message.
             if (_sessionScope != SessionScope.SessionFactory)
             {
                 if (_lastTransaction != null)
                 {
                     if (_lastTransaction.IsActive)
                     {
-                        throw new Exception("You forgot to commit or rollback the current transaction!");
+                        System.Diagnostics.Trace.WriteLine("You forgot to commit or rollback the current transaction!");
                     }
                     _lastTransaction = null;
                 }

@@ -71,12 +71,12 @@ namespace DrameMex
 
 
     /// <remarks>
-    /// the destructor checks if a transaction is being left open. if so, an exception is thrown.
+    /// the destructor checks if a transaction is being left open. if so, a trace message is written.
     /// this is really a very dummy way to encourage the user to be proactive about this behavior.
     /// </remarks>
     ~HandlersFactory()
     {
-      // The finalizer throws only for scopes other than SessionFactory, and only if a transaction
+      // The finalizer reports only for scopes other than SessionFactory, and only if a transaction
       // is still active.
       if (this._sessionScope != SessionScope.SessionFactory)
       {
@@ -84,7 +84,7 @@ namespace DrameMex
         {
           if (_lastTransaction.IsActive)
           {
-            throw new Exception("You forgot to commit or rollback the current transaction!");
+            System.Diagnostics.Trace.WriteLine("You forgot to commit or rollback the current transaction!");
           }
           else
           {

@@ -76,13 +76,13 @@ namespace DrameMex
 		/// </summary>
 		~Sec_UsersFactory() 
 		{	
-			// Only caller-controlled mode can leave a transaction open. The exception thrown here
-			// runs on the finalizer thread.
+			// Only caller-controlled mode can leave a transaction open. This runs on the finalizer
+			// thread, so an open one is only traced.
 			if (_sessionScope != SessionScope.SessionFactory)
 			{
 				if (_lastTransaction != null)
 				{
-					if (_lastTransaction.IsActive) throw new Exception("You forgot to commit or rollback the current transaction!");
+					if (_lastTransaction.IsActive) System.Diagnostics.Trace.WriteLine("You forgot to commit or rollback the current transaction!");
 					_lastTransaction = null;
 				}
 			}

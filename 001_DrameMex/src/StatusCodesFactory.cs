@@ -55,9 +55,9 @@ namespace DrameMex
 			{ // if we arrive here it is because no commit() or rollback() was called. We do this here since it is a safe operation
 				if (this._lastTransaction.IsActive)
 				{
-					// Throwing from a finalizer runs on the finalizer thread and ends the process,
-					// so an uncommitted transaction in other scopes is fatal.
-					throw new Exception("You forgot to commit or rollback the current transaction!");
+					// Throwing from a finalizer would run on the finalizer thread and end the process,
+					// so an uncommitted transaction in other scopes is only traced.
+					System.Diagnostics.Trace.WriteLine("You forgot to commit or rollback the current transaction!");
 				}
 				this._lastTransaction = null;
 			}

@@ -28,8 +28,8 @@ namespace DrameMex
 		public SystemUserDefinedFieldsFactory(){}
 		public SystemUserDefinedFieldsFactory(SessionScope pSessionScope){ _sessionScope = pSessionScope; }
 		/// <summary>
-		/// Outside the SessionFactory scope, a transaction still active at finalisation raises an
-		/// exception on the finaliser thread.
+		/// Outside the SessionFactory scope, a transaction still active at finalisation is reported as a
+		/// trace message on the finaliser thread.
 		/// </summary>
 		~SystemUserDefinedFieldsFactory()
 		{
@@ -39,7 +39,7 @@ namespace DrameMex
 				{
 					if(_lastTransaction.IsActive)
 					{
-					   throw new Exception("You forgot to commit or rollback the current transaction!");
+					   System.Diagnostics.Trace.WriteLine("You forgot to commit or rollback the current transaction!");
 					}
 					_lastTransaction = null;
 				}

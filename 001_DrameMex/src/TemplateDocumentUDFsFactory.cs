@@ -61,8 +61,8 @@ namespace DrameMex
 		}
 
 		/// <summary>
-		/// A finalizer runs on the collector's thread at an unknown time, so this exception cannot
-		/// be caught by the code that left the transaction open.
+		/// A finalizer runs on the collector's thread at an unknown time, so a transaction left open
+		/// is reported through tracing rather than thrown.
 		/// </summary>
 		~TemplateDocumentUDFsFactory()
 		{
@@ -70,7 +70,7 @@ namespace DrameMex
 			if (_sessionScope != SessionScope.SessionFactory)
 				if (_lastTransaction != null)
 					if (_lastTransaction.IsActive)
-						throw new Exception("You forgot to commit or rollback the current transaction!");
+						System.Diagnostics.Trace.WriteLine("You forgot to commit or rollback the current transaction!");
 					else
 						_lastTransaction = null;
 

@@ -27,7 +27,7 @@ namespace DrameMex
         }
 
         /// <summary>
-        /// Throws on the finalizer thread if a caller-scoped transaction was left active.
+        /// Writes a trace message on the finalizer thread if a caller-scoped transaction was left active.
         /// </summary>
         ~TemplateDocumentsFactory()
         {
@@ -37,7 +37,7 @@ namespace DrameMex
                 {
                     if (_lastTransaction.IsActive)
                     {
-                        throw new Exception("You forgot to commit or rollback the current transaction!");
+                        System.Diagnostics.Trace.WriteLine("You forgot to commit or rollback the current transaction!");
                     }
                     else
                     {

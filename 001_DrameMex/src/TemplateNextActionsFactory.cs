@@ -31,8 +31,8 @@ namespace DrameMex
         }
 
         /// <summary>
-        /// Throws during finalization if a caller-scoped transaction is still active, which
-        /// surfaces on the finalizer thread rather than at the call site.
+        /// Writes a trace message during finalization if a caller-scoped transaction is still active,
+        /// which surfaces on the finalizer thread rather than at the call site.
         /// </summary>
         ~TemplateNextActionsFactory()
         {
@@ -42,7 +42,7 @@ namespace DrameMex
                 {
                     if (_lastTransaction.IsActive)
                     {
-                        throw new Exception("You forgot to commit or rollback the current transaction!");
+                        System.Diagnostics.Trace.WriteLine("You forgot to commit or rollback the current transaction!");
                     }
                     else
                     {

@@ -50,7 +50,7 @@ namespace DrameMex{
 		}
 
 		/// <summary>
-		/// A finalizer that throws on an active transaction in non-SessionFactory scopes; under
+		/// A finalizer that reports an active transaction in non-SessionFactory scopes; under
 		/// SessionFactory scope it returns at once.
 		/// </summary>
 		~UDFDefinitionFactory()
@@ -58,7 +58,7 @@ namespace DrameMex{
 			if(_sessionScope == SessionScope.SessionFactory) return;
 			if(_lastTransaction != null )
 				if(_lastTransaction.IsActive)
-					throw new Exception("You forgot to commit or rollback the current transaction!");
+					System.Diagnostics.Trace.WriteLine("You forgot to commit or rollback the current transaction!");
 				else
 					_lastTransaction = null;
 		}

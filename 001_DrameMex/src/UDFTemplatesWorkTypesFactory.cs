@@ -76,20 +76,20 @@ namespace DrameMex
 
 
     /// <remarks>
-    /// the destructor checks if a transaction is being left open. if so, an exception is thrown.
+    /// the destructor checks if a transaction is being left open. if so, a trace message is written.
     /// this is really a very dummy way to encourage the user to be proactive about this behavior.
     /// </remarks>
     ~UDFTemplatesWorkTypesFactory()
     {
       // Only for scopes other than SessionFactory, which commit themselves. Here a still-active
-      // transaction at finalization raises an exception on the finalizer thread.
+      // transaction at finalization is traced from the finalizer thread.
       if (this._sessionScope != SessionScope.SessionFactory)
       {
         if (_lastTransaction != null)
         {
           if (_lastTransaction.IsActive)
           {
-            throw new Exception("You forgot to commit or rollback the current transaction!");
+            System.Diagnostics.Trace.WriteLine("You forgot to commit or rollback the current transaction!");
           }
           else
           {

@@ -66,7 +66,7 @@ namespace DrameMex
 			/// Factory's destructor.
 			/// </summary>
 			/// <remarks>
-			/// If a transaction is still active at time of finalization by GC, an exception is generated to signify a programming error.
+			/// If a transaction is still active at time of finalization by GC, a trace message is written to signify a programming error.
 			/// </remarks>
 			~WebAssociatesFieldsFactory()
 			{
@@ -76,7 +76,7 @@ namespace DrameMex
 				if(_sessionScope != SessionScope.SessionFactory)
 					if(_lastTransaction != null)
 						if(_lastTransaction.IsActive)
-							throw new Exception("You forgot to commit or rollback the current transaction!");
+							System.Diagnostics.Trace.WriteLine("You forgot to commit or rollback the current transaction!");
 						else
 							_lastTransaction = null;
 			}
