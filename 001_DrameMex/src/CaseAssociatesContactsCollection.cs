@@ -72,8 +72,7 @@ namespace DrameMex
         }
 
         /// <summary>
-        /// Sorts by the stored direction, not by pDirection, and then flips that direction. Sorting
-        /// the same column twice therefore gives ascending, then descending.
+        /// Sorts by pDirection and stores it as the current direction.
         /// </summary>
         protected override void ApplySortCore(PropertyDescriptor pProperty, ListSortDirection pDirection)
         {
@@ -84,9 +83,9 @@ namespace DrameMex
             {
                 PropertyComparer<CaseAssociatesContacts> voPropertyComparer
                     = new PropertyComparer<CaseAssociatesContacts>(pProperty,
-                        _currentDirection);
+                        pDirection);
                 voList.Sort(voPropertyComparer);
-                SwitchDirection();
+                _currentDirection = pDirection;
                 _isSorted = true;
             }
             _currentSortProp = pProperty;

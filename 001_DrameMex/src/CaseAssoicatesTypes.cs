@@ -589,7 +589,7 @@ namespace DrameMex
 
 	/// <summary>
 	/// Binding list whose item removal also deletes the record through the factory, and whose sort
-	/// alternates direction on each call.
+	/// uses the requested direction.
 	/// </summary>
 	[System.Serializable]
 	public class TemplateDocumentsCollection : System.ComponentModel.BindingList<TemplateDocuments>
@@ -651,8 +651,7 @@ namespace DrameMex
 		}
 
 		/// <summary>
-		/// The requested direction is ignored: each call sorts by the stored direction and then
-		/// flips it, so repeated sorts on one column toggle ascending and descending.
+		/// Each call sorts by the requested direction and stores it as the current direction.
 		/// </summary>
 		protected override void ApplySortCore(System.ComponentModel.PropertyDescriptor pProperty,
 		   System.ComponentModel.ListSortDirection pDirection)
@@ -664,9 +663,9 @@ namespace DrameMex
 			if (items != null)
 			{
 				PropertyComparer<TemplateDocuments> pc =
-				   new PropertyComparer<TemplateDocuments>(pProperty, _currentDirection);
+				   new PropertyComparer<TemplateDocuments>(pProperty, pDirection);
 				items.Sort(pc);
-				SwitchDirection();
+				_currentDirection = pDirection;
 				_isSorted = true;
 			}
 
@@ -707,7 +706,7 @@ namespace DrameMex
 
 
 	/// <summary>
-	/// Same delete-on-remove and toggling sort behaviour as TemplateDocumentsCollection, for
+	/// Same delete-on-remove and sort behaviour as TemplateDocumentsCollection, for
 	/// TemplateActions.
 	/// </summary>
 	[System.Serializable]
@@ -771,9 +770,9 @@ namespace DrameMex
 			if (items != null)
 			{
 				PropertyComparer<TemplateActions> pc =
-				   new PropertyComparer<TemplateActions>(pProperty, _currentDirection);
+				   new PropertyComparer<TemplateActions>(pProperty, pDirection);
 				items.Sort(pc);
-				SwitchDirection();
+				_currentDirection = pDirection;
 				_isSorted = true;
 			}
 
@@ -814,7 +813,7 @@ namespace DrameMex
 
 
 	/// <summary>
-	/// Same delete-on-remove and toggling sort behaviour as TemplateDocumentsCollection, for
+	/// Same delete-on-remove and sort behaviour as TemplateDocumentsCollection, for
 	/// Handlers.
 	/// </summary>
 	[System.Serializable]
@@ -878,9 +877,9 @@ namespace DrameMex
 			if (items != null)
 			{
 				PropertyComparer<Handlers> pc =
-				   new PropertyComparer<Handlers>(pProperty, _currentDirection);
+				   new PropertyComparer<Handlers>(pProperty, pDirection);
 				items.Sort(pc);
-				SwitchDirection();
+				_currentDirection = pDirection;
 				_isSorted = true;
 			}
 
@@ -921,7 +920,7 @@ namespace DrameMex
 
 
 	/// <summary>
-	/// Same delete-on-remove and toggling sort behaviour as TemplateDocumentsCollection, for
+	/// Same delete-on-remove and sort behaviour as TemplateDocumentsCollection, for
 	/// DocumentClasses.
 	/// </summary>
 	[System.Serializable]
@@ -985,9 +984,9 @@ namespace DrameMex
 			if (items != null)
 			{
 				PropertyComparer<DocumentClasses> pc =
-				   new PropertyComparer<DocumentClasses>(pProperty, _currentDirection);
+				   new PropertyComparer<DocumentClasses>(pProperty, pDirection);
 				items.Sort(pc);
-				SwitchDirection();
+				_currentDirection = pDirection;
 				_isSorted = true;
 			}
 

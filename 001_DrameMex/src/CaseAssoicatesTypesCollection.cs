@@ -76,9 +76,9 @@ namespace DrameMex
 			List<CaseAssoicatesTypes> itemsList = this.Items as List<CaseAssoicatesTypes>; 
 			if (itemsList != null) 
 			{ 
-				PropertyComparer<CaseAssoicatesTypes> pc = new PropertyComparer<CaseAssoicatesTypes>(pProperty, _currentDirection); 
+				PropertyComparer<CaseAssoicatesTypes> pc = new PropertyComparer<CaseAssoicatesTypes>(pProperty, pDirection); 
 				itemsList.Sort(pc); 
-				this.SwitchDirection();
+				this._currentDirection = pDirection;
 				this._isSorted = true; 
 			}			
 			this._currentSortProp = pProperty; 

@@ -61,15 +61,14 @@ namespace DrameMex {
         }
         
         /// <summary>
-        /// Sorts with the current direction and then flips it, so repeated sorts alternate
-        /// ascending and descending. The pDirection argument is ignored.
+        /// Sorts with the pDirection argument and stores it as the current direction.
         /// </summary>
         protected override void ApplySortCore(PropertyDescriptor pProperty, ListSortDirection pDirection) {
             List<CaseMaster> tempList = (base.Items as List<CaseMaster>);
             if ((tempList != null)) {
-                PropertyComparer<CaseMaster> pc = new PropertyComparer<CaseMaster>(pProperty, _currentDirection);
+                PropertyComparer<CaseMaster> pc = new PropertyComparer<CaseMaster>(pProperty, pDirection);
                 tempList.Sort(pc);
-                SwitchDirection();
+                _currentDirection = pDirection;
                 _isSorted = true;
             }
             _currentSortProp = pProperty;

@@ -68,17 +68,16 @@ namespace DrameMex
         }
 
         /// <summary>
-        /// The requested direction is ignored; the stored one is used and then flipped, so
-        /// consecutive sorts alternate order.
+        /// The requested direction is used and stored as the current direction.
         /// </summary>
         protected override void ApplySortCore(PropertyDescriptor pProperty, ListSortDirection pDirection)
         {
             List<CasePlanCodes> lItems = this.Items as List<CasePlanCodes>;
             if (lItems != null)
             {
-                PropertyComparer<CasePlanCodes> lPropertyComparer = new PropertyComparer<CasePlanCodes>(pProperty, _currentDirection);
+                PropertyComparer<CasePlanCodes> lPropertyComparer = new PropertyComparer<CasePlanCodes>(pProperty, pDirection);
                 lItems.Sort(lPropertyComparer);
-                SwitchDirection();
+                _currentDirection = pDirection;
                 _isSorted = true;
             }
             _currentSortProp = pProperty;

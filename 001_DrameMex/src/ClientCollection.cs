@@ -76,9 +76,9 @@ namespace DrameMex
 			List<Client> itemsList = this.Items as List<Client>; 
 			if (itemsList != null) 
 			{ 
-				PropertyComparer<Client> pc = new PropertyComparer<Client>(pProperty, _currentDirection); 
+				PropertyComparer<Client> pc = new PropertyComparer<Client>(pProperty, pDirection); 
 				itemsList.Sort(pc); 
-				this.SwitchDirection();
+				this._currentDirection = pDirection;
 				this._isSorted = true; 
 			}			
 			this._currentSortProp = pProperty; 

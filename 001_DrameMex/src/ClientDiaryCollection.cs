@@ -69,9 +69,9 @@ namespace DrameMex
 			List<ClientDiary> itemsList = this.Items as List<ClientDiary>; 
 			if (itemsList != null) 
 			{ 
-				PropertyComparer<ClientDiary> pc = new PropertyComparer<ClientDiary>(pProperty, _currentDirection); 
+				PropertyComparer<ClientDiary> pc = new PropertyComparer<ClientDiary>(pProperty, pDirection); 
 				itemsList.Sort(pc); 
-				this.SwitchDirection();
+				this._currentDirection = pDirection;
 				this._isSorted = true; 
 			}			
 			this._currentSortProp = pProperty; 

@@ -65,11 +65,10 @@ namespace DrameMex
 			if (Items is List<Diary>)
 			{
 				List<Diary> lItemsList = (List<Diary>)Items;
-				// Sorts in the stored direction and then flips it, so repeated sort requests
-				// alternate between ascending and descending whatever direction is passed in.
-				PropertyComparer<Diary> lPropertyComparer = new PropertyComparer<Diary>(pProperty, _currentDirection);
+				// Sorts in the requested direction and stores it as the current direction.
+				PropertyComparer<Diary> lPropertyComparer = new PropertyComparer<Diary>(pProperty, pDirection);
 				lItemsList.Sort(lPropertyComparer);
-				SwitchDirection();
+				_currentDirection = pDirection;
 				_isSorted = true;
 			}
 

@@ -69,17 +69,16 @@ namespace DrameMex
         }
 
         /// <summary>
-        /// pDirection is not used: the stored direction drives the sort and is then flipped, so
-        /// repeated sorts alternate.
+        /// pDirection drives the sort and is stored as the current direction.
         /// </summary>
         protected override void ApplySortCore(PropertyDescriptor pProperty, ListSortDirection pDirection)
         {
             List<SecurityLog> lItems = this.Items as List<SecurityLog>;
             if (lItems != null)
             {
-                PropertyComparer<SecurityLog> lPropertyComparer = new PropertyComparer<SecurityLog>(pProperty, _currentDirection);
+                PropertyComparer<SecurityLog> lPropertyComparer = new PropertyComparer<SecurityLog>(pProperty, pDirection);
                 lItems.Sort(lPropertyComparer);
-                SwitchDirection();
+                _currentDirection = pDirection;
                 _isSorted = true;
             }
             _currentSortProp = pProperty;

@@ -66,17 +66,16 @@ public class StatusCodesCollection : System.ComponentModel.BindingList<StatusCod
   }
 
   /// <summary>
-  /// pDirection is ignored. Each call sorts by the stored direction and then flips it, so repeat
-  /// calls alternate between ascending and descending.
+  /// Each call sorts by pDirection and stores it as the current direction.
   /// </summary>
   protected override void ApplySortCore(PropertyDescriptor pProperty, ListSortDirection pDirection)
   {
     List<StatusCodes> itemsList = this.Items as List<StatusCodes>;
     if ((itemsList != null))
     {
-      PropertyComparer<StatusCodes> _comparer = new PropertyComparer<StatusCodes>(pProperty, this._currentDirection);
+      PropertyComparer<StatusCodes> _comparer = new PropertyComparer<StatusCodes>(pProperty, pDirection);
       itemsList.Sort(_comparer);
-      this.SwitchDirection();
+      this._currentDirection = pDirection;
       this._isSorted = true;
     }
     // Recorded even when no sort took place. The Reset tells bound controls to reload every row.

@@ -68,8 +68,7 @@ public class SystemUserDefinedFieldsCollection : System.ComponentModel.BindingLi
   }
 
   /// <summary>
-  /// The sort uses the stored direction, not pDirection, and then flips it. Two calls on the same
-  /// column give ascending, then descending.
+  /// The sort uses pDirection and stores it as the current direction.
   /// </summary>
   protected override void ApplySortCore(PropertyDescriptor pProperty, ListSortDirection pDirection)
   {
@@ -78,11 +77,9 @@ public class SystemUserDefinedFieldsCollection : System.ComponentModel.BindingLi
     // Reset is still raised.
     if ((itemsList != null))
     {
-      PropertyComparer<SystemUserDefinedFields> _comparer = new PropertyComparer<SystemUserDefinedFields>(pProperty, this._currentDirection);
+      PropertyComparer<SystemUserDefinedFields> _comparer = new PropertyComparer<SystemUserDefinedFields>(pProperty, pDirection);
       itemsList.Sort(_comparer);
-      // After this flip, SortDirectionCore reports the direction the next sort will use, not the
-      // one just applied.
-      this.SwitchDirection();
+      this._currentDirection = pDirection;
       this._isSorted = true;
     }
     _currentSortProp = pProperty;

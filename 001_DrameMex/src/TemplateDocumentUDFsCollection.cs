@@ -70,17 +70,16 @@ namespace DrameMex
         }
 
         /// <summary>
-        /// The pDirection argument is ignored; sorting uses the stored direction and then flips it,
-        /// so repeated sorts on a column toggle order.
+        /// Sorting uses the pDirection argument and stores it as the current direction.
         /// </summary>
         protected override void ApplySortCore(PropertyDescriptor pProperty, ListSortDirection pDirection)
         {
             List<TemplateDocumentUDFs> lItems = this.Items as List<TemplateDocumentUDFs>;
             if (lItems != null)
             {
-                PropertyComparer<TemplateDocumentUDFs> lPropertyComparer = new PropertyComparer<TemplateDocumentUDFs>(pProperty, _currentDirection);
+                PropertyComparer<TemplateDocumentUDFs> lPropertyComparer = new PropertyComparer<TemplateDocumentUDFs>(pProperty, pDirection);
                 lItems.Sort(lPropertyComparer);
-                SwitchDirection();
+                _currentDirection = pDirection;
                 _isSorted = true;
             }
             _currentSortProp = pProperty;

@@ -76,9 +76,9 @@ namespace DrameMex
 			List<WebAction> itemsList = this.Items as List<WebAction>; 
 			if (itemsList != null) 
 			{ 
-				PropertyComparer<WebAction> pc = new PropertyComparer<WebAction>(pProperty, _currentDirection); 
+				PropertyComparer<WebAction> pc = new PropertyComparer<WebAction>(pProperty, pDirection); 
 				itemsList.Sort(pc); 
-				this.SwitchDirection();
+				this._currentDirection = pDirection;
 				this._isSorted = true; 
 			}			
 			this._currentSortProp = pProperty; 

@@ -76,9 +76,9 @@ namespace DrameMex
 			List<WebControlType> itemsList = this.Items as List<WebControlType>; 
 			if (itemsList != null) 
 			{ 
-				PropertyComparer<WebControlType> pc = new PropertyComparer<WebControlType>(pProperty, _currentDirection); 
+				PropertyComparer<WebControlType> pc = new PropertyComparer<WebControlType>(pProperty, pDirection); 
 				itemsList.Sort(pc); 
-				this.SwitchDirection();
+				this._currentDirection = pDirection;
 				this._isSorted = true; 
 			}			
 			this._currentSortProp = pProperty; 
