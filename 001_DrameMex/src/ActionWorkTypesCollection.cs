@@ -42,8 +42,8 @@ namespace DrameMex{
         /// <param name="pFactory">Used internally only.</param>
 		public ActionWorkTypesCollection( ActionWorkTypesFactory pFactory)
 		{
-			// RemoveItem deletes through this factory, so removals work only on collections built
-			// with this constructor.
+			// RemoveItem deletes through this factory, so only collections built with this
+			// constructor delete records on removal.
 			_factory = pFactory;
         }
         #endregion
@@ -80,7 +80,8 @@ namespace DrameMex{
             ActionWorkTypes _actionWorkTypes = this.Items[pIndex];
 			// The database delete runs before the in-memory removal. A failing Delete leaves the
 			// list unchanged.
-			_factory.Delete( _actionWorkTypes );
+			if (_factory != null)
+				_factory.Delete( _actionWorkTypes );
             base.RemoveItem(pIndex);
 
         }

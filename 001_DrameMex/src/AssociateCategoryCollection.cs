@@ -62,9 +62,10 @@ namespace DrameMex
 		protected override void RemoveItem(int pIndex)
 		{
 			AssociateCategory item = this.Items[pIndex];
-			// Removing an item deletes its record through the factory first; without a factory
-			// this throws, and a failed delete keeps the item in the list.
-			_factory.Delete(item);
+			// Removing an item deletes its record through the factory first, when one is set;
+			// a failed delete keeps the item in the list.
+			if (_factory != null)
+				_factory.Delete(item);
 			base.RemoveItem(pIndex);
 		}
 

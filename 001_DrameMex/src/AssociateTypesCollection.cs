@@ -62,10 +62,10 @@ namespace DrameMex
         {
             // The row is deleted in the database before the item leaves the list. If the delete
             // throws, the item stays in the list. The factory is set only by the factory
-            // constructor and is not serialized, so removal needs a list built by that constructor
-            // and not deserialized.
+            // constructor and is not serialized; without it the item only leaves the list.
             AssociateTypes tmpAssociateTypes = this.Items[pIndex];
-            _factory.Delete(tmpAssociateTypes);
+            if (_factory != null)
+                _factory.Delete(tmpAssociateTypes);
             base.RemoveItem(pIndex);
         }
 

@@ -6,7 +6,7 @@ namespace DrameMex
 {
     /// <summary>
     /// Bindable list of case associate contacts. Removing an item also deletes its record through
-    /// the factory, so the factory must be set before any removal.
+    /// the factory, when one is set.
     /// </summary>
     [Serializable]
     public class CaseAssociatesContactsCollection : BindingList<CaseAssociatesContacts>
@@ -50,7 +50,8 @@ namespace DrameMex
         protected override void RemoveItem(int pIndex)
         {
             CaseAssociatesContacts voCaseAssociatesContacts = Items[pIndex];
-            _factory.Delete(voCaseAssociatesContacts);
+            if (_factory != null)
+                _factory.Delete(voCaseAssociatesContacts);
             base.RemoveItem(pIndex);
         }
 

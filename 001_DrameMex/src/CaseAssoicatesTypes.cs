@@ -596,7 +596,7 @@ namespace DrameMex
 	{
 		/// <summary>
 		/// The factory is not serialized, so after deserialization or when built with the
-		/// parameterless constructor it is null and removing an item throws.
+		/// parameterless constructor it is null and removing an item only takes it out of the list.
 		/// </summary>
 		[NonSerialized]
 		TemplateDocumentsFactory _factory;
@@ -628,7 +628,8 @@ namespace DrameMex
 			// The record is deleted first; if the delete throws, the item stays in the list,
 			// keeping list and database in step.
 			TemplateDocuments entity = Items[pIndex] ;
-			_factory.Delete(entity);
+			if (_factory != null)
+				_factory.Delete(entity);
 			base.RemoveItem(pIndex);
 		}
 
@@ -740,7 +741,8 @@ namespace DrameMex
 		protected override void RemoveItem(int pIndex)
 		{
 			TemplateActions entity = Items[pIndex] ;
-			_factory.Delete(entity);
+			if (_factory != null)
+				_factory.Delete(entity);
 			base.RemoveItem(pIndex);
 		}
 
@@ -847,7 +849,8 @@ namespace DrameMex
 		protected override void RemoveItem(int pIndex)
 		{
 			Handlers entity = Items[pIndex] ;
-			_factory.Delete(entity);
+			if (_factory != null)
+				_factory.Delete(entity);
 			base.RemoveItem(pIndex);
 		}
 
@@ -954,7 +957,8 @@ namespace DrameMex
 		protected override void RemoveItem(int pIndex)
 		{
 			DocumentClasses entity = Items[pIndex] ;
-			_factory.Delete(entity);
+			if (_factory != null)
+				_factory.Delete(entity);
 			base.RemoveItem(pIndex);
 		}
 

@@ -50,7 +50,8 @@ namespace DrameMex
 		protected override void RemoveItem(int pIndex)
 		{
 			CaseAssoicatesTypes _caseAssoicatesTypes = this.Items[pIndex];
-			_factory.Delete(_caseAssoicatesTypes);
+			if (_factory != null)
+				_factory.Delete(_caseAssoicatesTypes);
 			base.RemoveItem(pIndex);
 		}
 		

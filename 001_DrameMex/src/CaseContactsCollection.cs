@@ -62,9 +62,10 @@ namespace DrameMex
 		protected override void RemoveItem(int pIndex)
 		{
 			CaseContacts item = this.Items[pIndex];
-			// Removing an item deletes its record through the factory first; without a factory
-			// this throws, and a failed delete keeps the item.
-			_factory.Delete(item);
+			// Removing an item deletes its record through the factory first, when one is set;
+			// a failed delete keeps the item.
+			if (_factory != null)
+				_factory.Delete(item);
 			base.RemoveItem(pIndex);
 		}
 

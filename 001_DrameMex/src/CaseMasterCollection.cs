@@ -36,11 +36,12 @@ namespace DrameMex {
 
         /// <summary>
         /// Deletes in the database before removing from the list, so a failed delete leaves the
-        /// item in place. A collection built without a factory cannot remove items.
+        /// item in place. A collection built without a factory only removes items from the list.
         /// </summary>
         protected override void RemoveItem(int pIndex) {
             CaseMaster tempInList = base.Items[pIndex];
-            this._factory.Delete(tempInList);
+            if (this._factory != null)
+                this._factory.Delete(tempInList);
             base.RemoveItem(pIndex);
         }
 

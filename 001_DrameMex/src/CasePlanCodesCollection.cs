@@ -9,7 +9,7 @@ namespace DrameMex
 {
     /// <summary>
     /// The factory is not serialized; created without one or deserialized, it is null and
-    /// RemoveItem throws.
+    /// RemoveItem only removes the item from the list.
     /// </summary>
     [Serializable]
     public class CasePlanCodesCollection : System.ComponentModel.BindingList<CasePlanCodes>
@@ -40,7 +40,8 @@ namespace DrameMex
         protected override void RemoveItem(int pIndex)
         {
             CasePlanCodes lItem = this.Items[pIndex];
-            _factory.Delete(lItem);
+            if (_factory != null)
+                _factory.Delete(lItem);
             base.RemoveItem(pIndex);
         }
 

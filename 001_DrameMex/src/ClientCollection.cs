@@ -50,7 +50,8 @@ namespace DrameMex
 		protected override void RemoveItem(int pIndex)
 		{
 			Client _client = this.Items[pIndex];
-			_factory.Delete(_client);
+			if (_factory != null)
+				_factory.Delete(_client);
 			base.RemoveItem(pIndex);
 		}
 		

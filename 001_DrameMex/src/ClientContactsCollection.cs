@@ -44,11 +44,12 @@ public class ClientContactsCollection : System.ComponentModel.BindingList<Client
 
   /// <summary>
   /// Deletes the contact through the factory before it leaves the list, so a delete that throws
-  /// keeps it here. Needs the constructor that takes a factory.
+  /// keeps it here. Without a factory the contact only leaves the list.
   /// </summary>
   protected override void RemoveItem(int pIndex) {
     ClientContacts item = this.Items[pIndex];
-    _factory.Delete(item);
+    if (_factory != null)
+      _factory.Delete(item);
     base.RemoveItem(pIndex);
   }
 

@@ -6,7 +6,7 @@ namespace DrameMex
 {
     /// <summary>
     /// Bindable list of contact categories. Removing an item also deletes its record through the
-    /// factory, so the factory must be set before any removal.
+    /// factory, when one is set.
     /// </summary>
     [Serializable]
     public class ContactCategoriesCollection : BindingList<ContactCategories>
@@ -50,7 +50,8 @@ namespace DrameMex
         protected override void RemoveItem(int pIndex)
         {
             ContactCategories voContactCategories = Items[pIndex];
-            _factory.Delete(voContactCategories);
+            if (_factory != null)
+                _factory.Delete(voContactCategories);
             base.RemoveItem(pIndex);
         }
 

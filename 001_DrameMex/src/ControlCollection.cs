@@ -45,8 +45,8 @@ namespace DrameMex{
         /// <param name="pFactory">Used internally only.</param>
 		public ControlCollection( ControlFactory pFactory)
 		{
-			// RemoveItem deletes through this factory, so removals work only on collections built
-			// with this constructor.
+			// RemoveItem deletes through this factory, so only collections built with this
+			// constructor delete records on removal.
 			_factory = pFactory;
         }
         #endregion
@@ -83,7 +83,8 @@ namespace DrameMex{
             Control _control = this.Items[pIndex];
 			// Removing from the list deletes the record first. If Delete throws, the item is not
 			// removed from the list.
-			_factory.Delete( _control );
+			if (_factory != null)
+				_factory.Delete( _control );
             base.RemoveItem(pIndex);
 
         }

@@ -1506,9 +1506,10 @@ namespace DrameMex
 		protected override void RemoveItem(int pIndex)
 		{
 			// The item is deleted from the database before it leaves the list. If Delete throws,
-			// the list is unchanged. This needs a collection built with the factory constructor.
+			// the list is unchanged. Without a factory the item only leaves the list.
 			TemplateActionCommands loItem = this.Items[pIndex];
-			_factory.Delete(loItem);
+			if (_factory != null)
+				_factory.Delete(loItem);
 			base.RemoveItem(pIndex);
 		}
 		

@@ -10,7 +10,7 @@ namespace DrameMex
     public class DebtCostingLedgerCollection : BindingList<DebtCostingLedger>
     {
         /// <summary>
-        /// A collection made without a factory cannot remove items; RemoveItem dereferences it.
+        /// A collection made without a factory removes items from the list only.
         /// </summary>
         [System.NonSerialized]
         private DebtCostingLedgerFactory _factory;
@@ -55,7 +55,8 @@ namespace DrameMex
 			// The ledger row is deleted through the factory before it leaves the list; a failed
 			// delete keeps it listed.
 			DebtCostingLedger item = this.Items[pIndex];
-			_factory.Delete(item);
+			if (_factory != null)
+				_factory.Delete(item);
 			base.RemoveItem(pIndex);
 		}
 

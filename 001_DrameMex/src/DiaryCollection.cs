@@ -35,13 +35,14 @@ namespace DrameMex
         }
 
 	    /// <summary>
-	    /// Removing an item from the list also deletes it through the factory, so a collection
-	    /// built with the parameterless constructor throws here.
+	    /// Removing an item from the list also deletes it through the factory, when one is set; a
+	    /// collection built with the parameterless constructor only removes it from the list.
 	    /// </summary>
 	    protected override void RemoveItem(int pIndex)
         {
 			Diary lDiary = base.Items[pIndex];
-			_factory.Delete(lDiary);
+			if (_factory != null)
+				_factory.Delete(lDiary);
             base.RemoveItem(pIndex);
         }
         

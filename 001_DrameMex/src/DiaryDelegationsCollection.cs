@@ -9,7 +9,7 @@ namespace DrameMex
 {
     /// <summary>
     /// The factory is not serialized; when created without one or deserialized, it is null and
-    /// RemoveItem throws.
+    /// RemoveItem only removes the item from the list.
     /// </summary>
     [Serializable]
     public class DiaryDelegationsCollection : System.ComponentModel.BindingList<DiaryDelegations>
@@ -41,7 +41,8 @@ namespace DrameMex
         protected override void RemoveItem(int pIndex)
         {
             DiaryDelegations lItem = this.Items[pIndex];
-            _factory.Delete(lItem);
+            if (_factory != null)
+                _factory.Delete(lItem);
             base.RemoveItem(pIndex);
         }
 

@@ -6,7 +6,7 @@ namespace DrameMex
 {
     /// <summary>
     /// Bindable list of fee earner codes. Removing an item also deletes its record through the
-    /// factory, so the factory must be set before any removal.
+    /// factory, when one is set.
     /// </summary>
     [Serializable]
     public class FeeEarnerCodesCollection : BindingList<FeeEarnerCodes>
@@ -50,7 +50,8 @@ namespace DrameMex
         protected override void RemoveItem(int pIndex)
         {
             FeeEarnerCodes voFeeEarnerCodes = Items[pIndex];
-            _factory.Delete(voFeeEarnerCodes);
+            if (_factory != null)
+                _factory.Delete(voFeeEarnerCodes);
             base.RemoveItem(pIndex);
         }
 

@@ -5,14 +5,15 @@ namespace DrameMex
 		public void AddRange(System.Collections.IList pList ){    foreach (Matters wMatters in  pList) { this.Add(wMatters); } }	
      /// <summary>
      /// Removing an item deletes its Matters record before it leaves the list. Without a factory
-     /// this throws, and a failed delete keeps the item.
+     /// it only leaves the list, and a failed delete keeps the item.
      /// </summary>
      protected override void RemoveItem(int pIndex)
      {
         Matters wMatters = this.Items[pIndex];        
       
 		
-	      _factory.Delete(wMatters);
+	      if (_factory != null)
+	          _factory.Delete(wMatters);
         
           base.RemoveItem(pIndex);
      }

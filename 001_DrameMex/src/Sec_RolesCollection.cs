@@ -45,8 +45,8 @@ namespace DrameMex{
         /// <param name="pFactory">Used internally only.</param>
 		public Sec_RolesCollection( Sec_RolesFactory pFactory)
 		{
-			// RemoveItem deletes through this factory, so removals work only on collections built
-			// with this constructor.
+			// RemoveItem deletes through this factory, so only collections built with this
+			// constructor delete records on removal.
 			_factory = pFactory;
         }
         #endregion
@@ -83,7 +83,8 @@ namespace DrameMex{
             Sec_Roles _sec_Roles = this.Items[pIndex];
 			// Removing an item from the list also deletes the record, and this happens before it
 			// leaves the list. If Delete throws, the item stays in the list.
-			_factory.Delete( _sec_Roles );
+			if (_factory != null)
+				_factory.Delete( _sec_Roles );
             base.RemoveItem(pIndex);
 
         }

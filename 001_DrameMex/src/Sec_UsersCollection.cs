@@ -53,7 +53,8 @@ namespace DrameMex
 			Sec_Users ASec_Users = this.Items[pIndex];
 			// The user is deleted from the store before leaving the list. A failed delete leaves
 			// the list unchanged.
-			_factory.Delete(ASec_Users);
+			if (_factory != null)
+				_factory.Delete(ASec_Users);
 
 			base.RemoveItem(pIndex);
 		}

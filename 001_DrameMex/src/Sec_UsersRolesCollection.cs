@@ -62,10 +62,10 @@ namespace DrameMex
         {
             // The row is deleted in the database before the item leaves the list. If the delete
             // throws, the item stays in the list. The factory is set only by the factory
-            // constructor and is not serialized, so removal needs a list built by that constructor
-            // and not deserialized.
+            // constructor and is not serialized; without it the item only leaves the list.
             Sec_UsersRoles tmpSec_UsersRoles = this.Items[pIndex];
-            _factory.Delete(tmpSec_UsersRoles);
+            if (_factory != null)
+                _factory.Delete(tmpSec_UsersRoles);
             base.RemoveItem(pIndex);
         }
 

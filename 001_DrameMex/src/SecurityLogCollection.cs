@@ -9,7 +9,7 @@ namespace DrameMex
 {
     /// <summary>
     /// The factory is not serialized; if absent, as after deserialization or with the parameterless
-    /// constructor, RemoveItem throws.
+    /// constructor, RemoveItem only removes the item from the list.
     /// </summary>
     [Serializable]
     public class SecurityLogCollection : System.ComponentModel.BindingList<SecurityLog>
@@ -41,7 +41,8 @@ namespace DrameMex
         protected override void RemoveItem(int pIndex)
         {
             SecurityLog lItem = this.Items[pIndex];
-            _factory.Delete(lItem);
+            if (_factory != null)
+                _factory.Delete(lItem);
             base.RemoveItem(pIndex);
         }
 

@@ -45,11 +45,12 @@ public class StatusCodesCollection : System.ComponentModel.BindingList<StatusCod
 
   /// <summary>
   /// Deletes through the factory first, so a failed delete leaves the status code in the list. A
-  /// collection built without a factory cannot remove items.
+  /// collection built without a factory only removes items from the list.
   /// </summary>
   protected override void RemoveItem(int pIndex) {
     StatusCodes item = this.Items[pIndex];
-    _factory.Delete(item);
+    if (_factory != null)
+      _factory.Delete(item);
     base.RemoveItem(pIndex);
   }
 

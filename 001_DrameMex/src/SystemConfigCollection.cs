@@ -12,7 +12,7 @@ namespace DrameMex
 	public class SystemConfigCollection : BindingList<SystemConfig>
 	{
 		/// <summary>
-		/// Not serialized, so a deserialized list has no factory and removals then fail.
+		/// Not serialized, so a deserialized list has no factory and removals then only change the list.
 		/// </summary>
 		[NonSerialized()]
 		private SystemConfigFactory _factory;
@@ -46,7 +46,8 @@ namespace DrameMex
 
 			// Deletes the record before removing the item from the list; if the delete throws, the
 			// item stays in the list.
-			_factory.Delete(lItem);
+			if (_factory != null)
+				_factory.Delete(lItem);
 
 			base.RemoveItem(pIndex);
 		}

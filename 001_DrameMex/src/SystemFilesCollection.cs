@@ -65,8 +65,9 @@ namespace DrameMex
 		{
 			SystemFiles _systemFiles = this.Items[pIndex];
 			// The row is deleted through the factory before the item leaves the list; without a
-			// factory this throws NullReferenceException.
-			_factory.Delete(_systemFiles);
+			// factory the item only leaves the list.
+			if (_factory != null)
+				_factory.Delete(_systemFiles);
 			base.RemoveItem(pIndex);
 		}
 		

@@ -12,8 +12,8 @@ namespace DrameMex
 	public class TemplateActionDcoumentsCollection : BindingList<TemplateActionDcouments>
 	{
 		/// <summary>
-		/// Not serialized, so after deserialization the factory is null and removing an item throws
-		/// until a new collection is built with a factory.
+		/// Not serialized, so after deserialization the factory is null and removing an item only
+		/// takes it out of the list.
 		/// </summary>
 		[NonSerialized()]
 		private TemplateActionDcoumentsFactory _factory;
@@ -35,7 +35,7 @@ namespace DrameMex
 		public TemplateActionDcoumentsCollection(){}
 		/// <summary>
 		/// Only this constructor sets the factory; a collection made with the parameterless one
-		/// throws on any removal.
+		/// only takes removed items out of the list.
 		/// </summary>
 		public TemplateActionDcoumentsCollection(TemplateActionDcoumentsFactory pFactory){_factory = pFactory;}
 	
@@ -63,7 +63,8 @@ namespace DrameMex
 			// The item is deleted through the factory before it leaves the list, so a failing
 			// delete throws and the item stays in the list.
 			TemplateActionDcouments delDTO = this.Items[pIndex];
-			_factory.Delete(delDTO);
+			if (_factory != null)
+				_factory.Delete(delDTO);
 			base.RemoveItem(pIndex);
 		}
 

@@ -9,7 +9,7 @@ namespace DrameMex
 {
     /// <summary>
     /// The factory is not serialized; when it is null, as after deserialization or the
-    /// parameterless constructor, RemoveItem throws.
+    /// parameterless constructor, RemoveItem only removes the item from the list.
     /// </summary>
     [Serializable]
     public class TemplateActionTypesCollection : System.ComponentModel.BindingList<TemplateActionTypes>
@@ -41,7 +41,8 @@ namespace DrameMex
         protected override void RemoveItem(int pIndex)
         {
             TemplateActionTypes lItem = this.Items[pIndex];
-            _factory.Delete(lItem);
+            if (_factory != null)
+                _factory.Delete(lItem);
             base.RemoveItem(pIndex);
         }
 

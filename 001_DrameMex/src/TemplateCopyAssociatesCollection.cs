@@ -28,7 +28,7 @@ namespace DrameMex
 
 		/// <summary>
 		/// The factory is not serialized, so a deserialized collection has none, and RemoveItem
-		/// then fails until a factory is supplied.
+		/// then only takes the item out of the list.
 		/// </summary>
 		[NonSerialized]
 		private TemplateCopyAssociatesFactory _factory;
@@ -64,12 +64,13 @@ namespace DrameMex
 		/// <summary>
 		/// Removing an item deletes it from storage first. If that delete throws, the item stays in
 		/// the list. A collection built with the parameterless constructor has no factory to do
-		/// this.
+		/// this and only takes the item out of the list.
 		/// </summary>
 		protected override void RemoveItem(int pIndex)
 		{
 			TemplateCopyAssociates lObject = this.Items[pIndex];
-			_factory.Delete(lObject);
+			if (_factory != null)
+				_factory.Delete(lObject);
 			base.RemoveItem(pIndex);
 		}
 		

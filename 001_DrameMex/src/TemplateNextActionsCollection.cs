@@ -10,8 +10,8 @@ namespace DrameMex
     public class TemplateNextActionsCollection : BindingList<TemplateNextActions>
     {
         /// <summary>
-        /// The factory is lost on serialization, and removing items then throws because RemoveItem
-        /// calls it.
+        /// The factory is lost on serialization, and removing items then only takes them out of
+        /// the list.
         /// </summary>
         [System.NonSerialized]
         private TemplateNextActionsFactory _factory;
@@ -55,7 +55,8 @@ namespace DrameMex
 		{
 			// The delete goes to the database first, and a failure leaves the list unchanged.
 			TemplateNextActions item = this.Items[pIndex];
-			_factory.Delete(item);
+			if (_factory != null)
+				_factory.Delete(item);
 			base.RemoveItem(pIndex);
 		}
 

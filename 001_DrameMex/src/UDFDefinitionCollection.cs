@@ -11,7 +11,7 @@ namespace DrameMex
     {
         /// <summary>
         /// Without a factory, as after deserialization or the parameterless constructor, RemoveItem
-        /// throws.
+        /// only removes the item from the list.
         /// </summary>
         [System.NonSerialized]
         private UDFDefinitionFactory _factory;
@@ -55,7 +55,8 @@ namespace DrameMex
 		{
 			// Delete runs first; if it fails, the item is not removed from the list.
 			UDFDefinition item = this.Items[pIndex];
-			_factory.Delete(item);
+			if (_factory != null)
+				_factory.Delete(item);
 			base.RemoveItem(pIndex);
 		}
 

@@ -9,15 +9,16 @@ namespace DrameMex
 		public void AddRange(System.Collections.IList pList ){    foreach (UDFLookups wUDFLookups in  pList) { this.Add(wUDFLookups); } }	
      /// <summary>
      /// Removing an item from the list deletes its record in the database first. With no factory
-     /// (parameterless constructor) this throws, and if the delete fails the item stays in the
-     /// list.
+     /// (parameterless constructor) it only leaves the list, and if the delete fails the item
+     /// stays in the list.
      /// </summary>
      protected override void RemoveItem(int pIndex)
      {
         UDFLookups wUDFLookups = this.Items[pIndex];        
       
 		
-	      _factory.Delete(wUDFLookups);
+	      if (_factory != null)
+	          _factory.Delete(wUDFLookups);
         
           base.RemoveItem(pIndex);
      }

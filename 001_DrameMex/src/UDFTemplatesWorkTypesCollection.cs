@@ -63,8 +63,9 @@ namespace DrameMex
 		{
 			UDFTemplatesWorkTypes item = this.Items[pIndex];
 			// Removing an item deletes it through the factory first; a collection without a
-			// factory throws here, and a failed delete keeps the item in the list.
-			_factory.Delete(item);
+			// factory only removes it from the list, and a failed delete keeps the item in the list.
+			if (_factory != null)
+				_factory.Delete(item);
 			base.RemoveItem(pIndex);
 		}
 

@@ -50,7 +50,8 @@ namespace DrameMex
 		protected override void RemoveItem(int pIndex)
 		{
 			WebAction _webAction = this.Items[pIndex];
-			_factory.Delete(_webAction);
+			if (_factory != null)
+				_factory.Delete(_webAction);
 			base.RemoveItem(pIndex);
 		}
 		

@@ -63,8 +63,9 @@ namespace DrameMex
 		{
 			WebAssociates item = this.Items[pIndex];
 			// Removing an item from the list deletes it through the factory first; a list built
-			// without a factory throws here, and a failed delete leaves the item in the list.
-			_factory.Delete(item);
+			// without a factory only drops the item, and a failed delete leaves the item in the list.
+			if (_factory != null)
+				_factory.Delete(item);
 			base.RemoveItem(pIndex);
 		}
 

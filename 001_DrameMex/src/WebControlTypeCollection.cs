@@ -50,7 +50,8 @@ namespace DrameMex
 		protected override void RemoveItem(int pIndex)
 		{
 			WebControlType _webControlType = this.Items[pIndex];
-			_factory.Delete(_webControlType);
+			if (_factory != null)
+				_factory.Delete(_webControlType);
 			base.RemoveItem(pIndex);
 		}
 		

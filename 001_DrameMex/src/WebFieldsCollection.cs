@@ -9,7 +9,7 @@ namespace DrameMex
 {
     /// <summary>
     /// The factory is not serialized; after deserialization or with the parameterless constructor
-    /// it is null and RemoveItem throws.
+    /// it is null and RemoveItem only removes the item from the list.
     /// </summary>
     [Serializable]
     public class WebFieldsCollection : System.ComponentModel.BindingList<WebFields>
@@ -41,7 +41,8 @@ namespace DrameMex
         protected override void RemoveItem(int pIndex)
         {
             WebFields lItem = this.Items[pIndex];
-            _factory.Delete(lItem);
+            if (_factory != null)
+                _factory.Delete(lItem);
             base.RemoveItem(pIndex);
         }
 
