@@ -110,7 +110,8 @@ namespace DrameMex
             return id.GetHashCode();
         }
         /// <summary>
-        /// Determines equality by comparing the hash codes of both instances.
+        /// Determines equality by the key parts (ClientCode, Actionid), a null code counting as empty,
+        /// and by the hash codes of all fields.
         /// </summary>
         /// <param name="pObject">Object to be Compared with this instance.</param>
         /// <returns>Bolean result of comparison.</returns>
@@ -120,9 +121,10 @@ namespace DrameMex
             if (obj == null)
                 return false;
 			
-            // Equality rests only on the hash codes. Two entries whose field texts differ but
-            // whose hashes collide are treated as equal.
-            if (obj.GetHashCode() == this.GetHashCode())
+            // The key parts tell entries apart; the hash still separates two copies of one entry
+            // whose other fields differ.
+            if (string.Equals(obj._clientCode ?? string.Empty, _clientCode ?? string.Empty)
+                && obj.Actionid == Actionid && obj.GetHashCode() == this.GetHashCode())
                 return true;
             return false;
             }
