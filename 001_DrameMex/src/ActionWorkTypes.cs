@@ -43,6 +43,7 @@ namespace DrameMex
 			{
 				if(_worktype != value)
 				{
+					_templates = null;
 					_worktype = value;
 					OnPropertyChanged("Worktype");
 				}
@@ -64,6 +65,7 @@ namespace DrameMex
 			{
 				if(_actioncode != value)
 				{
+					_templateActions = null;
 					_actioncode = value;
 					OnPropertyChanged("Actioncode");
 				}
@@ -117,8 +119,8 @@ namespace DrameMex
 		{
 			get
 			{
-				// Loads the template lazily by Worktype only the first time; after that the cached
-				// instance is returned.
+				// Loads the template lazily by Worktype; after that the cached instance is returned
+				// until Worktype changes.
 				if (_templates == null)
 				{
 					if (string.IsNullOrEmpty(_worktype) || _worktype.Equals(string.Empty))
@@ -164,8 +166,8 @@ namespace DrameMex
 		{
 			get
 			{
-				// Loads the template action lazily by Actioncode only the first time; after that
-				// the cached instance is returned.
+				// Loads the template action lazily by Actioncode; after that the cached instance is
+				// returned until Actioncode changes.
 				if (_templateActions == null)
 				{
 					if (string.IsNullOrEmpty(_actioncode) || _actioncode.Equals(string.Empty))

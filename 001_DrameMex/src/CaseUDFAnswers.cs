@@ -40,6 +40,7 @@ namespace DrameMex
 			{
 				if(_casecode != value)
 				{
+					_caseMaster = null;
 					_casecode = value;
 					OnPropertyChanged("Casecode");
 				}
@@ -53,6 +54,7 @@ namespace DrameMex
 			{
 				if(_udffile != value)
 				{
+					_systemUserDefinedFields = null;
 					_udffile = value;
 					OnPropertyChanged("Udffile");
 				}
@@ -66,6 +68,7 @@ namespace DrameMex
 			{
 				if(_udfname != value)
 				{
+					_systemUserDefinedFields = null;
 					_udfname = value;
 					OnPropertyChanged("Udfname");
 				}
@@ -249,8 +252,7 @@ namespace DrameMex
         {
             get
             {
-                // Loaded lazily from the database on first read and cached; a later change to
-                // Casecode does not reload an already cached case.
+                // Loaded lazily from the database on first read and cached until Casecode changes.
                 if (_caseMaster == null)
                 {
                     // A null or empty code does no lookup, so the getter returns null.
@@ -287,8 +289,7 @@ namespace DrameMex
         {
             get
             {
-                // Loads on the first read only; later changes to Udffile or Udfname leave the
-                // cached record in place.
+                // Loads on the first read and caches the record until Udffile or Udfname changes.
                 if (_systemUserDefinedFields == null || _systemUserDefinedFields == null)
                 {
                     // The lookup needs both Udffile and Udfname; if either is empty the getter

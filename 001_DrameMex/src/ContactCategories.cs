@@ -54,6 +54,7 @@ namespace DrameMex{
 				// The event is raised only when the value actually changes.
 				if(_contact != value)
 				{
+					_contacts = null;
 					_contact = value;
 					OnPropertyChanged("Contact");
 				}

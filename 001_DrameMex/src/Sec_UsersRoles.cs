@@ -48,6 +48,7 @@ namespace DrameMex
 			{
 				if(_userID != value)
 				{
+					_sec_Users = null;
 					_userID = value;
 					OnPropertyChanged("UserID");
 				}
@@ -70,6 +71,7 @@ namespace DrameMex
 			{
 				if(_roleID != value)
 				{
+					_sec_Roles = null;
 					_roleID = value;
 					OnPropertyChanged("RoleID");
 				}
@@ -85,8 +87,7 @@ namespace DrameMex
 		[GenWise(RelationID = "f4679823-ff3a-4689-a876-ebed05e23557")]
 		    public virtual Sec_Users Sec_Users {
 		    	get {
-		    		// Once set, the cached user is returned even if UserID changes afterwards,
-		    		// because the setter for UserID does not clear this cache.
+		    		// Once set, the cached user is returned until UserID changes.
 		    		if(_sec_Users == null)
 		    		{
 						if (!String.IsNullOrEmpty(_userID) && !_userID.Equals(string.Empty))
@@ -121,8 +122,8 @@ namespace DrameMex
 		#region Sec_Roles.
 		
 		/// <summary>
-		/// Cached related role, loaded lazily from RoleID while it is null. It is not refreshed
-		/// when RoleID changes.
+		/// Cached related role, loaded lazily from RoleID while it is null. Changing RoleID drops
+		/// it.
 		/// </summary>
 		private Sec_Roles _sec_Roles;
 		[GenWise(RelationID = "1e3d4d40-2b7b-4512-94bf-0b266d006aa6")]

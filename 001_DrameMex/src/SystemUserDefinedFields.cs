@@ -76,6 +76,7 @@ namespace DrameMex
 				// value, so assigning an equal string stays silent.
 				if (_fileprefix != value)
 				{
+					_systemFiles = null;
 					_fileprefix = value;
 					OnPropertyChanged("Fileprefix");
 				}

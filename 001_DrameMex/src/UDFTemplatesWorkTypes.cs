@@ -49,6 +49,7 @@ namespace DrameMex
 				{
 					return;
 				}
+				_systemUserDefinedFields = null;
 				_uduvcode = value;
 				OnPropertyChanged("Uduvcode");
 			}
@@ -63,6 +64,7 @@ namespace DrameMex
 				{
 					return;
 				}
+				_systemUserDefinedFields = null;
 				_udfile = value;
 				OnPropertyChanged("Udfile");
 			}

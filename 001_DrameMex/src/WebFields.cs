@@ -320,6 +320,7 @@ public class WebFields : IValidatable, INotifyPropertyChanged
           this._fieldName = String.Empty;
         else
           this._fieldName = value.Fieldname;
+        this._systemFiles = null;
         this._systemUserDefinedFields = value;
       }
     }
