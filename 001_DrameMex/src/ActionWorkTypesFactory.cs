@@ -414,9 +414,9 @@ namespace DrameMex
             string[] tmpSortings = pSortExpression.Split(',');
             for (int tmpI = 0; tmpI < tmpSortings.Length; tmpI++)
             {
-                string tmpSorting = tmpSortings[tmpI];
-                // " DESC" must be upper case and end the segment exactly. A trailing space or "
-                // desc" sorts ascending and leaves the word in the field name.
+                string tmpSorting = tmpSortings[tmpI].Trim();
+                // " DESC" must be upper case and end the segment exactly. A lower-case " desc" is
+                // not recognised and stays in the field name.
                 bool tmpIsDesc = tmpSorting.EndsWith(" DESC");
 
                 // Test if the sortexpression references another field

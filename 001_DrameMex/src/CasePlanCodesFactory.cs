@@ -333,7 +333,7 @@ namespace DrameMex
 			string[] lExpression = pSortExpression.Split(',');
 			for (int lCountExpression = 0; lCountExpression < lExpression.Length; lCountExpression++)
 			{
-				string lOrder = lExpression[lCountExpression];
+				string lOrder = lExpression[lCountExpression].Trim();
 				bool lDescending = lOrder.EndsWith(" DESC");
 				string[] lTables = lOrder.Split('.');
 				string lOrderElement = lTables[lTables.Length - 1].Trim();

@@ -578,9 +578,8 @@ namespace DrameMex
 			for (int l_intPos = 0; l_intPos < l_strSortingExpressions.Length; l_intPos++)
 			{
 				//Remove ' DESC'
-				string l_strOriginal = l_strSortingExpressions[l_intPos];
-				// This is checked on the untrimmed entry and is case-sensitive, so only an exact
-				// trailing " DESC" counts.
+				string l_strOriginal = l_strSortingExpressions[l_intPos].Trim();
+				// This is case-sensitive, so only an exact trailing " DESC" counts.
 				bool l_bolIsDescending = l_strOriginal.EndsWith(" DESC");
 
 				//Break apart parts based on the '.'

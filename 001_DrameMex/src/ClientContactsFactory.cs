@@ -470,9 +470,8 @@ public class ClientContactsFactory
 
         for (int vCnt = 0; vCnt < vSortExpItems.Length; vCnt++)
         {
-            string vSortExp = vSortExpItems[vCnt];
-            // Only an uppercase " DESC" at the very end of the item, before trimming, marks a
-            // descending order.
+            string vSortExp = vSortExpItems[vCnt].Trim();
+            // Only an uppercase " DESC" at the very end of the item marks a descending order.
             bool vIsDescending = vSortExp.EndsWith(" DESC");
             // Dots separate a subcriteria alias path from the property name. For example,
             // "c.Clname DESC" gives the parts "c" and "Clname DESC".

@@ -374,8 +374,8 @@ namespace DrameMex
             {
                 // Only an exact uppercase " DESC" suffix sorts descending; anything else,
                 // including " ASC", sorts ascending.
-                bool ordDesc = s.EndsWith(" DESC");
-                string[] pathSteps = s.Split('.');
+                bool ordDesc = s.Trim().EndsWith(" DESC");
+                string[] pathSteps = s.Trim().Split('.');
                 // For "Contact.Name DESC" the steps are "Contact" and "Name DESC"; trimming and
                 // cutting the last 5 characters leaves "Name".
                 string prop = pathSteps[pathSteps.Length - 1].Trim();

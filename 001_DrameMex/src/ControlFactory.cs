@@ -520,9 +520,8 @@ namespace DrameMex
 			for (int l_intPos = 0; l_intPos < l_strSortingExpressions.Length; l_intPos++)
 			{
 				//Remove ' DESC'
-				string l_strOriginal = l_strSortingExpressions[l_intPos];
-				// The test is against the untrimmed entry, so it has to end in exactly " DESC" in
-				// upper case.
+				string l_strOriginal = l_strSortingExpressions[l_intPos].Trim();
+				// The entry has to end in exactly " DESC" in upper case.
 				bool l_bolIsDescending = l_strOriginal.EndsWith(" DESC");
 
 				//Break apart parts based on the '.'

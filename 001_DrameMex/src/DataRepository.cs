@@ -474,10 +474,9 @@ namespace DrameMex
 				
 			for (int i = 0; i < sortExpressions.Length; i++) 
 			{
-				string expr = sortExpressions[i];
+				string expr = sortExpressions[i].Trim();
 
-				// The " DESC" suffix is tested on the untrimmed term, so it must be the last text
-				// of the term, in upper case, with no trailing space.
+				// The " DESC" suffix must be the last text of the term, in upper case.
 				bool desc = expr.EndsWith(" DESC");
 				string[] path = expr.Split('.');
 				string property = path[path.Length - 1].Trim();
@@ -1193,10 +1192,9 @@ namespace DrameMex
 				
 			for (int i = 0; i < sortExpressions.Length; i++) 
 			{
-				string expr = sortExpressions[i];
+				string expr = sortExpressions[i].Trim();
 
-				// The " DESC" suffix is tested on the untrimmed term, so it must be the last text
-				// of the term, in upper case, with no trailing space.
+				// The " DESC" suffix must be the last text of the term, in upper case.
 				bool desc = expr.EndsWith(" DESC");
 				string[] path = expr.Split('.');
 				string property = path[path.Length - 1].Trim();

@@ -330,8 +330,8 @@ namespace DrameMex
             foreach (string sortItem in pSortExpression.Split(','))
             {
                 // Matches " DESC" in upper case, at the end only.
-                bool descending = sortItem.EndsWith(" DESC");
-                string[] path = sortItem.Split('.');
+                bool descending = sortItem.Trim().EndsWith(" DESC");
+                string[] path = sortItem.Trim().Split('.');
                 string propertyName = path[path.Length - 1].Trim();
                 if (descending)
                     propertyName = propertyName.Substring(0, propertyName.Length - 5);

@@ -603,13 +603,13 @@ namespace DrameMex
 			CriteriaImpl CriteriaImpl = pCriteria as CriteriaImpl;
 			if (CriteriaImpl == null) throw new Exception("ApplySorting can only work with CriteriaImpl");
 
-			// Each comma-separated part is sorted on its own, in order. For example, "Diary.Name
-			// DESC , client.Id ASC" gives "Diary.Name DESC " and " client.Id ASC".
+			// Each comma-separated part is trimmed and sorted on its own, in order. For example,
+			// "Diary.Name DESC , client.Id ASC" gives "Diary.Name DESC" and "client.Id ASC".
 			foreach (string Expression in pSortExpression.Split(',')) {
 				// Only an exact trailing " DESC" counts as descending. Any other suffix sorts
 				// ascending.
-				bool Desc = Expression.EndsWith(" DESC");
-				string[] AllPath = Expression.Split('.');
+				bool Desc = Expression.Trim().EndsWith(" DESC");
+				string[] AllPath = Expression.Trim().Split('.');
 				// The last dotted segment is the property. For "client.Id ASC" this gives "Id
 				// ASC", so only " DESC" is stripped off.
 				string ColumnName = AllPath[AllPath.Length - 1].Trim();

@@ -627,7 +627,7 @@ namespace DrameMex
             string[] sortStrings = pSortExpression.Split(',');
             for (int i = 0; i < sortStrings.Length; i++)
             {
-                string exp = sortStrings[i];
+                string exp = sortStrings[i].Trim();
                 bool isDesc = exp.EndsWith(" DESC");
                 string[] parts = exp.Split('.');
                 // Trim drops spaces left after the comma split. The five characters of " DESC" are

@@ -246,7 +246,7 @@ namespace DrameMex
          string[] fieldDirections = pSortExpression.Split(',');
          for(int i=0; i < fieldDirections.Length; i++)
          {
-            string fieldDirection = fieldDirections[i];
+            string fieldDirection = fieldDirections[i].Trim();
             bool desc = fieldDirection.EndsWith(" DESC");
             string[] path = fieldDirection.Split('.');
             string field = path[path.Length-1].Trim();

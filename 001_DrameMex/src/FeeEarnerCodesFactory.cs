@@ -487,7 +487,7 @@ namespace DrameMex
             string[] strArray = pSortExpression.Split(',');
 			for (int i = 0; i < strArray.Length; i++)
 			{				
-				string str = strArray[i];
+				string str = strArray[i].Trim();
 				// Only an upper-case " DESC" suffix is recognised; for example "Code DESC" becomes
 				// "Code" sorted descending.
 				bool isDesc = str.EndsWith(" DESC");

@@ -465,7 +465,7 @@ namespace DrameMex
       string[] lsortTerms = pSortExpression.Split(new char[] { ',' });
       for (int i = 0; i < lsortTerms.Length; i++)
       {
-        string lsortTerm = lsortTerms[i];
+        string lsortTerm = lsortTerms[i].Trim();
 
 
         // True means descending. Only the exact upper-case " DESC" suffix is recognised.

@@ -595,13 +595,12 @@ namespace DrameMex
                 throw new Exception("ApplySorting can only work with CriteriaImpl");
 
 
-            // Several sort keys are separated by commas and applied in the order given. The
-            // leading space in a chunk such as " Name" is removed by the Trim on the last path
-            // segment.
+            // Several sort keys are separated by commas and applied in the order given. Each
+            // chunk is trimmed first.
             string[] vChunks = pSortExpression.Split(',');
             for (int vChunk = 0; vChunk < vChunks.Length; vChunk++)
             {
-                string vSortString = vChunks[vChunk];
+                string vSortString = vChunks[vChunk].Trim();
                 // Format is xxx[.xxx][ DESC]
                 // Check type
                 bool vAsc = vSortString.EndsWith(" DESC");              
@@ -614,9 +613,8 @@ namespace DrameMex
                 {
                     // A chunk ending in " DESC" has those five characters cut from the property
                     // name, and the order is then added as descending, because Order takes true
-                    // for ascending and gets the negated flag. The test is case-sensitive and runs
-                    // on the untrimmed chunk, so "Name desc" or "Name DESC " stays ascending and
-                    // keeps the suffix in the property name.
+                    // for ascending and gets the negated flag. The test is case-sensitive, so "Name
+                    // desc" stays ascending and keeps the suffix in the property name.
                     vProperty = vProperty.Substring(0, vProperty.Length - 5);
                 }
                 if (vPath.Length < 2)

@@ -384,7 +384,7 @@ namespace DrameMex
 			for (int i = 0; i < orderList.Length; i++) 
 			{
 				//get field name
-				string orderField = orderList[i];
+				string orderField = orderList[i].Trim();
 				//Check ascending/descending order
 				bool desc = orderField.EndsWith(" DESC");
 

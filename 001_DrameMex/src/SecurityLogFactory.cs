@@ -470,9 +470,9 @@ public class SecurityLogFactory
 
         for (int vCnt = 0; vCnt < vSortExpItems.Length; vCnt++)
         {
-            string vSortExp = vSortExpItems[vCnt];
-            // Only an uppercase " DESC" at the very end of the item, before trimming, marks a
-            // descending order. An " ASC" suffix is removed below and keeps ascending order.
+            string vSortExp = vSortExpItems[vCnt].Trim();
+            // Only an uppercase " DESC" at the very end of the item marks a descending
+            // order. An " ASC" suffix is removed below and keeps ascending order.
             bool vIsDescending = vSortExp.EndsWith(" DESC");
             // Dots separate a subcriteria alias path from the property name. For example,
             // "a.b.Name DESC" gives the parts "a", "b" and "Name DESC".

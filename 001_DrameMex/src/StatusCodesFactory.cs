@@ -516,9 +516,9 @@ namespace DrameMex
 			
 			for(int i = 0; i < _sortItems.Length; i++)
 			{
-				string _sortItem = _sortItems[i];
-				// Only an upper-case " DESC" suffix sorts descending; " desc" or a trailing space
-				// makes the column name wrong. " ASC" is not stripped.
+				string _sortItem = _sortItems[i].Trim();
+				// Only an upper-case " DESC" suffix sorts descending; " desc" makes the column
+				// name wrong. " ASC" is not stripped.
 				bool _desc = _sortItem.EndsWith(" DESC");
 				string[] _path = _sortItem.Split('.');
 				// The last dotted segment is the column, e.g. "Parent.Child.Name DESC" gives

@@ -282,7 +282,7 @@ namespace DrameMex
             string[] strSortExpColl = pSortExpression.Split(',');
             for (int c = 0; c < strSortExpColl.Length; c++)
             {
-                string strSortExp = strSortExpColl[c];
+                string strSortExp = strSortExpColl[c].Trim();
                 var isAscending = !strSortExp.EndsWith(" DESC");
                 string[] pathElements = strSortExp.Split('.');
                 string propertyName = pathElements[pathElements.Length - 1].Trim();

@@ -489,7 +489,7 @@ namespace DrameMex
             string[] strArray = pSortExpression.Split(',');
 			for (int i = 0; i < strArray.Length; i++)
 			{				
-				string str = strArray[i];
+				string str = strArray[i].Trim();
 				// Only an upper-case " DESC" suffix with a single space is recognised; anything
 				// else, " ASC" included, stays part of the field name and sorts ascending.
 				bool isDesc = str.EndsWith(" DESC");

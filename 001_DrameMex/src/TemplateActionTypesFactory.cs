@@ -421,7 +421,7 @@ System.Diagnostics.Debug.Assert(!string.IsNullOrEmpty(pCode),"Primary Key Value 
 			string[] colsDirs = pSortExpression.Split(',');
 			for (int colDirIndex = 0; colDirIndex < colsDirs.Length; colDirIndex++)
 			{
-				string colDir = colsDirs[colDirIndex];
+				string colDir = colsDirs[colDirIndex].Trim();
 				bool descSort = colDir.EndsWith(" DESC");
 				string[] path = colDir.Split('.');
 				string propertyName = path[path.Length - 1].Trim();

@@ -274,7 +274,7 @@ namespace DrameMex
             string[] sortColumns = pSortExpression.Split(',');
 			for (int i=0; i<sortColumns.Length; ++i)
             {
-                string columnSort = sortColumns[i];
+                string columnSort = sortColumns[i].Trim();
                 //Column comes with "Asc" or "Desc"
                 bool descending = columnSort.EndsWith(" DESC", StringComparison.OrdinalIgnoreCase);
 

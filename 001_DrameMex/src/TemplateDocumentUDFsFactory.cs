@@ -478,9 +478,8 @@ System.Diagnostics.Debug.Assert(!string.IsNullOrEmpty(pUdfcode),"Primary Key Val
 			string[] colsDirs = pSortExpression.Split(',');
 			for (int colDirIndex = 0; colDirIndex < colsDirs.Length; colDirIndex++)
 			{
-				string colDir = colsDirs[colDirIndex];
-				// Only an upper-case " DESC" with one space is recognised, checked before
-				// trimming, so trailing spaces or lower case fall back to ascending.
+				string colDir = colsDirs[colDirIndex].Trim();
+				// Only an upper-case " DESC" with one space is recognised.
 				bool descSort = colDir.EndsWith(" DESC");
 				string[] path = colDir.Split('.');
 				string propertyName = path[path.Length - 1].Trim();

@@ -378,8 +378,8 @@ namespace DrameMex
 
             foreach (string sortElement in sortExpressions)
             {
-                bool isDescending = sortElement.EndsWith(" DESC");
-                string[] parts = sortElement.Split('.');
+                bool isDescending = sortElement.Trim().EndsWith(" DESC");
+                string[] parts = sortElement.Trim().Split('.');
 
                 string propName = parts[parts.Length - 1].Trim();
 

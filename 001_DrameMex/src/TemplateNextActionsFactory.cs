@@ -396,10 +396,8 @@ namespace DrameMex
 
             foreach (string sortElement in sortExpressions)
             {
-                // The check is made before trimming, so "Name DESC " with trailing spaces is
-                // treated as ascending.
-                bool isDescending = sortElement.EndsWith(" DESC");
-                string[] parts = sortElement.Split('.');
+                bool isDescending = sortElement.Trim().EndsWith(" DESC");
+                string[] parts = sortElement.Trim().Split('.');
 
                 string propName = parts[parts.Length - 1].Trim();
 

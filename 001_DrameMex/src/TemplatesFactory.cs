@@ -387,8 +387,8 @@ namespace DrameMex
             {
                 // Only an upper-case " DESC" at the very end is recognised; any other suffix is
                 // kept in the property name.
-                bool descending = sortItem.EndsWith(" DESC");
-                string[] path = sortItem.Split('.');
+                bool descending = sortItem.Trim().EndsWith(" DESC");
+                string[] path = sortItem.Trim().Split('.');
                 string propertyName = path[path.Length - 1].Trim();
                 if (descending)
                     propertyName = propertyName.Substring(0, propertyName.Length - 5);

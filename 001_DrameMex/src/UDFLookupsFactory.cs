@@ -311,7 +311,7 @@ namespace DrameMex
 
             for (int i = 0; i < appliedSorters.Length; i++)
             {
-                string sorter = appliedSorters[i];
+                string sorter = appliedSorters[i].Trim();
 
                 bool desc = sorter.EndsWith(" DESC");
 

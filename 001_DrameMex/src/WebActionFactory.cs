@@ -408,7 +408,7 @@ namespace DrameMex
             string[] expressions = pSortExpression.Split(',');
             for (int i = 0; i < expressions.Length; i++ )
             {
-                string expression = expressions[i];
+                string expression = expressions[i].Trim();
 
                 bool desc = expression.EndsWith(" DESC");
 

@@ -418,9 +418,9 @@ namespace DrameMex
             foreach (string expression in pSortExpression.Split(','))
             {
                 // Lookup if the expression ends with the work "DESC"
-                string e = expression;
-                // Each comma-separated term is tested untrimmed, so "Name DESC, Date" sorts Name
-                // descending and " Date" ascending after trimming the column name.
+                string e = expression.Trim();
+                // Each comma-separated term is trimmed, so "Name DESC, Date" sorts Name
+                // descending and "Date" ascending.
                 bool isDesc = e.EndsWith(" DESC");
 
                 // Split by "."
@@ -430,8 +430,7 @@ namespace DrameMex
                 string colName = splitExpressions[splitExpressions.Length - 1].Trim();
                 // A segment ending in " DESC" loses its last five characters, e.g. "OrderDate
                 // DESC" becomes "OrderDate"; a lowercase " desc" is not matched and stays in the
-                // column name, and so does a space before "DESC" when the term has leading
-                // whitespace that was trimmed after the check.
+                // column name.
                 if (isDesc) colName = colName.Substring(0, colName.Length - 5);
 
                 // If we still have 1 expression - its a simple property name

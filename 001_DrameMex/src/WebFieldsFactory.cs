@@ -358,8 +358,8 @@ namespace DrameMex
             {
                 // A descending token must end in exactly " DESC" with a single space and upper
                 // case; lower-case "desc" is read as part of the property name.
-                bool desc = expressionToken.EndsWith(" DESC");
-                string[] parts = expressionToken.Split('.');
+                bool desc = expressionToken.Trim().EndsWith(" DESC");
+                string[] parts = expressionToken.Trim().Split('.');
                 string propertyName = parts[parts.Length - 1].Trim();
                 if (desc)
                 {

@@ -374,8 +374,8 @@ namespace DrameMex {
 			// .. This is routine for a developer to write but has not been automatically implemented yet
 
 			foreach (string sortPart in pSortExpression.Split(new char[] { ',' })) {
-				bool reverseOrder = sortPart.EndsWith(" DESC");
-				string[] parts = sortPart.Split(new char[] { '.' });
+				bool reverseOrder = sortPart.Trim().EndsWith(" DESC");
+				string[] parts = sortPart.Trim().Split(new char[] { '.' });
 				string rawFieldname = parts[parts.Length-1].Trim();
 				if (reverseOrder) {
 					rawFieldname = rawFieldname.Substring(0, rawFieldname.Length - 5);

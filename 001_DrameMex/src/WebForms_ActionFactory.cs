@@ -356,7 +356,7 @@ namespace DrameMex
 	        string[] _fields = pSortExpression.Split(',');
 	        for (int _i = 0; _i < _fields.Length; _i++)
 	        {
-		        string _theField = _fields[_i];
+		        string _theField = _fields[_i].Trim();
 		        // Only an upper-case " DESC" suffix marks a descending sort; any other text sorts
 		        // ascending.
 		        bool _desc = _theField.EndsWith(" DESC");
@@ -364,8 +364,7 @@ namespace DrameMex
 		        string _field =  _tokens[_tokens.Length - 1].Trim();
 		        if (_desc)
 		        {
-			        // Removes the five characters " DESC"; the leading space was already lost to
-			        // Trim, so this also cuts the last character of the field name itself.
+			        // Removes the five characters " DESC" from the trimmed field name.
 			        _field = _field.Substring(0, _field.Length - 5);
 		        }
 		        if (_tokens.Length < 2)

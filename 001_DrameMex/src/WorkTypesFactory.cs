@@ -312,7 +312,7 @@ namespace DrameMex
             string[] vSortCriteria = pSortExpression.Split(',');
             for (int vIdx = 0; vIdx < vSortCriteria.Length; vIdx++)
             {
-                string vOneSort = vSortCriteria[vIdx];
+                string vOneSort = vSortCriteria[vIdx].Trim();
                 //this allow for default direction specification
                 bool vDesc = vOneSort.EndsWith(" DESC"); //ASC by default
 
