@@ -471,7 +471,8 @@ public class ClientContactsFactory
         for (int vCnt = 0; vCnt < vSortExpItems.Length; vCnt++)
         {
             string vSortExp = vSortExpItems[vCnt].Trim();
-            // Only an uppercase " DESC" at the very end of the item marks a descending order.
+            // Only an uppercase " DESC" at the very end of the item marks a descending
+            // order. An " ASC" suffix is removed below and keeps ascending order.
             bool vIsDescending = vSortExp.EndsWith(" DESC");
             // Dots separate a subcriteria alias path from the property name. For example,
             // "c.Clname DESC" gives the parts "c" and "Clname DESC".
@@ -484,6 +485,10 @@ public class ClientContactsFactory
                 // Five characters cover the " DESC" suffix. For example, "Clname DESC" becomes
                 // "Clname".
                 vSortField = vSortField.Substring(0, vSortField.Length - 5);
+            }
+            else if(vSortExp.EndsWith(" ASC"))
+            {
+                vSortField = vSortField.Substring(0, vSortField.Length - 4);
             }
 
             //usually it is one criteria just add the order and finish the task

@@ -611,12 +611,14 @@ namespace DrameMex
 				bool Desc = Expression.Trim().EndsWith(" DESC");
 				string[] AllPath = Expression.Trim().Split('.');
 				// The last dotted segment is the property. For "client.Id ASC" this gives "Id
-				// ASC", so only " DESC" is stripped off.
+				// ASC", and the suffix is then stripped off.
 				string ColumnName = AllPath[AllPath.Length - 1].Trim();
 
 				if (Desc) {
 					// Removes the 5 characters of " DESC" left at the end of the name.
 					ColumnName = ColumnName.Substring(0, ColumnName.Length - 5);
+				} else if (ColumnName.EndsWith(" ASC")) {
+					ColumnName = ColumnName.Substring(0, ColumnName.Length - 4);
 				}
 
 				// With no dot, the order is set on the root criteria.

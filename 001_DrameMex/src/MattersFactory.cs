@@ -603,7 +603,7 @@ namespace DrameMex
                 string vSortString = vChunks[vChunk].Trim();
                 // Format is xxx[.xxx][ DESC]
                 // Check type
-                bool vAsc = vSortString.EndsWith(" DESC");              
+                bool vAsc = vSortString.EndsWith(" DESC", StringComparison.OrdinalIgnoreCase);              
                 // A chunk with dots is a path to a joined entity. For "Client.Name DESC" the path
                 // is ["Client", "Name DESC"], the property becomes "Name", and the order goes on
                 // the subcriteria whose alias is "Client".
@@ -613,9 +613,13 @@ namespace DrameMex
                 {
                     // A chunk ending in " DESC" has those five characters cut from the property
                     // name, and the order is then added as descending, because Order takes true
-                    // for ascending and gets the negated flag. The test is case-sensitive, so "Name
-                    // desc" stays ascending and keeps the suffix in the property name.
+                    // for ascending and gets the negated flag. The test ignores case, as does the
+                    // one for " ASC", which is cut off the same way.
                     vProperty = vProperty.Substring(0, vProperty.Length - 5);
+                }
+                else if (vProperty.EndsWith(" ASC", StringComparison.OrdinalIgnoreCase))
+                {
+                    vProperty = vProperty.Substring(0, vProperty.Length - 4);
                 }
                 if (vPath.Length < 2)
                 {

@@ -518,7 +518,7 @@ namespace DrameMex
 			{
 				string _sortItem = _sortItems[i].Trim();
 				// Only an upper-case " DESC" suffix sorts descending; " desc" makes the column
-				// name wrong. " ASC" is not stripped.
+				// name wrong. An " ASC" suffix is stripped.
 				bool _desc = _sortItem.EndsWith(" DESC");
 				string[] _path = _sortItem.Split('.');
 				// The last dotted segment is the column, e.g. "Parent.Child.Name DESC" gives
@@ -528,6 +528,10 @@ namespace DrameMex
 				{
 					// Removes the 5 characters of " DESC", which are still there after the trim.
 					_sortColumn = _sortColumn.Substring(0, _sortColumn.Length - 5);
+				}
+				else if (_sortColumn.EndsWith(" ASC"))
+				{
+					_sortColumn = _sortColumn.Substring(0, _sortColumn.Length - 4);
 				}
 				if (_path.Length < 2)
 				{ // not a path - sort on local column
