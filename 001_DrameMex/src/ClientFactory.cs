@@ -535,7 +535,11 @@ namespace DrameMex
                 else
                 { /* Path */
                     string childName = CnvPath(path);
-                    // A term whose path matches no subcriteria alias is ignored without error.
+                    // The root alias itself, as in "Client.Clname", orders the root criteria.
+                    if (childName == criteriaImpl.Alias)
+                        pCriteria.AddOrder(new Order(propertyName, !isDescending));
+                    // A term whose path matches neither the root nor a subcriteria alias is ignored
+                    // without error.
                     foreach (ICriteria childCriteria in criteriaImpl.IterateSubcriteria())
                     {
                         if (childCriteria.Alias == childName)

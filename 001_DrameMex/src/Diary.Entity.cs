@@ -628,8 +628,13 @@ namespace DrameMex
 					continue;
 				}
 
-				// A part with no matching subcriteria alias adds no order.
+				// A part matching neither the root alias nor a subcriteria alias adds no order.
 				string Path = CnvPath(AllPath);
+
+				// The root alias itself, as in "Diary.Date", orders the root criteria.
+				if (Path == CriteriaImpl.Alias) {
+					pCriteria.AddOrder(new Order(ColumnName, !Desc));
+				}
 
 				foreach (ICriteria SubCriteria in CriteriaImpl.IterateSubcriteria()) {
 					if (SubCriteria.Alias == Path) {
