@@ -263,7 +263,10 @@ namespace DrameMex
         /// <returns>Returns the number or records.</returns>
         public int Count()
         {
-            return this.Count(GetBasicCriteria());
+            ICriteria tmpCriteria = GetBasicCriteria();
+            foreach (ICriterion tmpICriterion in this.Filters)
+                tmpCriteria.Add(tmpICriterion);
+            return this.Count(tmpCriteria);
         }
 
         /// <summary>

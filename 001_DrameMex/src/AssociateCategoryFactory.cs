@@ -206,7 +206,10 @@ namespace DrameMex
 
 		public int Count()
 		{
-			return Count(GetBasicCriteria());
+			ICriteria lCriteria = GetBasicCriteria();
+			foreach (ICriterion lFilter in Filters)
+				lCriteria.Add(lFilter);
+			return Count(lCriteria);
 		}
 		/// <summary>
 		/// The projection is cleared after counting, so the criteria can be listed afterwards.

@@ -210,7 +210,10 @@ namespace DrameMex
 
         public int Count()
         {
-            return Count(GetBasicCriteria());
+            ICriteria lCriteria = GetBasicCriteria();
+            foreach (ICriterion lCriterion in Filters)
+                lCriteria.Add(lCriterion);
+            return Count(lCriteria);
         }
 
         /// <summary>

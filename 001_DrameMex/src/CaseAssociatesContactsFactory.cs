@@ -175,7 +175,10 @@ namespace DrameMex {
         /// Get number of records
         /// </summary>
         public int Count() {
-            return this.Count(this.GetBasicCriteria());
+            ICriteria tempICriteria = this.GetBasicCriteria();
+            foreach (ICriterion expression in this.Filters)
+                tempICriteria.Add(expression);
+            return this.Count(tempICriteria);
         }
         
         /// <summary>

@@ -212,7 +212,10 @@ namespace DrameMex
 
  		public int Count()
 		{
-			return Count(GetBasicCriteria());
+			ICriteria lCriteria = GetBasicCriteria();
+			foreach (ICriterion lICriterion in Filters)
+				lCriteria.Add(lICriterion);
+			return Count(lCriteria);
 		}
 
 		public int Count(ICriteria pCriteria)

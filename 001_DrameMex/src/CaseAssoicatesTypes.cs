@@ -216,7 +216,10 @@ namespace DrameMex
 		
 		public int Count()
 		{
-			return Count(GetBasicCriteria());
+			ICriteria crit = GetBasicCriteria();
+			foreach (NHibernate.Criterion.ICriterion filter in Filters)
+				crit.Add(filter);
+			return Count(crit);
 		}
 
 		public int Count(ICriteria pCriteria)

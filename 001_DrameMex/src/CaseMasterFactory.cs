@@ -186,7 +186,10 @@ namespace DrameMex{
 		#region Count Methods
 		public int Count()
 		{
-			return Count(GetBasicCriteria());
+			ICriteria lCriteria = GetBasicCriteria();
+			foreach (ICriterion filter in Filters)
+				lCriteria.Add(filter);
+			return Count(lCriteria);
 		}	
 
 		public int Count(ICriteria pCriteria)

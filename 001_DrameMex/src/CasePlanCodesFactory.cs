@@ -211,7 +211,10 @@ namespace DrameMex
 
 		public int Count()
 		{
-			return Count(GetBasicCriteria());
+			ICriteria lCriteria = GetBasicCriteria();
+			foreach (ICriterion lFilter in Filters)
+				lCriteria.Add(lFilter);
+			return Count(lCriteria);
 		}
 		/// <summary>
 		/// The row-count projection is removed afterwards, so the same criteria can still be used

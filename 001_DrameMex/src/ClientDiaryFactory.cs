@@ -175,7 +175,10 @@ namespace DrameMex
         /// <returns>int</returns>
         public int Count()
         {
-            return Count(GetBasicCriteria());
+            ICriteria criteria = GetBasicCriteria();
+            foreach (ICriterion item in Filters)
+                criteria.Add(item);
+            return Count(criteria);
         }
 
         /// <summary>

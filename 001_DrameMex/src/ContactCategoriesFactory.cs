@@ -383,9 +383,11 @@ namespace DrameMex
         /// <returns></returns>
         public int Count()
         {
-            // A fresh basic criteria counts all rows. Filters are not applied.
-            return Count(
-                GetBasicCriteria());
+            // The Filters are added, so the count matches GetAll.
+            ICriteria criteria = GetBasicCriteria();
+            foreach (ICriterion filter in Filters)
+                criteria.Add(filter);
+            return Count(criteria);
         }
 
         /// <summary>

@@ -321,7 +321,10 @@ namespace DrameMex
 		/// <returns></returns>
 		public int Count()
 		{
-			return this.Count(this.GetBasicCriteria());
+			ICriteria l_Criteria = this.GetBasicCriteria();
+			foreach (ICriterion l_Criterion in this.Filters)
+				l_Criteria.Add(l_Criterion);
+			return this.Count(l_Criteria);
 		}
 
 		/// <summary>

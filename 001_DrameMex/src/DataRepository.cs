@@ -285,7 +285,10 @@ namespace DrameMex
 		/// <returns>Integer value with the contents of the query</returns>
 		public  int Count()
 		{
-			return (Count(GetBasicCriteria()));
+			ICriteria criteria = GetBasicCriteria();
+			foreach (ICriterion iCriterion in Filters)
+				criteria.Add(iCriterion);
+			return Count(criteria);
 		}
 		
 		
@@ -1003,7 +1006,10 @@ namespace DrameMex
 		/// <returns>Integer value with the contents of the query</returns>
 		public  int Count()
 		{
-			return (Count(GetBasicCriteria()));
+			ICriteria criteria = GetBasicCriteria();
+			foreach (ICriterion iCriterion in Filters)
+				criteria.Add(iCriterion);
+			return Count(criteria);
 		}
 		
 		

@@ -217,7 +217,10 @@ namespace DrameMex
 		/// <returns></returns>
 		public int Count()
 		{
-			return Count(GetBasicCriteria());
+			ICriteria criteria = GetBasicCriteria();
+			foreach (ICriterion criterion in Filters)
+				criteria.Add(criterion);
+			return Count(criteria);
 		}
 
 		/// <summary>

@@ -454,7 +454,7 @@ namespace DrameMex
 	/// Counts all of the Diary in the data storage.
 	/// </summary>
 		public int Count() {
-			// The count uses a new basic criteria, so Filters are not applied here.
+			// GetBasicCriteria adds the Filters, so the count matches GetAll.
 			return Count(GetBasicCriteria());
 		}
 
@@ -487,6 +487,9 @@ namespace DrameMex
 			// The alias "Diary" lets sort and SQL expressions refer to this root entity.
 			ICriteria pCriteria = Session.CreateCriteria(typeof(Diary), "Diary");
 			if (pCriteria == null) throw new Exception("Failed to create criteria for Diary");
+			foreach (ICriterion ACriterion in Filters) {
+				pCriteria.Add(ACriterion);
+			}
 			return pCriteria;
 		}
 
@@ -502,8 +505,7 @@ namespace DrameMex
 			// items.
 			DiaryCollection result = new DiaryCollection(this);
 
-			// This runs the criteria as it stands. Filters, sorting and paging are applied only by
-			// the five-argument overload.
+			// This runs the criteria as it stands; it adds no Filters, sorting or paging itself.
 			pCriteria.List(result);
 
 			return result;

@@ -242,7 +242,10 @@ namespace DrameMex
 		
 		public int Count()
 		{
-			return Count(GetBasicCriteria());
+			NHibernate.ICriteria wCriteria = GetBasicCriteria();
+			foreach (ICriterion wCrit in this.Filters)
+				wCriteria.Add(wCrit);
+			return Count(wCriteria);
 		}
 		/// <summary>
 		/// this method is used to count all objects using the NHibernate.IDbCriteria

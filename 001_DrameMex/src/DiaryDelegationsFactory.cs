@@ -459,7 +459,10 @@ namespace DrameMex
         /// </remarks>
         public int Count()
         {
-            return Count(GetBasicCriteria());
+            ICriteria criteria = GetBasicCriteria();
+            foreach (ICriterion criterion in Filters)
+                criteria.Add(criterion);
+            return Count(criteria);
         }
 
 

@@ -138,7 +138,10 @@ namespace DrameMex
 
       public int Count()
       {
-         return Count(GetBasicCriteria());
+         ICriteria criteria = GetBasicCriteria();
+         foreach (ICriterion criterion in Filters)
+            criteria.Add(criterion);
+         return Count(criteria);
       }
       
       public int Count(ICriteria pCriteria)

@@ -27,7 +27,7 @@ namespace DrameMex
 
         /// <summary>
         /// Every criterion here is added to each query built by the five-argument GetAll on this
-        /// instance. Fetch, FetchVirtual, GetByKeyAssignedContacts and Count do not read it.
+        /// instance, and to Count. Fetch, FetchVirtual and GetByKeyAssignedContacts do not read it.
         /// </summary>
         public List<ICriterion> Filters
         {
@@ -278,7 +278,10 @@ namespace DrameMex
         /// <returns>Number of CaseContacts</returns>
         public int Count()
         {
-            return Count(GetBasicCriteria());
+            ICriteria criteria = GetBasicCriteria();
+            foreach (ICriterion filter in Filters)
+                criteria.Add(filter);
+            return Count(criteria);
         }
 
         /// <summary>

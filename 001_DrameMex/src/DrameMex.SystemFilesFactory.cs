@@ -27,8 +27,8 @@ namespace DrameMex
 
         /// <summary>
         /// Every criterion in this list is added to each query built by the five-argument GetAll,
-        /// so a filter set once narrows every later listing from this instance. Fetch, Get and
-        /// Count do not read it.
+        /// and by Count, so a filter set once narrows every later listing from this instance.
+        /// Fetch and Get do not read it.
         /// </summary>
         public List<ICriterion> Filters
         {
@@ -306,7 +306,10 @@ namespace DrameMex
         /// <returns>Number of SystemFiles</returns>
         public int Count()
         {
-            return Count(GetBasicCriteria());
+            ICriteria criteria = GetBasicCriteria();
+            foreach (ICriterion filter in Filters)
+                criteria.Add(filter);
+            return Count(criteria);
         }
 
         /// <summary>

@@ -235,7 +235,10 @@ namespace DrameMex
 		/// </summary>
 		public int Count()
 		{
-			return Count(GetBasicCriteria());
+			ICriteria crit = GetBasicCriteria();
+			foreach (ICriterion criterion in Filters)
+				crit.Add(criterion);
+			return Count(crit);
 		}
 
 		/// <summary>

@@ -257,7 +257,10 @@ namespace DrameMex
 
 			public int Count()
 			{
-				return Count(GetBasicCriteria());
+				ICriteria lCriteria = GetBasicCriteria();
+				foreach (ICriterion lFilter in Filters)
+					lCriteria.Add(lFilter);
+				return Count(lCriteria);
 			}
 			
 			public int Count(ICriteria pCriteria)

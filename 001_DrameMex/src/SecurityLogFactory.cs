@@ -267,8 +267,11 @@ public class SecurityLogFactory
     /// <returns>number of instances stored in the data base</returns>
     public int Count()
     {
-        // GetBasicCriteria adds no conditions here, so this counts over the whole table.
-        return Count(GetBasicCriteria());
+        // The factory filters are added to the basic criteria, so the count matches GetAll.
+        ICriteria vCriteria = GetBasicCriteria();
+        foreach (ICriterion vFilter in Filters)
+            vCriteria.Add(vFilter);
+        return Count(vCriteria);
     }
     /// <summary>
     /// Counts the number of instances stored in a for the given criteria that match the current filters

@@ -276,7 +276,10 @@ namespace DrameMex
 		/// </summary>
 		public int Count()
 		{
-			return Count(GetBasicCriteria());
+			ICriteria criteria = GetBasicCriteria();
+			foreach (ICriterion item in Filters)
+				criteria.Add(item);
+			return Count(criteria);
 		}
 
 		/// <summary>

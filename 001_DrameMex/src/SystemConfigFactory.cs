@@ -253,7 +253,10 @@ namespace DrameMex
         /// <returns>Number of rows in SystemConfig table</returns>
         public int Count()
         {
-            return Count(GetBasicCriteria());
+            ICriteria criteria = GetBasicCriteria();
+            foreach (ICriterion f in Filters)
+                criteria.Add(f);
+            return Count(criteria);
         }
 
         /// <summary>

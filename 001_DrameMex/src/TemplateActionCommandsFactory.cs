@@ -167,7 +167,10 @@ namespace DrameMex
         /// </summary>
         public int Count()
         {
-            return this.Count(GetBasicCriteria());
+            ICriteria criteria = GetBasicCriteria();
+            foreach (ICriterion filter in Filters)
+                criteria.Add(filter);
+            return this.Count(criteria);
         }
         
         /// <summary>

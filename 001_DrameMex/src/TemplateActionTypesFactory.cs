@@ -247,7 +247,10 @@ System.Diagnostics.Debug.Assert(!string.IsNullOrEmpty(pCode),"Primary Key Value 
 		/// <returns></returns>
 		public int Count()
 		{
-			return Count(GetBasicCriteria());
+			ICriteria criteria = GetBasicCriteria();
+			foreach (ICriterion crit in Filters)
+				criteria.Add(crit);
+			return Count(criteria);
 		}
 
 		public int Count(ICriteria pCriteria)

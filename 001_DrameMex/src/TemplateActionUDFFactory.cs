@@ -103,7 +103,10 @@ namespace DrameMex
 		/// <returns>Cout of records existance</returns>
 		public int Count()
 		{
-            return Count( GetBasicCriteria() );
+            ICriteria criteria = GetBasicCriteria();
+            foreach (ICriterion filter in Filters)
+                criteria.Add(filter);
+            return Count(criteria);
         }
 		
 		/// <summary>

@@ -196,7 +196,10 @@ namespace DrameMex {
         /// <returns>Int</returns>
         public int Count()
         {
-            return Count(GetBasicCriteria());
+            ICriteria criteria = GetBasicCriteria();
+            foreach (ICriterion l_criterion in Filters)
+                criteria.Add(l_criterion);
+            return Count(criteria);
         }
 
         /// <summary>

@@ -299,7 +299,10 @@ System.Diagnostics.Debug.Assert(!string.IsNullOrEmpty(pUdfcode),"Primary Key Val
 		/// <returns></returns>
 		public int Count()
 		{
-			return Count(GetBasicCriteria());
+			ICriteria criteria = GetBasicCriteria();
+			foreach (ICriterion crit in Filters)
+				criteria.Add(crit);
+			return Count(criteria);
 		}
 
 		public int Count(ICriteria pCriteria)

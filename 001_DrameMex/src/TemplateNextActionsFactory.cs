@@ -246,7 +246,10 @@ namespace DrameMex
 
         public int Count()
         {
-            return Count(GetBasicCriteria());
+            ICriteria criteria = GetBasicCriteria();
+            foreach (ICriterion crit in this.Filters)
+                criteria.Add(crit);
+            return Count(criteria);
         }
 
         /// <summary>

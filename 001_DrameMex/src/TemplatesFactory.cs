@@ -275,7 +275,10 @@ namespace DrameMex
 
         public int Count()
         {
-            return Count(GetBasicCriteria());
+            ICriteria criteria = GetBasicCriteria();
+            foreach (ICriterion filter in Filters)
+                criteria.Add(filter);
+            return Count(criteria);
         }
 
         public int Count(ICriteria pCriteria)

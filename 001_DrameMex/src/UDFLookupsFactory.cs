@@ -198,7 +198,10 @@ namespace DrameMex
         /// </summary>
         public int Count()
         {
-            return Count(GetBasicCriteria());
+            ICriteria crit = GetBasicCriteria();
+            foreach (ICriterion criterio in Filters)
+                crit.Add(criterio);
+            return Count(crit);
         }
 
         /// <summary>

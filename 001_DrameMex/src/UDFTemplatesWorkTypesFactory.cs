@@ -373,6 +373,10 @@ namespace DrameMex
       var lCriteria = this.Session.CreateCriteria(typeof (UDFTemplatesWorkTypes),"UDFTemplatesWorkTypes");
       if (lCriteria == null)
         throw new Exception("Failed to create criteria for UDFTemplatesWorkTypes");
+      foreach (ICriterion lICriterion in this.Filters)
+      {
+        lCriteria.Add(lICriterion);
+      }
       return lCriteria;
       
     }

@@ -241,7 +241,10 @@ namespace DrameMex
         /// <returns></returns>
         public int Count()
         {
-            return this.Count(GetBasicCriteria());
+            ICriteria criteria = GetBasicCriteria();
+            foreach (ICriterion criterion in Filters)
+                criteria.Add(criterion);
+            return this.Count(criteria);
         }
 
 

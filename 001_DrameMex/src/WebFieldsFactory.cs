@@ -205,7 +205,10 @@ namespace DrameMex
         /// <returns></returns>
         public int Count()
         {
-            return Count(GetBasicCriteria());
+            ICriteria criteria = GetBasicCriteria();
+            foreach (ICriterion filterCriteria in this.Filters)
+                criteria.Add(filterCriteria);
+            return Count(criteria);
         }
 
         /// <summary>

@@ -203,7 +203,10 @@ namespace DrameMex
         /// </summary>
         public int Count()
         {
-            return this.Count(this.GetBasicCriteria());
+            ICriteria oCriteria = this.GetBasicCriteria();
+            foreach (ICriterion oFilter in Filters)
+                oCriteria.Add(oFilter);
+            return this.Count(oCriteria);
         }
 
         /// <summary>

@@ -186,7 +186,10 @@ namespace DrameMex
         /// <returns>the number of records on the database</returns>
         public int Count()
         {
-            return Count(GetBasicCriteria());
+            ICriteria vCriteria = GetBasicCriteria();
+            foreach (Criterion vCriterion in Filters)
+                vCriteria.Add(vCriterion);
+            return Count(vCriteria);
         }
 
         /// <summary>
