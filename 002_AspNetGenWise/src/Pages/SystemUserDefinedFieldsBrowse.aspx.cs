@@ -743,7 +743,12 @@ namespace AspNet_GenWise.Pages
 			catch (FormatException)
 			{
 				// Bad input is cleared and no filter is applied, so the grid shows every row
-				// instead of failing. An OverflowException is not caught here.
+				// instead of failing.
+				ShowError("The Search content was not correct (did not match the Property's type).");
+				SearchText1.Text = String.Empty;
+			}
+			catch (OverflowException)
+			{
 				ShowError("The Search content was not correct (did not match the Property's type).");
 				SearchText1.Text = String.Empty;
 			}

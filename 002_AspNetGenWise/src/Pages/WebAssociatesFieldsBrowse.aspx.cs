@@ -806,6 +806,11 @@ protected void Page_Load(object pSender, System.EventArgs pEventArgs)
                 ShowError("The Search content was not correct (did not match the Property's type).");
                 SearchText1.Text = string.Empty;
             }
+            catch(System.OverflowException)
+            {
+                ShowError("The Search content was not correct (did not match the Property's type).");
+                SearchText1.Text = string.Empty;
+            }
 
             return locatorFilter;
         }

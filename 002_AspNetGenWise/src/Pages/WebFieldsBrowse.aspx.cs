@@ -741,6 +741,11 @@ if (pEventArgs.CommandName == "Select")
 				ShowError("The Search content was not correct (did not match the Property's type).");
 				SearchText1.Text = "";
 			}
+			catch (OverflowException)
+			{
+				ShowError("The Search content was not correct (did not match the Property's type).");
+				SearchText1.Text = "";
+			}
 
 			return vLocatorFilter; 
 		}

@@ -690,6 +690,11 @@ namespace AspNet_GenWise.Pages
                 ShowError("The Search content was not correct (did not match the Property's type).");
                 SearchText1.Text = string.Empty;
             }
+            catch (OverflowException)
+            {
+                ShowError("The Search content was not correct (did not match the Property's type).");
+                SearchText1.Text = string.Empty;
+            }
 
             return locatorFilter;
 		}
