@@ -210,7 +210,7 @@ namespace AspNet_GenWise.Pages
             Session["CaseCode"] = MattersForm1.Code;
             Session["mattersForms_SelectedTab"] = "TabReports";
             Session["CaseReports_URLBack"] = Request.RawUrl;
-            NavigationManager.Current.GoTo("CrystalReport.aspx?TypeReport=Case&ReportName=" + ddReports.SelectedValue, true);
+            NavigationManager.Current.GoTo("CrystalReport.aspx?TypeReport=Case&ReportName=" + HttpUtility.UrlEncode(ddReports.SelectedValue), true);
         }
 
         protected List<DrameMex.Error> OnPageValidate()
