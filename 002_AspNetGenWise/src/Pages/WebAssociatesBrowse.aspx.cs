@@ -31,6 +31,7 @@ namespace AspNet_GenWise.Pages {
 		protected System.Web.UI.WebControls.ObjectDataSource ObjectDataSource2;
 		
 		private DrameMex.WebAssociates _webAssociatesBrowse1;
+		private bool _browse1ValueMismatch = false;
 
 		/// <summary>
 		/// The currently selected WebAssociates instance (based on which row is seledted in the WebAssociates).
@@ -122,7 +123,7 @@ namespace AspNet_GenWise.Pages {
 		protected void Browse1_RowUpdating(object pSender, GridViewUpdateEventArgs pEventArgs) {
 			this.Browse1.SelectedIndex = pEventArgs.RowIndex;
 			this.Browse1_Refresh(pEventArgs.NewValues);
-			if (!(this._webAssociatesBrowse1.IsValid)) {
+			if ((!(this._webAssociatesBrowse1.IsValid) || this._browse1ValueMismatch)) {
 				pEventArgs.Cancel = true;
 			}
 		}
@@ -386,6 +387,7 @@ namespace AspNet_GenWise.Pages {
 		/// dictionary.
 		/// </summary>
 		private void Browse1_Refresh(System.Collections.Specialized.IOrderedDictionary pDictionary) {
+			System.Collections.Generic.List<string> _mismatches = new System.Collections.Generic.List<string>();
 			foreach (string _key in pDictionary.Keys) {
 				// We don't do anything for IDs.
 				if ((_key == "WebAssociateID")) {
@@ -395,7 +397,7 @@ namespace AspNet_GenWise.Pages {
 						WebUtils.SetValue(this.WebAssociatesBrowse1, _key, pDictionary[_key]);
 					}
 					catch (Exception ex) {
-						this.ShowError((((
+						_mismatches.Add((((
 									((
 									((
 									("There was a datatype mismatch error for the Property " 
@@ -407,6 +409,10 @@ namespace AspNet_GenWise.Pages {
 				}
 			}
 			this.Validate();
+			foreach (string _mismatch in _mismatches) {
+				this.ShowError(_mismatch);
+			}
+			this._browse1ValueMismatch = (_mismatches.Count > 0);
 			this.Browse1.DataBind();
 		}
 

@@ -18,6 +18,7 @@ namespace AspNet_GenWise.Pages
     public class WebAssociatesFieldsBrowse : System.Web.UI.Page, IPageValidation
     {
         private DrameMex.WebAssociatesFields _webAssociatesFieldsBrowse1;
+        private bool _browse1ValueMismatch = false;
         /// <summary>
         /// The factory is scoped to the whole request, so fetch, update or delete and the commit in
         /// Browse1_Transaction all share one session and transaction.
@@ -169,7 +170,7 @@ protected void Page_Load(object pSender, System.EventArgs pEventArgs)
             Browse1_Refresh(pEventArgs.NewValues);
             // Browse1_Refresh ends with Validate, which fills IsValid; cancelling here stops
             // Browse1_Updating from throwing on an invalid object.
-            if (_webAssociatesFieldsBrowse1.IsValid == false)
+            if (_webAssociatesFieldsBrowse1.IsValid == false || _browse1ValueMismatch)
             {
                 pEventArgs.Cancel = true;
                 //  The datasource will raise an exception if you try to update
@@ -497,6 +498,7 @@ protected void Page_Load(object pSender, System.EventArgs pEventArgs)
         /// values to refresh.</param>
         private void Browse1_Refresh(System.Collections.Specialized.IOrderedDictionary pDictionary)
         {
+            List<string> mismatches = new List<string>();
             foreach (string key in pDictionary.Keys)
             {
                 #region Property Switch
@@ -514,7 +516,7 @@ protected void Page_Load(object pSender, System.EventArgs pEventArgs)
                 }
                 catch (Exception ex)
                 {
-                    ShowError("There was a datatype mismatch error for the Property " + key
+                    mismatches.Add("There was a datatype mismatch error for the Property " + key
                         + " could not assign value =" + pDictionary[key]
                         + ". Error Detail:" + ex.Message);
                 }
@@ -525,6 +527,11 @@ protected void Page_Load(object pSender, System.EventArgs pEventArgs)
         // Validate must run after every column is written, so the business rules see the edited
         // state, and before IsValid is checked by the caller.
         Validate();
+        foreach (string mismatch in mismatches)
+        {
+            ShowError(mismatch);
+        }
+        _browse1ValueMismatch = mismatches.Count > 0;
         this.Browse1.DataBind();
     }
         

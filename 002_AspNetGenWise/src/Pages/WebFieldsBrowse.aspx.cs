@@ -33,6 +33,7 @@ public class WebFieldsBrowse: System.Web.UI.Page, IPageValidation {
 	protected System.Web.UI.WebControls.ObjectDataSource ObjectDataSource1;
 	protected System.Web.UI.WebControls.ObjectDataSource ObjectDataSource2;
 	private WebFields _webFieldsBrowse1;
+	private bool _browse1ValueMismatch = false;
 	private WebFieldsFactory _webFieldsFactory = new WebFieldsFactory(SessionScope.FactoryScope); 
 		/// <summary>
 		///  This Create properties will return null if there is no selectedIndex in the Grid
@@ -173,6 +174,7 @@ public class WebFieldsBrowse: System.Web.UI.Page, IPageValidation {
 		/// <param name="pDictionary">Dictionary value to be passed to the refresh method.</param>
 		private void Browse1_Refresh(IOrderedDictionary pDictionary)
 		{
+			List<string> vMismatches = new List<string>();
 			foreach (string pKey in pDictionary.Keys)   
 			{
 				if (pKey == "RecordId") 
@@ -189,12 +191,17 @@ public class WebFieldsBrowse: System.Web.UI.Page, IPageValidation {
 					{
 						// One bad value is reported and the loop continues, so every mismatched
 						// property is listed in a single pass.
-						this.ShowError("There was a datatype mismatch error for the Property " + pKey + " could not assign value =" + pDictionary[pKey] + ". Error Detail:" + ex.Message);
+						vMismatches.Add("There was a datatype mismatch error for the Property " + pKey + " could not assign value =" + pDictionary[pKey] + ". Error Detail:" + ex.Message);
 					}
 				}  
 			}
 			//Validate the entire form.
 			this.Validate();
+			foreach (string vMismatch in vMismatches)
+			{
+				this.ShowError(vMismatch);
+			}
+			_browse1ValueMismatch = vMismatches.Count > 0;
 			Browse1.DataBind();
 		}
 		#region Event Handlers
@@ -215,7 +222,7 @@ public class WebFieldsBrowse: System.Web.UI.Page, IPageValidation {
 
 			// Cancelling here keeps the ObjectDataSource from calling Browse1_Updating, which
 			// throws on an invalid object.
-			if (_webFieldsBrowse1.IsValid == false)
+			if (_webFieldsBrowse1.IsValid == false || _browse1ValueMismatch)
 			{
 				pEventArgs.Cancel = true;
 			}
