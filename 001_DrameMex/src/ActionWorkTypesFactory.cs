@@ -129,6 +129,7 @@ namespace DrameMex
             // or not we already executed the rollback.
             if (_lastTransaction == null || _lastTransaction.WasRolledBack)
             {
+                _lastTransaction = null;
                 return;
             }
 

@@ -83,7 +83,7 @@ namespace DrameMex
 			if (_lastTransaction == null) return;
 			// Skips a second rollback of a transaction that was already rolled back, which would
 			// otherwise reach SessionFactory again.
-			if (_lastTransaction.WasRolledBack) return;
+			if (_lastTransaction.WasRolledBack) { _lastTransaction = null; return; }
 			SessionFactory.RollBackTransaction();
 			_lastTransaction = null;
 		}

@@ -84,7 +84,7 @@ namespace DrameMex
 
 			// A rollback is issued at most once per transaction; the field is only cleared on the
 			// path that actually rolls back.
-			if (_lastTransaction.WasRolledBack) return;
+			if (_lastTransaction.WasRolledBack) { _lastTransaction = null; return; }
 
 			SessionFactory.RollBackTransaction();
 			_lastTransaction = null;

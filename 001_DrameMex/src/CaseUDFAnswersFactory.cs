@@ -166,7 +166,7 @@ namespace DrameMex
 			if (this._lastTransaction == null) return;
 			// A transaction that was already rolled back is left alone, and the field is not
 			// cleared in that case.
-			if (this._lastTransaction.WasRolledBack) return;
+			if (this._lastTransaction.WasRolledBack) { this._lastTransaction = null; return; }
 
 			SessionFactory.RollBackTransaction();
 			this._lastTransaction = null;

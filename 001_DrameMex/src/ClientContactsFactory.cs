@@ -129,7 +129,7 @@ public class ClientContactsFactory
         // A factory with no transaction, or one already rolled back, does nothing here, so
         // repeated calls are harmless.
         if(_lastTransaction == null) return;
-        if(_lastTransaction.WasRolledBack) return;
+        if(_lastTransaction.WasRolledBack) { _lastTransaction = null; return; }
         SessionFactory.RollBackTransaction();
         // _lastTransaction is cleared only after a real rollback, so the next
         // BeginTransaction(false) starts a new transaction.

@@ -102,7 +102,7 @@ namespace DrameMex
         {
             if (_lastTransaction == null) return;
             // Rolling back twice is skipped by checking WasRolledBack first.
-            if (_lastTransaction.WasRolledBack) return;
+            if (_lastTransaction.WasRolledBack) { _lastTransaction = null; return; }
             
             SessionFactory.RollBackTransaction();
             _lastTransaction = null;

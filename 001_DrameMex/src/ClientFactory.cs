@@ -119,7 +119,7 @@ namespace DrameMex
         {
             if (_lastTransaction == null) return;
             // An already rolled-back transaction is skipped, and the field is left unchanged.
-            if (_lastTransaction.WasRolledBack) return;
+            if (_lastTransaction.WasRolledBack) { _lastTransaction = null; return; }
             SessionFactory.RollBackTransaction();
 
             _lastTransaction = null;

@@ -136,7 +136,7 @@ namespace DrameMex
             if (_lastTransaction == null) return;
             // A transaction that was already rolled back is left alone, and _lastTransaction is
             // not reset in that case.
-            if (_lastTransaction.WasRolledBack) return;
+            if (_lastTransaction.WasRolledBack) { _lastTransaction = null; return; }
             // The rollback goes through the shared SessionFactory, not through _lastTransaction.
             // It acts on whatever transaction the factory currently tracks.
             SessionFactory.RollBackTransaction();

@@ -166,8 +166,8 @@ namespace DrameMex
 			//that's why i private the method but allow only internal calls, so it simulates the old RollBack() call.
 			if (this._lastTransaction == null) return;
 			// If the transaction was already rolled back, returning here avoids a second rollback.
-			// _lastTransaction stays set in that case.
-			if (this._lastTransaction.WasRolledBack) return;
+			// _lastTransaction is cleared in that case too.
+			if (this._lastTransaction.WasRolledBack) { this._lastTransaction = null; return; }
 
 			SessionFactory.RollBackTransaction();
 			this._lastTransaction = null;

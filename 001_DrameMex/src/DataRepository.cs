@@ -144,7 +144,7 @@ namespace DrameMex
 			// Returns quietly when no transaction is held or it was already rolled back, so this
 			// is safe to call from every catch block.
 			if (_lastTransaction == null) return;
-			if (_lastTransaction.WasRolledBack) return;
+			if (_lastTransaction.WasRolledBack) { _lastTransaction = null; return; }
 			SessionFactory.RollBackTransaction();
 			_lastTransaction = null;
 		}
@@ -857,7 +857,7 @@ namespace DrameMex
 			// Returns quietly when no transaction is held or it was already rolled back, so this
 			// is safe to call from every catch block.
 			if (_lastTransaction == null) return;
-			if (_lastTransaction.WasRolledBack) return;
+			if (_lastTransaction.WasRolledBack) { _lastTransaction = null; return; }
 			SessionFactory.RollBackTransaction();
 			_lastTransaction = null;
 		}

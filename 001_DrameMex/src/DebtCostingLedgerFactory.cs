@@ -85,6 +85,7 @@ namespace DrameMex {
                 return;
             }
             if (this._lastTransaction.WasRolledBack) {
+                this._lastTransaction = null;
                 return;
             }
             SessionFactory.RollBackTransaction();

@@ -87,7 +87,7 @@ namespace DrameMex
         {
             // Avoids rolling back twice, or when nothing was begun.
             if (_lastTransaction == null || _lastTransaction.WasRolledBack)
-                return;
+                { _lastTransaction = null; return; }
             SessionFactory.RollBackTransaction();
             _lastTransaction = null;
         }

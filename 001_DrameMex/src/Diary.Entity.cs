@@ -125,8 +125,8 @@ namespace DrameMex
 			if (_lastTransaction != null && !_lastTransaction.WasRolledBack) //if root call , also allocated it , and it is not roall backed
 			{
 				SessionFactory.RollBackTransaction();
-				_lastTransaction = null;
 			}
+			_lastTransaction = null;
 		}
 
 		/// <summary>

@@ -71,7 +71,7 @@ namespace DrameMex
 		{
   			// Nothing to undo when no transaction was started, or it was already rolled back.
   			if (_lastTransaction == null) return;
-			if (_lastTransaction.WasRolledBack) return ;
+			if (_lastTransaction.WasRolledBack) { _lastTransaction = null; return; }
 			SessionFactory.RollBackTransaction();
 			_lastTransaction=null ;
 		}

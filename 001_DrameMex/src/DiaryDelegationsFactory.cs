@@ -135,7 +135,7 @@ namespace DrameMex
             // Rolls back nothing when no transaction is held or it was already rolled back, so it
             // can be called from any catch block without a guard.
             if (_lastTransaction == null) return;
-            if (_lastTransaction.WasRolledBack) return;
+            if (_lastTransaction.WasRolledBack) { _lastTransaction = null; return; }
 
             SessionFactory.RollBackTransaction();
             _lastTransaction = null;

@@ -61,7 +61,7 @@ namespace DrameMex
 			if(_lastTransaction == null)
 				return;
 			if(_lastTransaction.WasRolledBack)
-				return;
+				{ _lastTransaction = null; return; }
 
 			SessionFactory.RollBackTransaction();
 			_lastTransaction = null;

@@ -112,10 +112,11 @@ namespace DrameMex
             {
                 return;
             }
-            // A transaction that was already rolled back is skipped and its reference is kept, so
-            // later non-forced writes do not start a new one.
+            // A transaction that was already rolled back is skipped and its reference cleared, so
+            // later non-forced writes start a new one.
             if (_lastTransaction.WasRolledBack)
             {
+                _lastTransaction = null;
                 return;
             }
             SessionFactory.RollBackTransaction();

@@ -110,14 +110,13 @@ namespace DrameMex
 
         private void RollBack()
         {
-            // A transaction that was already rolled back is left alone and keeps its reference
-            // here.
+            // A transaction that was already rolled back is left alone; the reference is cleared
+            // either way.
             if (_lastTransaction != null && !_lastTransaction.WasRolledBack)
             {
                 SessionFactory.RollBackTransaction();
-
-                _lastTransaction = null;
             }
+            _lastTransaction = null;
         }
 
         private void Commit(bool pForce)

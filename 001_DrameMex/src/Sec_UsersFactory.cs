@@ -113,9 +113,9 @@ namespace DrameMex
 		void RollBack()
 		{
 		    if (_lastTransaction!=null){
-				// Skips a transaction that was already rolled back, and keeps the reference in
-				// that case.
-				if (_lastTransaction.WasRolledBack ) return; 
+				// Skips a transaction that was already rolled back, and clears the reference in
+				// that case too.
+				if (_lastTransaction.WasRolledBack ) { _lastTransaction = null; return; }
 				SessionFactory.RollBackTransaction();
 				_lastTransaction = null;
 			}

@@ -104,7 +104,7 @@ namespace DrameMex
 					return;
 
 				if(_lastTransaction.WasRolledBack)
-					return;
+					{ _lastTransaction = null; return; }
 
 				SessionFactory.RollBackTransaction();
 				_lastTransaction=null;

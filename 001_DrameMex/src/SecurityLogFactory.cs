@@ -130,7 +130,7 @@ public class SecurityLogFactory
         // A factory with no transaction, or one already rolled back, does nothing here. Calling
         // RollBack twice is therefore harmless.
         if(_lastTransaction == null) return;
-        if(_lastTransaction.WasRolledBack) return;
+        if(_lastTransaction.WasRolledBack) { _lastTransaction = null; return; }
         SessionFactory.RollBackTransaction();
         // _lastTransaction is cleared only after a real rollback, so a later
         // BeginTransaction(false) in a caller-managed scope starts a new one.

@@ -126,7 +126,7 @@ namespace DrameMex
 			// Rolling back twice is skipped; the rollback itself goes through SessionFactory, not
 			// through _lastTransaction.
 			if (this._lastTransaction.WasRolledBack)
-				return ;
+				{ this._lastTransaction = null; return; }
 			
 			SessionFactory.RollBackTransaction();
 			_lastTransaction = null;

@@ -112,7 +112,7 @@ namespace DrameMex
         private void RollBack()
         {
             if (_lastTransaction == null) return;
-            if (_lastTransaction.WasRolledBack) return;
+            if (_lastTransaction.WasRolledBack) { _lastTransaction = null; return; }
             SessionFactory.RollBackTransaction();
             _lastTransaction = null;
         }

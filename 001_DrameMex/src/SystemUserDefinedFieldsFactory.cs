@@ -62,7 +62,7 @@ namespace DrameMex
 				return;
 			// A transaction already rolled back is left alone, so a second RollBack does nothing.
 			if(_lastTransaction.WasRolledBack)
-				return;
+				{ _lastTransaction = null; return; }
 
 			SessionFactory.RollBackTransaction();
 			_lastTransaction = null;

@@ -188,7 +188,7 @@ namespace DrameMex
 			// With no stored transaction there is nothing of this factory's to roll back, so the
 			// call returns quietly; this is what lets the catch blocks call it unconditionally.
 			if (_lastTransaction == null) { return; }
-			if (_lastTransaction.WasRolledBack) { return; }
+			if (_lastTransaction.WasRolledBack) { _lastTransaction = null; return; }
 			
 			SessionFactory.RollBackTransaction();
 

@@ -117,8 +117,8 @@ namespace DrameMex
 		{
 		    if (_lastTransaction!=null){
 				// Returns early so a transaction that was already rolled back is not rolled back a
-				// second time. The field stays set in that case.
-				if (_lastTransaction.WasRolledBack ) return; 
+				// second time. The field is cleared in that case too.
+				if (_lastTransaction.WasRolledBack ) { _lastTransaction = null; return; }
 				SessionFactory.RollBackTransaction();
 				_lastTransaction = null;
 			}

@@ -77,10 +77,10 @@ namespace DrameMex {
                 return;
 
             // A transaction that was already rolled back is not rolled back a second time. Its
-            // reference is kept, so BeginTransaction(false) in a non-PerTransaction scope will not
-            // replace it.
+            // reference is cleared, so BeginTransaction(false) in a non-PerTransaction scope starts
+            // a new one.
             if (_lastTransaction.WasRolledBack)
-                return;
+                { _lastTransaction = null; return; }
 
             SessionFactory.RollBackTransaction();
             _lastTransaction = null;

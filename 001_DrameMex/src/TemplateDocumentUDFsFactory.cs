@@ -99,10 +99,10 @@ namespace DrameMex
 			if (_lastTransaction == null)
 				return;
 
-			// A transaction that already rolled back is kept, so a later BeginTransaction(false)
-			// in a caller-owned scope still sees it as current and does not start a new one.
+			// A transaction that already rolled back is cleared, so a later BeginTransaction(false)
+			// in a caller-owned scope starts a new one.
 			if (_lastTransaction.WasRolledBack)
-				return;
+				{ _lastTransaction = null; return; }
 
 			SessionFactory.RollBackTransaction();
 			_lastTransaction = null;

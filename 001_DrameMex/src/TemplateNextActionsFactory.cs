@@ -89,7 +89,7 @@ namespace DrameMex
                 return;
 
             if (this._lastTransaction.WasRolledBack)
-                return;
+                { this._lastTransaction = null; return; }
 
             SessionFactory.RollBackTransaction();
             this._lastTransaction = null;

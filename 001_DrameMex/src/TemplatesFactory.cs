@@ -93,7 +93,7 @@ namespace DrameMex
             // Skips when there is no transaction or it was already rolled back, so a second
             // failure does not roll back twice.
             if (_lastTransaction == null || _lastTransaction.WasRolledBack)
-                return;
+                { _lastTransaction = null; return; }
             SessionFactory.RollBackTransaction();
             _lastTransaction = null;
         }

@@ -83,7 +83,7 @@ namespace DrameMex{
 			if(_lastTransaction == null) return;			
 			// A rollback is skipped when none is held or it already rolled back, so calling
 			// RollBack from several catch blocks is harmless.
-			if(_lastTransaction.WasRolledBack) return;
+			if(_lastTransaction.WasRolledBack) { _lastTransaction = null; return; }
 						
 			SessionFactory.RollBackTransaction();
 			_lastTransaction = null;					

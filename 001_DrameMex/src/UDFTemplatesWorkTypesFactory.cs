@@ -135,7 +135,7 @@ namespace DrameMex
       if (_lastTransaction == null)
         return;
       if (_lastTransaction.WasRolledBack)
-        return;
+        { _lastTransaction = null; return; }
 
       SessionFactory.RollBackTransaction();
       // Clearing the field lets the next write begin a fresh transaction.

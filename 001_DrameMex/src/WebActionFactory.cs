@@ -119,7 +119,7 @@ namespace DrameMex
 		{
 			if (_lastTransaction == null) return;
 			// A transaction already rolled back is not rolled back again.
-			if (_lastTransaction.WasRolledBack) return;
+			if (_lastTransaction.WasRolledBack) { _lastTransaction = null; return; }
 			SessionFactory.RollBackTransaction();
 			_lastTransaction = null;
 		}

@@ -104,7 +104,7 @@ namespace DrameMex
         private void RollBack()
         {
             // Rollback only if we have an on-going transaction
-            if (_lastTransaction == null || _lastTransaction.WasRolledBack) return;
+            if (_lastTransaction == null || _lastTransaction.WasRolledBack) { _lastTransaction = null; return; }
 
             SessionFactory.RollBackTransaction();
             _lastTransaction = null;

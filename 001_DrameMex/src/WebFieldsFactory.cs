@@ -97,7 +97,7 @@ namespace DrameMex
             // Does nothing when no transaction was recorded or it was already rolled back, so
             // calling it from a catch block after a failed begin does not throw again.
             if (_lastTransaction == null || _lastTransaction.WasRolledBack)
-                return;
+                { _lastTransaction = null; return; }
 
             SessionFactory.RollBackTransaction();
             _lastTransaction = null;
