@@ -9,10 +9,11 @@ namespace DrameMex.Tests
 {
     /// <summary>
     /// The rules the data layer rests on, one test each: fixed-width keys, paging, sorting and
-    /// counting in the factories, deleting by key, the next-number helpers of BOUtils and the
-    /// Clarion date and time of ClarionUtils. The tests read the rows of testdata.sql (client tst01
-    /// has the matters tst01/0001 to 0003 on work types TW1 to TW3, whose descriptions run C to A);
-    /// rows a test needs on top of those are written inside a transaction that the test rolls back.
+    /// counting in the factories, deleting by key, the equality of composite keys, the next-number
+    /// helpers of BOUtils and the Clarion date and time of ClarionUtils. The tests read the rows of
+    /// testdata.sql (client tst01 has the matters tst01/0001 to 0003 on work types TW1 to TW3, whose
+    /// descriptions run C to A); rows a test needs on top of those are written inside a transaction
+    /// that the test rolls back.
     /// </summary>
     [TestFixture]
     public class DataLayerRulesTest
@@ -78,6 +79,22 @@ namespace DrameMex.Tests
             Exception exception = Assert.Throws<Exception>(() => new MattersFactory().Delete("tst99/9999"));
 
             StringAssert.Contains("not found", exception.Message);
+        }
+
+        #endregion
+
+        #region Entities
+
+        [Test]
+        public void CompositeKeysCompareEqualPartByPart()
+        {
+            // The joined parts are alike ("123", "ABC"), the parts are not.
+            WebForms_Action action = new WebForms_Action { FormID = 1, ActionID = 23 };
+            Assert.IsFalse(action.Equals(new WebForms_Action { FormID = 12, ActionID = 3 }), "1/23 and 12/3");
+            Assert.IsTrue(action.Equals(new WebForms_Action { FormID = 1, ActionID = 23 }), "1/23 and 1/23");
+            UDFLookups lookup = new UDFLookups("AB", "C");
+            Assert.IsFalse(lookup.Equals(new UDFLookups("A", "BC")), "AB/C and A/BC");
+            Assert.IsTrue(lookup.Equals(new UDFLookups("AB", "C")), "AB/C and AB/C");
         }
 
         #endregion

@@ -14,6 +14,18 @@ namespace DrameMex.Tests
         }
 
         [Test]
+        public void GetAllTakesTheAscSuffixItsDocumentationShows()
+        {
+            WorkTypesFactory workTypesFactory = new WorkTypesFactory();
+            WorkTypesCollection ascending = workTypesFactory.GetAll("Code ASC", null, null);
+            WorkTypesCollection byDefault = workTypesFactory.GetAll("Code", null, null);
+
+            Assert.AreEqual(byDefault.Count, ascending.Count);
+            for (int i = 0; i < byDefault.Count; i++)
+                Assert.AreEqual(byDefault[i].Code, ascending[i].Code);
+        }
+
+        [Test]
         public void FetchTest()
         {
             WorkTypes workTypes = this.Fetch();

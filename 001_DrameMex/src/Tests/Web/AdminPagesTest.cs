@@ -198,6 +198,21 @@ namespace DrameMex.Tests.Web
             StringAssert.DoesNotContain("k7aUser k7aRole", s.Grid());
         }
 
+        /// <summary>A grid row edit with a value too large for its column reports it and saves nothing.</summary>
+        [Test]
+        public void AValueTooLargeForItsColumnInAGridRowEditIsReportedAndTheRowKept()
+        {
+            SiteSession s = SiteSession.LoggedIn();
+            Open(s, "SystemUserDefinedFieldsBrowse.aspx");
+            Find(s, "Fieldname", "K7AVALID");
+            s.Post(submit: s.Field("BtnEdit"));
+            s.Post(s.Values("Prompt", "K7A not saved", "Common", "300"), submit: s.Field("BtnUpdate"));
+            StringAssert.EndsWith("/Pages/SystemUserDefinedFieldsBrowse.aspx", s.Url.AbsolutePath, "stays on the list");
+            StringAssert.Contains("There was a datatype mismatch error for the Property Common", s.Summary());
+            s.Get("/Pages/SystemUserDefinedFieldsForm.aspx?Action=View&FILEPREFIX=K7AF&FIELDNAME=K7AVALID");
+            StringAssert.Contains(">K7A validation field<", s.Html);
+        }
+
         [Test]
         public void AnEmptyRequiredFieldOrLettersInANumberAreRefusedAndTheRowKept()
         {

@@ -155,6 +155,49 @@ namespace DrameMex.Tests.Web
             Assert.AreEqual(0, GridDataRows(s));
         }
 
+        /// <summary>
+        /// More than one line needs the MEMO control type: a field with Lines above 1 and no control
+        /// type, or a control type number that has no row, is refused on its form with that message.
+        /// </summary>
+        [Test]
+        public void LinesAboveOneWithoutAMemoControlTypeAreRefusedOnTheForm()
+        {
+            SiteSession s = SiteSession.LoggedIn();
+            s.Get("/Pages/WebAssociatesFieldsBrowse.aspx");
+            s.Post(submit: s.Field("BtnInsert1"));
+            s.AssertOn("WebAssociatesFieldsForm.aspx");
+            s.Post(s.Values("DropDown1", s.OptionValue("DropDown1", "K7BDEBTOR"), "FieldPrefix", "CAN:",
+                "FieldName", "Name", "FieldOrder", "3", "FieldLabel", NewTag(), "Required", "Y", "Lines", "2"),
+                submit: s.Field("BtnSave"));
+            StringAssert.EndsWith("/Pages/WebAssociatesFieldsForm.aspx", s.Url.AbsolutePath, "stays on the form");
+            StringAssert.Contains("Use a MEMO if you want >1 line", s.Summary());
+
+            s.Get("/Pages/WebFieldsBrowse.aspx");
+            s.Post(submit: s.Field("BtnInsert1"));
+            s.AssertOn("WebFieldsForm.aspx");
+            s.Post(s.Values("DropDown1", s.OptionValue("DropDown1", "K7B Lookup Form"), "FilePreFix", "MAT:",
+                "FieldName", "Description", "FieldOrder", "1", "FieldLabel", NewTag(), "Required", "Y",
+                "ControlTypeID", "7799", "Lines", "3"), submit: s.Field("BtnSave"));
+            StringAssert.EndsWith("/Pages/WebFieldsForm.aspx", s.Url.AbsolutePath, "stays on the form");
+            StringAssert.Contains("When using Lines>1 the Control Type must be MEMO!", s.Summary());
+        }
+
+        /// <summary>A search of a number too large for the sorted numeric column is reported, not failed on.</summary>
+        [Test]
+        public void ANumberTooLargeForTheSortedColumnIsReportedByTheSearch()
+        {
+            SiteSession s = SiteSession.LoggedIn();
+            foreach (string[] pageAndColumn in new[] { new[] { "WebAssociatesBrowse.aspx", "FormId" },
+                new[] { "WebFieldsBrowse.aspx", "FormId" }, new[] { "WebFormsBrowse.aspx", "FormId" },
+                new[] { "WebAssociatesFieldsBrowse.aspx", "WebAssociateId" } })
+            {
+                s.Get("/Pages/" + pageAndColumn[0]);
+                Find(s, pageAndColumn[1], "99999999999");
+                StringAssert.EndsWith("/Pages/" + pageAndColumn[0], s.Url.AbsolutePath, "stays on the page");
+                StringAssert.Contains("The Search content was not correct", s.Summary(), pageAndColumn[0]);
+            }
+        }
+
         /// <summary>Opens the single form through the master page's menu link (Insert).</summary>
         private static void OpenFromMenu(SiteSession s, string pLink)
         {

@@ -154,6 +154,22 @@ namespace DrameMex.Tests.Web
         }
 
         [Test]
+        public void AFormWhoseDebtorsDefaultToFiveOpensWithFiveDebtorBlocks()
+        {
+            Rows("UPDATE WebAssociates SET DefaultMultiples = 5 WHERE WebAssociateID = 601");
+            try
+            {
+                SiteSession s = OpenForm();
+                Assert.AreEqual(5, DebtorFields(s, 601).Count, "five debtor blocks");
+                StringAssert.Contains("<option selected=\"selected\" value=\"5\">5</option>", s.Html, "the drop-down shows five");
+            }
+            finally
+            {
+                Rows("UPDATE WebAssociates SET DefaultMultiples = 1 WHERE WebAssociateID = 601");
+            }
+        }
+
+        [Test]
         public void ARequiredFieldLeftEmptyIsRefusedAndNothingIsSaved()
         {
             int last = LastMatter();

@@ -13,6 +13,16 @@ namespace DrameMex.Tests.Web
     {
         private const string GeneralReport = "/Pages/CrystalReport.aspx?TypeReport=General&ReportName=";
 
+        /// <summary>
+        /// A report file of the site's General folder (the site runs from this tree's
+        /// 002_AspNetGenWise/src).
+        /// </summary>
+        private static string GeneralReportFile(string pName)
+        {
+            return Path.Combine(TestContext.CurrentContext.TestDirectory,
+                "../../../../../../002_AspNetGenWise/src/Reports/General/" + pName + ".rpt");
+        }
+
         [Test]
         public void ReportsPageListsTheGeneralReportsAndRunsOne()
         {
@@ -25,6 +35,25 @@ namespace DrameMex.Tests.Web
             StringAssert.EndsWith("/Pages/CrystalReport.aspx", s.Url.AbsolutePath);
             StringAssert.IsMatch("<h2>\\s*ClientMatters\\s*</h2>", s.Html);
             StringAssert.Contains("<th>ClientCode</th><td>web01</td>", s.Html, "a general report gets the client's code");
+        }
+
+        [Test]
+        public void AGeneralReportWhoseNameHoldsAnAmpersandRunsFromReportsPage()
+        {
+            string file = GeneralReportFile("Rates & Fees");
+            File.WriteAllText(file, "parameter: ClientCode\n");
+            try
+            {
+                SiteSession s = SiteSession.LoggedIn();
+                s.Get("/Pages/ReportsPage.aspx");
+                s.Post(s.Values("ddGeneralReports", "Rates & Fees"), submit: s.Field("btnRun_GeneralReports"));
+                StringAssert.EndsWith("/Pages/CrystalReport.aspx", s.Url.AbsolutePath);
+                StringAssert.IsMatch("<h2>\\s*Rates &amp; Fees\\s*</h2>", s.Html);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
         }
 
         [Test]
@@ -64,10 +93,8 @@ namespace DrameMex.Tests.Web
         [Test]
         public void AGeneralReportWithoutTheClientCodeParameterEndsOnTheErrorPage()
         {
-            // A report of its own in the site's General folder (the site runs from this tree's
-            // 002_AspNetGenWise/src), taking only a case code.
-            string file = Path.Combine(TestContext.CurrentContext.TestDirectory,
-                "../../../../../../002_AspNetGenWise/src/Reports/General/ReportsTestCaseOnly.rpt");
+            // A report of its own in the site's General folder, taking only a case code.
+            string file = GeneralReportFile("ReportsTestCaseOnly");
             File.WriteAllText(file, "parameter: CaseCode\n");
             try
             {
