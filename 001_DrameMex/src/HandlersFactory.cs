@@ -469,11 +469,11 @@ namespace DrameMex
 
 
         // True means descending. Only the exact upper-case " DESC" suffix is recognised.
-        bool lAsc = lsortTerm.EndsWith(" DESC");
+        bool lDesc = lsortTerm.EndsWith(" DESC");
 
         String[] lPath = lsortTerm.Split(new char[] { '.' });
         String lProp = lPath[lPath.Length - 1].Trim();
-        if (lAsc == true)
+        if (lDesc == true)
         {
           // Removes the trailing " DESC" from the trimmed property. For example, "Logon DESC"
           // becomes "Logon".
@@ -483,7 +483,7 @@ namespace DrameMex
 
         if (lPath.Length < 2)
         {
-          pCriteria.AddOrder(new Order(lProp, !lAsc));
+          pCriteria.AddOrder(new Order(lProp, !lDesc));
         }
         else
         {
@@ -494,7 +494,7 @@ namespace DrameMex
           {
             if (lSubCriteria.Alias == lSubCriteriaName)
             {
-              lSubCriteria.AddOrder(new Order(lProp, !lAsc));
+              lSubCriteria.AddOrder(new Order(lProp, !lDesc));
             }
           }
         }

@@ -222,10 +222,9 @@ namespace DrameMex
         // carries the matter code.
         SaveContacts();
         
-        Diary diary = _boDiary;
-        BOUtils.CreateDiaryDelegation(diary);
+        BOUtils.CreateDiaryDelegation(_boDiary);
         DiaryFactory diaryFactory = new DiaryFactory(SessionScope.SessionFactory);
-        diaryFactory.Insert(diary);
+        diaryFactory.Insert(_boDiary);
         
         CaseUDFAnswersFactory caseUDFAnswersFactory = new CaseUDFAnswersFactory(SessionScope.SessionFactory);
         foreach (CaseUDFAnswers udf in _boCaseMaster.CaseUDFAnswers)

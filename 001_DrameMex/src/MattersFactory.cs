@@ -602,13 +602,13 @@ namespace DrameMex
                 string vSortString = vChunks[vChunk].Trim();
                 // Format is xxx[.xxx][ DESC]
                 // Check type
-                bool vAsc = vSortString.EndsWith(" DESC", StringComparison.OrdinalIgnoreCase);              
+                bool vDesc = vSortString.EndsWith(" DESC", StringComparison.OrdinalIgnoreCase);              
                 // A chunk with dots is a path to a joined entity. For "Client.Name DESC" the path
                 // is ["Client", "Name DESC"], the property becomes "Name", and the order goes on
                 // the subcriteria whose alias is "Client".
                 string[] vPath = vSortString.Split('.');
                 string vProperty = vPath[vPath.Length - 1].Trim();
-                if (vAsc)
+                if (vDesc)
                 {
                     // A chunk ending in " DESC" has those five characters cut from the property
                     // name, and the order is then added as descending, because Order takes true
@@ -623,7 +623,7 @@ namespace DrameMex
                 if (vPath.Length < 2)
                 {
                     // Apply simple ordering
-                    pCriteria.AddOrder(new NHibernate.Criterion.Order(vProperty, !vAsc));
+                    pCriteria.AddOrder(new NHibernate.Criterion.Order(vProperty, !vDesc));
                 }
                 else
                 {
@@ -635,7 +635,7 @@ namespace DrameMex
                     {
                         if (vCriT.Alias == vSubPath)
                         {
-                            vCriT.AddOrder(new NHibernate.Criterion.Order(vProperty, !vAsc));
+                            vCriT.AddOrder(new NHibernate.Criterion.Order(vProperty, !vDesc));
                         }
                     }
                 }

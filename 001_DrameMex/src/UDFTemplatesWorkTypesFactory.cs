@@ -502,11 +502,11 @@ namespace DrameMex
 
         // True when the term is descending, despite the name. Only an exact upper-case " DESC"
         // suffix counts.
-        bool lAsc = lsortTerm.EndsWith(" DESC");
+        bool lDesc = lsortTerm.EndsWith(" DESC");
 
         String[] lPath = lsortTerm.Split(new char[] { '.' });
         String lProp = lPath[lPath.Length - 1].Trim();
-        if (lAsc == true)
+        if (lDesc == true)
         {
           // Strips the five characters of " DESC" after trimming. For example, "Code DESC" becomes
           // "Code".
@@ -518,7 +518,7 @@ namespace DrameMex
         {
           // With no dot, the order goes on the root criteria. Order's second argument is true for
           // ascending.
-          pCriteria.AddOrder(new Order(lProp, !lAsc));
+          pCriteria.AddOrder(new Order(lProp, !lDesc));
         }
         else
         {
@@ -529,7 +529,7 @@ namespace DrameMex
           {
             if (lSubCriteria.Alias == lSubCriteriaName)
             {
-              lSubCriteria.AddOrder(new Order(lProp, !lAsc));
+              lSubCriteria.AddOrder(new Order(lProp, !lDesc));
             }
           }
         }
