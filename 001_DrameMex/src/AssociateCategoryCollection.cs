@@ -114,7 +114,7 @@ namespace DrameMex
 				PropertyComparer<AssociateCategory> pc =
 					new PropertyComparer<AssociateCategory>(pProperty, 
 					_currentDirection);
-				itemsList.Sort((IComparer<AssociateCategory>)pc);
+				itemsList.Sort(pc);
 
 				_isSorted = true;
 			}

@@ -113,7 +113,7 @@ namespace DrameMex
 				PropertyComparer<CaseAssociatesNames> pc =
 					new PropertyComparer<CaseAssociatesNames>(pProperty, 
 					pDirection);
-				itemsList.Sort((IComparer<CaseAssociatesNames>)pc);
+				itemsList.Sort(pc);
 				_currentDirection = pDirection;
 
 				_isSorted = true;

@@ -114,7 +114,7 @@ namespace DrameMex
 				PropertyComparer<CaseContacts> pc =
 					new PropertyComparer<CaseContacts>(pProperty, 
 					_currentDirection);
-				itemsList.Sort((IComparer<CaseContacts>)pc);
+				itemsList.Sort(pc);
 
 				_isSorted = true;
 			}

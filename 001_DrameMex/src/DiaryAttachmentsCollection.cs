@@ -113,7 +113,7 @@ namespace DrameMex
 				PropertyComparer<DiaryAttachments> pc =
 					new PropertyComparer<DiaryAttachments>(pProperty, 
 					pDirection);
-				itemsList.Sort((IComparer<DiaryAttachments>)pc);
+				itemsList.Sort(pc);
 				_currentDirection = pDirection;
 
 				_isSorted = true;

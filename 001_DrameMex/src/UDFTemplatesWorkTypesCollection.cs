@@ -113,7 +113,7 @@ namespace DrameMex
 				PropertyComparer<UDFTemplatesWorkTypes> pc =
 					new PropertyComparer<UDFTemplatesWorkTypes>(pProperty, 
 					pDirection);
-				itemsList.Sort((IComparer<UDFTemplatesWorkTypes>)pc);
+				itemsList.Sort(pc);
 				_currentDirection = pDirection;
 
 				_isSorted = true;

@@ -113,7 +113,7 @@ namespace DrameMex
 				PropertyComparer<WebAssociates> pc =
 					new PropertyComparer<WebAssociates>(pProperty, 
 					pDirection);
-				itemsList.Sort((IComparer<WebAssociates>)pc);
+				itemsList.Sort(pc);
 				_currentDirection = pDirection;
 
 				_isSorted = true;
