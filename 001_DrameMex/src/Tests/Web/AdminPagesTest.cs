@@ -10,14 +10,14 @@ namespace DrameMex.Tests.Web
     /// The set-up tables' browse/form pairs (roles, status codes, system files, user-defined fields,
     /// user roles): each inserts a row through its form, finds it in the browse by sorting and
     /// searching, changes it and deletes it; and the forms refuse what their validators reject.
-    /// Look-up and fixed rows: testdata.k7a.sql.
+    /// Look-up and fixed rows: testdata.adt.sql.
     /// </summary>
     [TestFixture]
     public class AdminPagesTest
     {
         private static string NewTag()
         {
-            return "k7a" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            return "adt" + Guid.NewGuid().ToString("N").Substring(0, 8);
         }
 
         /// <summary>A short upper-case key for the fixed-width key columns.</summary>
@@ -58,19 +58,19 @@ namespace DrameMex.Tests.Web
             Open(s, "Sec_RolesBrowse.aspx");
             s.Post(submit: s.Field("BtnInsert"));
             s.AssertOn("Sec_RolesForm.aspx");
-            s.Post(s.Values("RoleID", role, "Description", "K7A role"), submit: s.Field("BtnSave"));
+            s.Post(s.Values("RoleID", role, "Description", "ADT role"), submit: s.Field("BtnSave"));
             s.AssertOn("Sec_RolesBrowse.aspx");
 
             Find(s, "RoleID", role);
             Assert.AreEqual(1, GridDataRows(s));
-            StringAssert.Contains(role + " K7A role", s.Grid());
+            StringAssert.Contains(role + " ADT role", s.Grid());
 
             s.Post(submit: s.Field("BtnChange"));
             s.AssertOn("Sec_RolesForm.aspx");
-            s.Post(s.Values("Description", "K7A role changed"), submit: s.Field("BtnSave"));
+            s.Post(s.Values("Description", "ADT role changed"), submit: s.Field("BtnSave"));
             s.AssertOn("Sec_RolesBrowse.aspx");
-            Find(s, "Description", "K7A role changed");
-            StringAssert.Contains(role + " K7A role changed", s.Grid());
+            Find(s, "Description", "ADT role changed");
+            StringAssert.Contains(role + " ADT role changed", s.Grid());
 
             // Deleted in the list, which stays open with its search.
             Find(s, "RoleID", role);
@@ -87,23 +87,23 @@ namespace DrameMex.Tests.Web
             Open(s, "StatusCodesBrowse.aspx");
             s.Post(submit: s.Field("BtnInsert"));
             s.AssertOn("StatusCodesForm.aspx");
-            s.Post(s.Values("CODE", code, "Description", "K7A status " + code), submit: s.Field("BtnSave"));
+            s.Post(s.Values("CODE", code, "Description", "ADT status " + code), submit: s.Field("BtnSave"));
             s.AssertOn("StatusCodesBrowse.aspx");
 
-            Find(s, "Description", "K7A status " + code);
+            Find(s, "Description", "ADT status " + code);
             Assert.AreEqual(1, GridDataRows(s));
-            StringAssert.Contains(code + " K7A status " + code, s.Grid());
+            StringAssert.Contains(code + " ADT status " + code, s.Grid());
 
             // Changed in the list, which stays open.
             s.Post(submit: s.Field("BtnEdit"));
-            s.Post(s.Values("Description", "K7A changed " + code), submit: s.Field("BtnUpdate"));
+            s.Post(s.Values("Description", "ADT changed " + code), submit: s.Field("BtnUpdate"));
             s.AssertOn("StatusCodesBrowse.aspx");
             Find(s, "Code", code);
-            StringAssert.Contains(code + " K7A changed " + code, s.Grid());
+            StringAssert.Contains(code + " ADT changed " + code, s.Grid());
 
             s.Post(submit: s.Field("BtnView"));
             s.AssertOn("StatusCodesForm.aspx");
-            StringAssert.Contains("K7A changed " + code, s.Html);
+            StringAssert.Contains("ADT changed " + code, s.Html);
             s.Post(submit: s.Field("BtnDelete"));
             s.AssertOn("StatusCodesBrowse.aspx");
             Find(s, "Code", code);
@@ -118,20 +118,20 @@ namespace DrameMex.Tests.Web
             Open(s, "SystemFilesBrowse.aspx");
             s.Post(submit: s.Field("BtnInsert"));
             s.AssertOn("SystemFilesForm.aspx");
-            s.Post(s.Values("NAME", name, "Prefix", prefix, "Actual_prefix", "K7A1"), submit: s.Field("BtnSave"));
+            s.Post(s.Values("NAME", name, "Prefix", prefix, "Actual_prefix", "ADT1"), submit: s.Field("BtnSave"));
             s.AssertOn("SystemFilesBrowse.aspx");
 
             Find(s, "Prefix", prefix);
             Assert.AreEqual(1, GridDataRows(s));
-            StringAssert.Contains(name + " " + prefix + " K7A1", s.Grid());
+            StringAssert.Contains(name + " " + prefix + " ADT1", s.Grid());
 
             // The name is the key: an edit of it in the list is not applied, the other columns are.
             s.Post(submit: s.Field("BtnEdit"));
-            s.Post(s.Values("NAME", name + "x", "Actual_prefix", "K7A2"), submit: s.Field("BtnUpdate"));
+            s.Post(s.Values("NAME", name + "x", "Actual_prefix", "ADT2"), submit: s.Field("BtnUpdate"));
             s.AssertOn("SystemFilesBrowse.aspx");
             Find(s, "Name", name);
             Assert.AreEqual(1, GridDataRows(s));
-            StringAssert.Contains(name + " " + prefix + " K7A2", s.Grid());
+            StringAssert.Contains(name + " " + prefix + " ADT2", s.Grid());
 
             s.Post(submit: s.Field("BtnDelete"));
             s.AssertOn("SystemFilesBrowse.aspx");
@@ -146,25 +146,25 @@ namespace DrameMex.Tests.Web
             Open(s, "SystemUserDefinedFieldsBrowse.aspx");
             s.Post(submit: s.Field("BtnInsert"));
             s.AssertOn("SystemUserDefinedFieldsForm.aspx");
-            s.Post(s.Values("DropDown1", s.OptionValue("DropDown1", "K7A Lookup File"), "FILEPREFIX", "K7AF",
-                "FIELDNAME", field, "Prompt", "K7A prompt", "Length", "12"), submit: s.Field("BtnSave"));
+            s.Post(s.Values("DropDown1", s.OptionValue("DropDown1", "ADT Lookup File"), "FILEPREFIX", "ADTF",
+                "FIELDNAME", field, "Prompt", "ADT prompt", "Length", "12"), submit: s.Field("BtnSave"));
             s.AssertOn("SystemUserDefinedFieldsBrowse.aspx");
 
             Find(s, "Fieldname", field);
             Assert.AreEqual(1, GridDataRows(s));
-            StringAssert.Contains("K7AF " + field + " K7A prompt 12", s.Grid());
-            StringAssert.Contains("K7AF K7AACT", s.Grid());
+            StringAssert.Contains("ADTF " + field + " ADT prompt 12", s.Grid());
+            StringAssert.Contains("ADTF ADTACT", s.Grid());
 
             s.Post(submit: s.Field("BtnChange"));
             s.AssertOn("SystemUserDefinedFieldsForm.aspx");
-            s.Post(s.Values("Prompt", "K7A changed prompt", "Length", "15"), submit: s.Field("BtnSave"));
+            s.Post(s.Values("Prompt", "ADT changed prompt", "Length", "15"), submit: s.Field("BtnSave"));
             s.AssertOn("SystemUserDefinedFieldsBrowse.aspx");
-            Find(s, "Prompt", "K7A changed prompt");
-            StringAssert.Contains("K7AF " + field + " K7A changed prompt 15", s.Grid());
+            Find(s, "Prompt", "ADT changed prompt");
+            StringAssert.Contains("ADTF " + field + " ADT changed prompt 15", s.Grid());
 
             s.Post(submit: s.Field("BtnView"));
             s.AssertOn("SystemUserDefinedFieldsForm.aspx");
-            StringAssert.Contains("K7AACT", s.Html);
+            StringAssert.Contains("ADTACT", s.Html);
             s.Post(submit: s.Field("BtnDelete"));
             s.AssertOn("SystemUserDefinedFieldsBrowse.aspx");
             Find(s, "Fieldname", field);
@@ -182,20 +182,20 @@ namespace DrameMex.Tests.Web
             Open(s, "Sec_UsersRolesBrowse.aspx");
             s.Post(submit: s.Field("BtnInsert"));
             s.AssertOn("Sec_UsersRolesForm.aspx");
-            s.Post(s.Values("UserID", "k7aUser", "RoleID", "k7aRole", "DropDown1", s.OptionValue("DropDown1", "k7aUser"),
-                "DropDown2", s.OptionValue("DropDown2", "K7A Lookup Role")), submit: s.Field("BtnSave"));
+            s.Post(s.Values("UserID", "adtUser", "RoleID", "adtRole", "DropDown1", s.OptionValue("DropDown1", "adtUser"),
+                "DropDown2", s.OptionValue("DropDown2", "ADT Lookup Role")), submit: s.Field("BtnSave"));
             s.AssertOn("Sec_UsersRolesBrowse.aspx");
 
-            Find(s, "Sec_Roles.Description", "K7A Lookup Role");
+            Find(s, "Sec_Roles.Description", "ADT Lookup Role");
             Assert.AreEqual(1, GridDataRows(s));
-            StringAssert.Contains("k7aUser k7aRole K7A Lookup Role", s.Grid());
+            StringAssert.Contains("adtUser adtRole ADT Lookup Role", s.Grid());
 
             s.Post(submit: s.Field("BtnView"));
             s.AssertOn("Sec_UsersRolesForm.aspx");
-            StringAssert.Contains("K7A Lookup Role", s.Html);
+            StringAssert.Contains("ADT Lookup Role", s.Html);
             s.Post(submit: s.Field("BtnDelete"));
             s.AssertOn("Sec_UsersRolesBrowse.aspx");
-            StringAssert.DoesNotContain("k7aUser k7aRole", s.Grid());
+            StringAssert.DoesNotContain("adtUser adtRole", s.Grid());
         }
 
         /// <summary>A grid row edit with a value too large for its column reports it and saves nothing.</summary>
@@ -204,13 +204,13 @@ namespace DrameMex.Tests.Web
         {
             SiteSession s = SiteSession.LoggedIn();
             Open(s, "SystemUserDefinedFieldsBrowse.aspx");
-            Find(s, "Fieldname", "K7AVALID");
+            Find(s, "Fieldname", "ADTVALID");
             s.Post(submit: s.Field("BtnEdit"));
-            s.Post(s.Values("Prompt", "K7A not saved", "Common", "300"), submit: s.Field("BtnUpdate"));
+            s.Post(s.Values("Prompt", "ADT not saved", "Common", "300"), submit: s.Field("BtnUpdate"));
             StringAssert.EndsWith("/Pages/SystemUserDefinedFieldsBrowse.aspx", s.Url.AbsolutePath, "stays on the list");
             StringAssert.Contains("There was a datatype mismatch error for the Property Common", s.Summary());
-            s.Get("/Pages/SystemUserDefinedFieldsForm.aspx?Action=View&FILEPREFIX=K7AF&FIELDNAME=K7AVALID");
-            StringAssert.Contains(">K7A validation field<", s.Html);
+            s.Get("/Pages/SystemUserDefinedFieldsForm.aspx?Action=View&FILEPREFIX=ADTF&FIELDNAME=ADTVALID");
+            StringAssert.Contains(">ADT validation field<", s.Html);
         }
 
         [Test]
@@ -222,15 +222,15 @@ namespace DrameMex.Tests.Web
             s.Post(s.Values("Description", ""), submit: s.Field("BtnSave"));
             StringAssert.EndsWith("/Pages/StatusCodesForm.aspx", s.Url.AbsolutePath, "stays on the form");
             s.Get("/Pages/StatusCodesForm.aspx?Action=View&CODE=K7V");
-            StringAssert.Contains(">K7A validation code", s.Html);
+            StringAssert.Contains(">ADT validation code", s.Html);
 
-            s.Get("/Pages/SystemUserDefinedFieldsForm.aspx?Action=Change&FILEPREFIX=K7AF&FIELDNAME=K7AVALID");
+            s.Get("/Pages/SystemUserDefinedFieldsForm.aspx?Action=Change&FILEPREFIX=ADTF&FIELDNAME=ADTVALID");
             s.AssertOn("SystemUserDefinedFieldsForm.aspx");
-            s.Post(s.Values("Prompt", "K7A not saved", "Length", "twelve"), submit: s.Field("BtnSave"));
+            s.Post(s.Values("Prompt", "ADT not saved", "Length", "twelve"), submit: s.Field("BtnSave"));
             StringAssert.EndsWith("/Pages/SystemUserDefinedFieldsForm.aspx", s.Url.AbsolutePath, "stays on the form");
             StringAssert.Contains("mismatch error for the Property Length could not assign value =twelve", s.Summary());
-            s.Get("/Pages/SystemUserDefinedFieldsForm.aspx?Action=View&FILEPREFIX=K7AF&FIELDNAME=K7AVALID");
-            StringAssert.Contains(">K7A validation field<", s.Html);
+            s.Get("/Pages/SystemUserDefinedFieldsForm.aspx?Action=View&FILEPREFIX=ADTF&FIELDNAME=ADTVALID");
+            StringAssert.Contains(">ADT validation field<", s.Html);
             StringAssert.Contains(">8.00000<", s.Html);
         }
     }

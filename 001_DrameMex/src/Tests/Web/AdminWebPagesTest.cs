@@ -9,14 +9,14 @@ namespace DrameMex.Tests.Web
     /// <summary>
     /// The web-form set-up pages: each browse/form pair inserts a row through the form, finds it in
     /// the browse by sorting and searching, changes it and deletes it; the single forms reached from
-    /// the menu insert a row, then open it by its key and change it. Look-up rows: testdata.k7b.sql.
+    /// the menu insert a row, then open it by its key and change it. Look-up rows: testdata.awt.sql.
     /// </summary>
     [TestFixture]
     public class AdminWebPagesTest
     {
         private static string NewTag()
         {
-            return "k7b" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            return "awt" + Guid.NewGuid().ToString("N").Substring(0, 8);
         }
 
         private static int GridDataRows(SiteSession s)
@@ -40,24 +40,24 @@ namespace DrameMex.Tests.Web
             s.Get("/Pages/WebFormsBrowse.aspx");
             s.Post(submit: s.Field("BtnInsert1"));
             s.AssertOn("WebFormsForm.aspx");
-            s.Post(s.Values("FormName", name, "CasePlanCode", "K7BPLAN", "Team", "K7B", "InitialActionCode", "K7BACT1"),
+            s.Post(s.Values("FormName", name, "CasePlanCode", "AWTPLAN", "Team", "AWT", "InitialActionCode", "AWTACT1"),
                 submit: s.Field("BtnSave"));
             s.AssertOn("WebFormsBrowse.aspx");
 
             Find(s, "FormName", name);
             Assert.AreEqual(1, GridDataRows(s));
-            StringAssert.Contains(name + " K7BPLAN", s.Grid());
+            StringAssert.Contains(name + " AWTPLAN", s.Grid());
 
             s.Post(submit: s.Field("BtnChange"));
             s.AssertOn("WebFormsForm.aspx");
-            s.Post(s.Values("Department", "K7B department"), submit: s.Field("BtnSave"));
+            s.Post(s.Values("Department", "AWT department"), submit: s.Field("BtnSave"));
             s.AssertOn("WebFormsBrowse.aspx");
             Find(s, "FormName", name);
-            StringAssert.Contains("K7B department", s.Grid());
+            StringAssert.Contains("AWT department", s.Grid());
 
             s.Post(submit: s.Field("BtnView"));
             s.AssertOn("WebFormsForm.aspx");
-            StringAssert.Contains("K7B department", s.Html);
+            StringAssert.Contains("AWT department", s.Html);
             s.Post(submit: s.Field("BtnDelete"));
             s.AssertOn("WebFormsBrowse.aspx");
             Find(s, "FormName", name);
@@ -72,21 +72,21 @@ namespace DrameMex.Tests.Web
             s.Get("/Pages/WebFieldsBrowse.aspx");
             s.Post(submit: s.Field("BtnInsert1"));
             s.AssertOn("WebFieldsForm.aspx");
-            s.Post(s.Values("DropDown1", s.OptionValue("DropDown1", "K7B Lookup Form"), "FilePreFix", "MAT:",
+            s.Post(s.Values("DropDown1", s.OptionValue("DropDown1", "AWT Lookup Form"), "FilePreFix", "MAT:",
                 "FieldName", "Description", "FieldOrder", "1", "FieldLabel", label, "Required", "Y", "ControlTypeID", "7701"),
                 submit: s.Field("BtnSave"));
             s.AssertOn("WebFieldsBrowse.aspx");
 
             Find(s, "FieldLabel", label);
             Assert.AreEqual(1, GridDataRows(s));
-            StringAssert.Contains("7701 MAT: Description 1 " + label + " Y K7B Lookup Form K7BPLAN", s.Grid());
+            StringAssert.Contains("7701 MAT: Description 1 " + label + " Y AWT Lookup Form AWTPLAN", s.Grid());
 
             s.Post(submit: s.Field("BtnChange"));
             s.AssertOn("WebFieldsForm.aspx");
-            s.Post(s.Values("FieldTip", "K7B tip"), submit: s.Field("BtnSave"));
+            s.Post(s.Values("FieldTip", "AWT tip"), submit: s.Field("BtnSave"));
             s.AssertOn("WebFieldsBrowse.aspx");
             Find(s, "FieldLabel", label);
-            StringAssert.Contains(label + " Y K7B tip", s.Grid());
+            StringAssert.Contains(label + " Y AWT tip", s.Grid());
 
             s.Post(submit: s.Field("BtnView"));
             s.AssertOn("WebFieldsForm.aspx");
@@ -104,14 +104,14 @@ namespace DrameMex.Tests.Web
             s.Get("/Pages/WebAssociatesBrowse.aspx");
             s.Post(submit: s.Field("BtnInsert1"));
             s.AssertOn("WebAssociatesForm.aspx");
-            s.Post(s.Values("DropDown1", s.OptionValue("DropDown1", "K7B Lookup Form"), "CaseAssociateType", "K7BPAYEE",
+            s.Post(s.Values("DropDown1", s.OptionValue("DropDown1", "AWT Lookup Form"), "CaseAssociateType", "AWTPAYEE",
                 "AssociateLabel", label, "AssociateOrder", "2", "PopupSelection", "Y", "AllowMultiples", "N", "DefaultMultiples", "1"),
                 submit: s.Field("BtnSave"));
             s.AssertOn("WebAssociatesBrowse.aspx");
 
             Find(s, "AssociateLabel", label);
             Assert.AreEqual(1, GridDataRows(s));
-            StringAssert.Contains("7701 K7BPAYEE " + label + " 2 Yes No 1 K7B Lookup Form K7BPLAN", s.Grid());
+            StringAssert.Contains("7701 AWTPAYEE " + label + " 2 Yes No 1 AWT Lookup Form AWTPLAN", s.Grid());
 
             s.Post(submit: s.Field("BtnChange"));
             s.AssertOn("WebAssociatesForm.aspx");
@@ -134,14 +134,14 @@ namespace DrameMex.Tests.Web
             s.Get("/Pages/WebAssociatesFieldsBrowse.aspx");
             s.Post(submit: s.Field("BtnInsert1"));
             s.AssertOn("WebAssociatesFieldsForm.aspx");
-            s.Post(s.Values("DropDown1", s.OptionValue("DropDown1", "K7BDEBTOR"), "FieldPrefix", "CAN:",
+            s.Post(s.Values("DropDown1", s.OptionValue("DropDown1", "AWTDEBTOR"), "FieldPrefix", "CAN:",
                 "FieldName", "Name", "FieldOrder", "3", "FieldLabel", label, "Required", "Y"),
                 submit: s.Field("BtnSave"));
             s.AssertOn("WebAssociatesFieldsBrowse.aspx");
 
             Find(s, "FieldLabel", label);
             Assert.AreEqual(1, GridDataRows(s));
-            StringAssert.Contains("7701 CAN: Name 3 " + label + " K7BDEBTOR K7B Debtor", s.Grid());
+            StringAssert.Contains("7701 CAN: Name 3 " + label + " AWTDEBTOR AWT Debtor", s.Grid());
 
             s.Post(submit: s.Field("BtnChange"));
             s.AssertOn("WebAssociatesFieldsForm.aspx");
@@ -166,7 +166,7 @@ namespace DrameMex.Tests.Web
             s.Get("/Pages/WebAssociatesFieldsBrowse.aspx");
             s.Post(submit: s.Field("BtnInsert1"));
             s.AssertOn("WebAssociatesFieldsForm.aspx");
-            s.Post(s.Values("DropDown1", s.OptionValue("DropDown1", "K7BDEBTOR"), "FieldPrefix", "CAN:",
+            s.Post(s.Values("DropDown1", s.OptionValue("DropDown1", "AWTDEBTOR"), "FieldPrefix", "CAN:",
                 "FieldName", "Name", "FieldOrder", "3", "FieldLabel", NewTag(), "Required", "Y", "Lines", "2"),
                 submit: s.Field("BtnSave"));
             StringAssert.EndsWith("/Pages/WebAssociatesFieldsForm.aspx", s.Url.AbsolutePath, "stays on the form");
@@ -175,7 +175,7 @@ namespace DrameMex.Tests.Web
             s.Get("/Pages/WebFieldsBrowse.aspx");
             s.Post(submit: s.Field("BtnInsert1"));
             s.AssertOn("WebFieldsForm.aspx");
-            s.Post(s.Values("DropDown1", s.OptionValue("DropDown1", "K7B Lookup Form"), "FilePreFix", "MAT:",
+            s.Post(s.Values("DropDown1", s.OptionValue("DropDown1", "AWT Lookup Form"), "FilePreFix", "MAT:",
                 "FieldName", "Description", "FieldOrder", "1", "FieldLabel", NewTag(), "Required", "Y",
                 "ControlTypeID", "7799", "Lines", "3"), submit: s.Field("BtnSave"));
             StringAssert.EndsWith("/Pages/WebFieldsForm.aspx", s.Url.AbsolutePath, "stays on the form");
@@ -231,14 +231,14 @@ namespace DrameMex.Tests.Web
             SiteSession s = SiteSession.LoggedIn();
             OpenFromMenu(s, "SystemConfigForm.aspx?Action=Insert");
             s.AssertOn("SystemConfigForm.aspx");
-            s.Post(s.Values("Scuserid", user, "Scsystemname", "K7B system", "Screportlines", "60"), submit: s.Field("BtnSave"));
+            s.Post(s.Values("Scuserid", user, "Scsystemname", "AWT system", "Screportlines", "60"), submit: s.Field("BtnSave"));
             StringAssert.DoesNotEndWith("/SystemConfigForm.aspx", s.Url.AbsolutePath, "saved and left the form");
 
             s.Get("/Pages/SystemConfigForm.aspx?Action=Change&SCUSERID=" + user);
             s.AssertOn("SystemConfigForm.aspx");
-            s.Post(s.Values("Scsystemname", "K7B system changed"), submit: s.Field("BtnSave"));
+            s.Post(s.Values("Scsystemname", "AWT system changed"), submit: s.Field("BtnSave"));
             s.Get("/Pages/SystemConfigForm.aspx?Action=View&SCUSERID=" + user);
-            StringAssert.Contains(">K7B system changed<", s.Html);
+            StringAssert.Contains(">AWT system changed<", s.Html);
             StringAssert.Contains(">60<", s.Html);
         }
 
@@ -249,21 +249,21 @@ namespace DrameMex.Tests.Web
             SiteSession s = SiteSession.LoggedIn();
             OpenFromMenu(s, "TemplateActionCommandsForm.aspx?Action=Insert");
             s.AssertOn("TemplateActionCommandsForm.aspx");
-            s.Post(s.Values("Actioncode", "K7BACT2", "Order", order, "DropDown1", s.OptionValue("DropDown1", "K7B second action")),
+            s.Post(s.Values("Actioncode", "AWTACT2", "Order", order, "DropDown1", s.OptionValue("DropDown1", "AWT second action")),
                 submit: s.Field("BtnSave"));
             StringAssert.DoesNotEndWith("/TemplateActionCommandsForm.aspx", s.Url.AbsolutePath, "saved and left the form");
 
             // The action and the order are the key: Change shows neither, and saving keeps both.
-            string key = "ACTIONCODE=K7BACT2&ORDER=" + order;
+            string key = "ACTIONCODE=AWTACT2&ORDER=" + order;
             s.Get("/Pages/TemplateActionCommandsForm.aspx?Action=Change&" + key);
             s.AssertOn("TemplateActionCommandsForm.aspx");
-            StringAssert.Contains("K7B second action", s.Html);
+            StringAssert.Contains("AWT second action", s.Html);
             s.Post(submit: s.Field("BtnSave"));
             StringAssert.DoesNotEndWith("/TemplateActionCommandsForm.aspx", s.Url.AbsolutePath, "saved and left the form");
             s.Get("/Pages/TemplateActionCommandsForm.aspx?Action=View&" + key);
-            StringAssert.Contains(">K7BACT2", s.Html);
+            StringAssert.Contains(">AWTACT2", s.Html);
             StringAssert.Contains(">" + order + "0000<", s.Html);
-            StringAssert.Contains("K7B second action", s.Html);
+            StringAssert.Contains("AWT second action", s.Html);
         }
     }
 }

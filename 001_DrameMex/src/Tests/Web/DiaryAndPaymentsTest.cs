@@ -9,7 +9,7 @@ namespace DrameMex.Tests.Web
 {
     /// <summary>
     /// The pages a matter opens for its diary, payments, costs and contacts: DiaryForm, NewDiary,
-    /// PostPayments, PostCosts and CaseAssociatesNamesForm, on matter web01/0911 (testdata.k5b.sql).
+    /// PostPayments, PostCosts and CaseAssociatesNamesForm, on matter web01/0911 (testdata.dpt.sql).
     /// </summary>
     [TestFixture]
     public class DiaryAndPaymentsTest
@@ -73,8 +73,8 @@ namespace DrameMex.Tests.Web
             s.Get("/Pages/DiaryForm.aspx?Form1_Action=View&Form1_ACTIONID=9101");
             StringAssert.Contains("Letter of claim sent to the debtor", s.Html);
             StringAssert.Contains("Diary and payments matter", s.Html, "the entry's matter");
-            StringAssert.Contains("K5BCLAIM", s.Html);
-            StringAssert.Contains("K5BINVOICE", s.Html);
+            StringAssert.Contains("DPTCLAIM", s.Html);
+            StringAssert.Contains("DPTINVOICE", s.Html);
             StringAssert.DoesNotContain("TSTDOC1", s.Html, "another entry's attachment");
         }
 
@@ -128,7 +128,7 @@ namespace DrameMex.Tests.Web
             s.Post(submit: s.Field("BtnPostPayment"));
             StringAssert.EndsWith("/Pages/PostPayments.aspx", s.Url.AbsolutePath);
 
-            string reference = Unique("K5B");
+            string reference = Unique("DPT");
             s.Post(new Dictionary<string, string> {
                 { s.Field("tbDate"), "03/21/2024" }, { s.Field("ddPaymentmethod"), "Cash" }, { s.Field("tbReference"), reference },
                 { s.Field("tbValue"), "60" }, { s.Field("tbPremiumpaid"), "50" }, { s.Field("tbInterestpaid"), "10" } },
@@ -173,7 +173,7 @@ namespace DrameMex.Tests.Web
             string change = Regex.Match(s.Html, "__doPostBack\\(&#39;([^&]*\\$BtnChange)&#39;").Groups[1].Value;
             s.Post(eventTarget: change);
             StringAssert.EndsWith("/Pages/CaseAssociatesNamesForm.aspx", s.Url.AbsolutePath);
-            StringAssert.Contains("Form1_CODE=K5B001", s.Url.Query);
+            StringAssert.Contains("Form1_CODE=DPT001", s.Url.Query);
 
             string name = Unique("Dora Debtor");
             s.Post(s.Values("tbName", name, "tbAddress", "12 New Road"),
@@ -184,7 +184,7 @@ namespace DrameMex.Tests.Web
             SessionFactory.CloseSession();
             try
             {
-                CaseAssociatesNames associate = new CaseAssociatesNamesFactory().Fetch("K5B001");
+                CaseAssociatesNames associate = new CaseAssociatesNamesFactory().Fetch("DPT001");
                 Assert.AreEqual(name, associate.Name);
                 Assert.AreEqual("12 New Road", associate.Address);
             }

@@ -8,7 +8,7 @@ namespace DrameMex.Tests.Web
 {
     /// <summary>
     /// The logged-in client's matters: the browse, the matter form with its tabs, and the tab
-    /// control demo (rows from testdata.k5a.sql).
+    /// control demo (rows from testdata.mtt.sql).
     /// </summary>
     [TestFixture]
     public class MattersTest
@@ -45,7 +45,7 @@ namespace DrameMex.Tests.Web
         {
             SiteSession s = OpenMatter("web01/0901");
             StringAssert.Contains("Recovery from Acme Widgets", s.Html);
-            StringAssert.Contains("Debt Recovery K5A", s.Html);
+            StringAssert.Contains("Debt Recovery MTT", s.Html);
 
             StringAssert.Contains("Telephone debtor about offer", s.Html, "diary");
             StringAssert.Contains("Letter before action sent", s.Html, "diary");
@@ -102,7 +102,7 @@ namespace DrameMex.Tests.Web
             s.Get("/Pages/TestTabControl.aspx");
             StringAssert.Contains("id=\"Tab1\"", s.Html);
             StringAssert.Contains("id=\"Tab2\"", s.Html);
-            StringAssert.IsMatch("<option[^>]*value=\"K5A1\\^K5ALETTER *\"[^>]*>K5A1 letter before action</option>", s.Html);
+            StringAssert.IsMatch("<option[^>]*value=\"MTT1\\^MTTLETTER *\"[^>]*>MTT1 letter before action</option>", s.Html);
         }
 
         /// <summary>The .rpt names in the site's Reports/Case folder (web.config's CRRptPath).</summary>
