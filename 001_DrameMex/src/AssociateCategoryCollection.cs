@@ -127,14 +127,6 @@ namespace DrameMex
 				ListChangedType.Reset, -1));
 		}
 
-		private void SwitchDirection()
-		{
-			if (_currentDirection == ListSortDirection.Ascending)
-				_currentDirection = ListSortDirection.Descending;
-			else
-				_currentDirection = ListSortDirection.Ascending;
-		}
-
 		/// <summary>
 		/// Removes the sort core.
 		/// </summary>

@@ -126,17 +126,6 @@ namespace DrameMex
         }
 
         /// <summary>
-        /// This function switches the direction of the sorting, if Ascending then Descending and vice-versa.
-        /// </summary>
-        private void SwitchDirection()
-        {
-            if (_currentDirection == ListSortDirection.Ascending)
-                _currentDirection = ListSortDirection.Descending;
-            else
-                _currentDirection = ListSortDirection.Ascending;
-        }
-        
-        /// <summary>
         /// This function removes the current sorting.
         /// </summary>
         protected override void RemoveSortCore()

@@ -86,14 +86,6 @@ namespace DrameMex
 			OnListChanged(new ListChangedEventArgs(ListChangedType.Reset, -1)); 
 		} 
 		
-		private void SwitchDirection()
-		{
-			if(this._currentDirection == ListSortDirection.Ascending)
-				this._currentDirection = ListSortDirection.Descending;
-			else
-				this._currentDirection = ListSortDirection.Ascending;
-		}
-		
 		protected override void RemoveSortCore() 
 		{ 
 			this._isSorted = false; 

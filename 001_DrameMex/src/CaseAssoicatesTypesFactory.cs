@@ -679,14 +679,6 @@ namespace DrameMex
 			OnListChanged(new System.ComponentModel.ListChangedEventArgs(System.ComponentModel.ListChangedType.Reset, -1));
 		}
 
-		private void SwitchDirection()
-		{
-			if (_currentDirection == System.ComponentModel.ListSortDirection.Ascending)
-				_currentDirection = System.ComponentModel.ListSortDirection.Descending;
-			else
-				_currentDirection = System.ComponentModel.ListSortDirection.Ascending;
-		}
-
 		protected override void RemoveSortCore()
 		{
 			_isSorted = false;
@@ -785,14 +777,6 @@ namespace DrameMex
 
 			//fire an event that the list has been changed.
 			OnListChanged(new System.ComponentModel.ListChangedEventArgs(System.ComponentModel.ListChangedType.Reset, -1));
-		}
-
-		private void SwitchDirection()
-		{
-			if (_currentDirection == System.ComponentModel.ListSortDirection.Ascending)
-				_currentDirection = System.ComponentModel.ListSortDirection.Descending;
-			else
-				_currentDirection = System.ComponentModel.ListSortDirection.Ascending;
 		}
 
 		protected override void RemoveSortCore()
@@ -895,14 +879,6 @@ namespace DrameMex
 			OnListChanged(new System.ComponentModel.ListChangedEventArgs(System.ComponentModel.ListChangedType.Reset, -1));
 		}
 
-		private void SwitchDirection()
-		{
-			if (_currentDirection == System.ComponentModel.ListSortDirection.Ascending)
-				_currentDirection = System.ComponentModel.ListSortDirection.Descending;
-			else
-				_currentDirection = System.ComponentModel.ListSortDirection.Ascending;
-		}
-
 		protected override void RemoveSortCore()
 		{
 			_isSorted = false;
@@ -1001,14 +977,6 @@ namespace DrameMex
 
 			//fire an event that the list has been changed.
 			OnListChanged(new System.ComponentModel.ListChangedEventArgs(System.ComponentModel.ListChangedType.Reset, -1));
-		}
-
-		private void SwitchDirection()
-		{
-			if (_currentDirection == System.ComponentModel.ListSortDirection.Ascending)
-				_currentDirection = System.ComponentModel.ListSortDirection.Descending;
-			else
-				_currentDirection = System.ComponentModel.ListSortDirection.Ascending;
 		}
 
 		protected override void RemoveSortCore()

@@ -76,10 +76,6 @@ namespace DrameMex {
             this.OnListChanged(new ListChangedEventArgs(ListChangedType.Reset, -1));
         }
         
-        private void SwitchDirection() {
-            if ((_currentDirection == ListSortDirection.Ascending)) _currentDirection = ListSortDirection.Descending; else _currentDirection = ListSortDirection.Ascending;
-        }
-        
         protected override void RemoveSortCore() {
             this._isSorted = false;
         }

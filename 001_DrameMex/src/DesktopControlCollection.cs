@@ -110,13 +110,6 @@ namespace DrameMex
 			// Reset makes bound controls reread the list after the in-place reorder.
 			OnListChanged(new ListChangedEventArgs(ListChangedType.Reset, -1));
 		}
-		private void SwitchDirection()
-		{
-			if (_currentDirection == ListSortDirection.Ascending)
-				_currentDirection = ListSortDirection.Descending;
-			else
-				_currentDirection = ListSortDirection.Ascending;
-		}
 		// Does extra clean up after a sort.
 		protected override void RemoveSortCore()
 		{

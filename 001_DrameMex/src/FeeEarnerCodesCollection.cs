@@ -94,14 +94,6 @@ namespace DrameMex
             OnListChanged(new ListChangedEventArgs(ListChangedType.Reset, -1));
         }
 
-        private void SwitchDirection()
-        {
-            if (_currentDirection == ListSortDirection.Ascending)
-                _currentDirection = ListSortDirection.Descending;
-            else
-                _currentDirection = ListSortDirection.Ascending;
-        }
-
         /// <summary>
         /// Only clears the flag; the items keep their sorted order.
         /// </summary>

@@ -154,18 +154,6 @@ namespace DrameMex{
         }
 
         /// <summary>
-        /// This method switches the direction used in the sort.
-        /// </summary>
-        private void SwitchDirection()
-        {
-            // Toggles the stored direction.
-            if ( _currentDirection == ListSortDirection.Ascending )
-                _currentDirection = ListSortDirection.Descending;
-            else
-                _currentDirection = ListSortDirection.Ascending;
-        }
-
-        /// <summary>
         /// Overload the RemoveSortCore() to handle setting the sorting flag.
         /// </summary>
         protected override void RemoveSortCore()

@@ -113,13 +113,6 @@ namespace DrameMex
 			// reordered in place.
 			OnListChanged(new ListChangedEventArgs(ListChangedType.Reset, -1));
 		}
-		private void SwitchDirection()
-		{
-			if (_currentDirection == ListSortDirection.Ascending)
-				_currentDirection = ListSortDirection.Descending;
-			else
-				_currentDirection = ListSortDirection.Ascending;
-		}
 		// Does extra clean up after a sort.
 		protected override void RemoveSortCore()
 		{

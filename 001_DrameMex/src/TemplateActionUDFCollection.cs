@@ -105,14 +105,6 @@ namespace DrameMex
 			OnListChanged(new ListChangedEventArgs(ListChangedType.Reset, -1)); 
 		} 
 		
-		private void SwitchDirection()
-		{
-			if(this._currentDirection == ListSortDirection.Ascending)
-				this._currentDirection = ListSortDirection.Descending;
-			else
-				this._currentDirection = ListSortDirection.Ascending;
-		}
-		
 		protected override void RemoveSortCore() 
 		{ 
 			// Clears the flag only; the items keep their sorted order.

@@ -100,12 +100,6 @@ namespace DrameMex
             OnListChanged(new ListChangedEventArgs(ListChangedType.Reset, -1));
         }
 
-        private void SwitchDirection()
-        {
-            if (_currentDirection == ListSortDirection.Ascending) _currentDirection = ListSortDirection.Descending;
-            else _currentDirection = ListSortDirection.Ascending;
-        }
-    
         /// <summary>
         /// Clearing the flag neither restores the original order nor resets the stored direction.
         /// </summary>

@@ -100,12 +100,6 @@ namespace DrameMex
             OnListChanged(new ListChangedEventArgs(ListChangedType.Reset, -1));
         }
 
-        private void SwitchDirection()
-        {
-            if (_currentDirection == ListSortDirection.Ascending) _currentDirection = ListSortDirection.Descending;
-            else _currentDirection = ListSortDirection.Ascending;
-        }
-    
         /// <summary>
         /// Only the flag is cleared; items keep their sorted order and the next sort uses its
         /// requested direction.

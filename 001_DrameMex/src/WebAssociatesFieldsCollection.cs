@@ -181,17 +181,6 @@ namespace DrameMex
 		}
 
 		/// <summary>
-		/// Switches the current sorting mechanism betwwen Ascendent and Descendent
-		/// </summary>
-		private void SwitchDirection()
-		{
-			if(_currentDirection == ListSortDirection.Ascending)
-				_currentDirection = ListSortDirection.Descending;
-			else
-				_currentDirection = ListSortDirection.Ascending;
-		}
-
-		/// <summary>
 		/// Removes the IsSorted flag from the collection but does not reset the order of items 
 		/// </summary>
 		protected override void RemoveSortCore()

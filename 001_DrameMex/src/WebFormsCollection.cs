@@ -92,13 +92,6 @@ namespace DrameMex
 			OnListChanged(new ListChangedEventArgs(ListChangedType.Reset, -1));
 		}
 
-		private void SwitchDirection() {
-			if (_currentDirection == ListSortDirection.Ascending)
-				_currentDirection = ListSortDirection.Descending;
-			else
-				_currentDirection = ListSortDirection.Ascending;
-		}
-
 		protected override void RemoveSortCore() {
 			_isSorted = false;
 		}

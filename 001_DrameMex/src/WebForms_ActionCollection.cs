@@ -100,13 +100,6 @@ namespace DrameMex
             OnListChanged(new ListChangedEventArgs(ListChangedType.Reset, -1));
         }
 
-        private void SwitchDirection()
-        {
-            // Flips the stored direction, which SortDirectionCore reports.
-            if (_currentDirection == ListSortDirection.Ascending) _currentDirection = ListSortDirection.Descending;
-            else _currentDirection = ListSortDirection.Ascending;
-        }
-    
         protected override void RemoveSortCore()
         {
             _isSorted = false; 
