@@ -233,8 +233,7 @@ namespace DrameMex
             criteria.Add(Restrictions.Eq("AssignedContact", pAssignedContact));
 
             pCasecode = pCasecode.PadRight(11, ' ');
-            // These property names are written in upper case, unlike "Casecode" in Fetch. They
-            // must match the mapping exactly as it is written.
+            // Property names must match the mapping exactly as it is written.
             criteria.Add(Restrictions.Eq("Casecode", pCasecode));
             // Namecode is padded to a width of 6.
             pNamecode = pNamecode.PadRight(6, ' ');
