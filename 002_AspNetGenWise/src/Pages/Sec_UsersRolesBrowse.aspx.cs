@@ -366,7 +366,8 @@ namespace AspNet_GenWise.Pages
                         lCriterion = new LikeExpression("RoleID", SearchText1.Text, MatchMode.Anywhere, null, true);
                         break;
                     case "Sec_Users.Pwd":
-                        lCriterion = new LikeExpression("Sec_Users.Pwd", SearchText1.Text, MatchMode.Anywhere, null, true);
+                        // Passwords are not searched.
+                        lCriterion = null;
                         break;
                     case "Sec_Roles.Description":
                         lCriterion = new LikeExpression("Sec_Roles.Description", SearchText1.Text, MatchMode.Anywhere, null, true);
@@ -408,7 +409,8 @@ namespace AspNet_GenWise.Pages
             if (pDataItem == null) return "(NULL)";
             if (pDataItem.Sec_Users == null) return "(NULL)";
             if (pDataItem.Sec_Users.Pwd == null) return "(NULL)";
-            return pDataItem.Sec_Users.Pwd;
+            // The password itself is never shown.
+            return "********";
         }
         public string Browse1_GetSec_UsersRoles_Sec_Roles_Description(Sec_UsersRoles pDataItem)
         {
