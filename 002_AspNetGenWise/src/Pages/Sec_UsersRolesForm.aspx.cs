@@ -640,7 +640,7 @@ namespace AspNet_GenWise.Pages
 		}
 		protected void DropDown1_Selecting(Object pSender, ObjectDataSourceSelectingEventArgs pEventArgs)
 		{
-			pEventArgs.InputParameters["pSortExpression"] = "Pwd";
+			pEventArgs.InputParameters["pSortExpression"] = "Uid";
             pEventArgs.InputParameters["pCriteria"] = DropDown1_GetCriteria();
 		}
 		protected void DropDown1_SelectedIndexChanged(Object pSender, EventArgs pEventArgs)
@@ -662,7 +662,8 @@ namespace AspNet_GenWise.Pages
 			if (pDataItem.Sec_Users.Pwd == null)
 				return "(NULL)";
 			
-			return pDataItem.Sec_Users.Pwd;
+			// The password itself is never shown.
+			return "********";
         }
         #endregion
 		//----------------------------------------------------

@@ -198,6 +198,20 @@ namespace DrameMex.Tests.Web
             StringAssert.DoesNotContain("adtUser adtRole", s.Grid());
         }
 
+        /// <summary>
+        /// The user drop-down is sorted by user id: adtAdmin's password sorts after adtUser's, its id
+        /// before.
+        /// </summary>
+        [Test]
+        public void TheUserRoleFormListsUsersByIdNotByPassword()
+        {
+            SiteSession s = SiteSession.LoggedIn();
+            Open(s, "Sec_UsersRolesBrowse.aspx");
+            s.Post(submit: s.Field("BtnInsert"));
+            s.AssertOn("Sec_UsersRolesForm.aspx");
+            StringAssert.IsMatch("(?s)>adtAdmin<.*>adtUser<", s.Html);
+        }
+
         /// <summary>A grid row edit with a value too large for its column reports it and saves nothing.</summary>
         [Test]
         public void AValueTooLargeForItsColumnInAGridRowEditIsReportedAndTheRowKept()
