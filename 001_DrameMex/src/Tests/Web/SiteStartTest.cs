@@ -36,6 +36,15 @@ namespace DrameMex.Tests.Web
             StringAssert.EndsWith("/Pages/Login.aspx", s.Url.AbsolutePath, "the right password no longer opens a locked account");
         }
 
+        /// <summary>A client with no password (nopw01) is refused like a wrong password.</summary>
+        [Test]
+        public void AClientWithoutAPasswordIsRefused()
+        {
+            SiteSession s = new SiteSession();
+            s.LogIn("nopw01", "secret1");
+            StringAssert.Contains("Your login attempt was not successful", s.Html);
+        }
+
         [Test]
         public void AnExceptionLandsOnTheErrorPage()
         {

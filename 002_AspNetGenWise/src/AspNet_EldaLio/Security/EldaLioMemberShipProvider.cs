@@ -157,7 +157,7 @@ namespace AspNet_EldaLio.Security
 				addNewAttemp(pUsername, HttpContext.Current.Request.UserHostAddress);
 				return false;
 			}
-			if (_contacts[0].Password.ToString().ToLower().Trim().Equals(pPassword.ToLower()))
+			if (_contacts[0].Password != null && _contacts[0].Password.ToString().ToLower().Trim().Equals(pPassword.ToLower()))
 			{
 				return true;
 			}
