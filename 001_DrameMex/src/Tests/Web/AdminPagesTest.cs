@@ -173,7 +173,7 @@ namespace DrameMex.Tests.Web
 
         /// <summary>
         /// Both columns of a user role are its key, which the Change form does not show: a user role
-        /// is inserted, found, viewed and deleted.
+        /// is inserted from the drop-downs (users sorted by id), found, viewed and deleted.
         /// </summary>
         [Test]
         public void UserRolesAreInsertedFromTheDropDownsFoundViewedAndDeleted()
@@ -182,6 +182,8 @@ namespace DrameMex.Tests.Web
             Open(s, "Sec_UsersRolesBrowse.aspx");
             s.Post(submit: s.Field("BtnInsert"));
             s.AssertOn("Sec_UsersRolesForm.aspx");
+            // adtAdmin's password sorts after adtUser's, its id before.
+            StringAssert.IsMatch("(?s)>adtAdmin<.*>adtUser<", s.Html, "users listed by id, not by password");
             s.Post(s.Values("UserID", "adtUser", "RoleID", "adtRole", "DropDown1", s.OptionValue("DropDown1", "adtUser"),
                 "DropDown2", s.OptionValue("DropDown2", "ADT Lookup Role")), submit: s.Field("BtnSave"));
             s.AssertOn("Sec_UsersRolesBrowse.aspx");
@@ -196,20 +198,6 @@ namespace DrameMex.Tests.Web
             s.Post(submit: s.Field("BtnDelete"));
             s.AssertOn("Sec_UsersRolesBrowse.aspx");
             StringAssert.DoesNotContain("adtUser adtRole", s.Grid());
-        }
-
-        /// <summary>
-        /// The user drop-down is sorted by user id: adtAdmin's password sorts after adtUser's, its id
-        /// before.
-        /// </summary>
-        [Test]
-        public void TheUserRoleFormListsUsersByIdNotByPassword()
-        {
-            SiteSession s = SiteSession.LoggedIn();
-            Open(s, "Sec_UsersRolesBrowse.aspx");
-            s.Post(submit: s.Field("BtnInsert"));
-            s.AssertOn("Sec_UsersRolesForm.aspx");
-            StringAssert.IsMatch("(?s)>adtAdmin<.*>adtUser<", s.Html);
         }
 
         /// <summary>A grid row edit with a value too large for its column reports it and saves nothing.</summary>
