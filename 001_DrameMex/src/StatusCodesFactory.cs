@@ -520,9 +520,8 @@ namespace DrameMex
 			for(int i = 0; i < _sortItems.Length; i++)
 			{
 				string _sortItem = _sortItems[i].Trim();
-				// Only an upper-case " DESC" suffix sorts descending; " desc" makes the column
-				// name wrong. An " ASC" suffix is stripped.
-				bool _desc = _sortItem.EndsWith(" DESC");
+				// A " DESC" suffix, in any letter case, sorts descending. An " ASC" suffix is stripped.
+				bool _desc = _sortItem.EndsWith(" DESC", StringComparison.OrdinalIgnoreCase);
 				string[] _path = _sortItem.Split('.');
 				// The last dotted segment is the column, e.g. "Parent.Child.Name DESC" gives
 				// column "Name" on alias "Parent.Child".
@@ -532,7 +531,7 @@ namespace DrameMex
 					// Removes the 5 characters of " DESC", which are still there after the trim.
 					_sortColumn = _sortColumn.Substring(0, _sortColumn.Length - 5);
 				}
-				else if (_sortColumn.EndsWith(" ASC"))
+				else if (_sortColumn.EndsWith(" ASC", StringComparison.OrdinalIgnoreCase))
 				{
 					_sortColumn = _sortColumn.Substring(0, _sortColumn.Length - 4);
 				}

@@ -17,6 +17,19 @@ namespace DrameMex.Tests
 		}
 				
 		[Test]
+		public void GetAllSortsDescendingOnALowerCaseDescSuffix()
+		{
+			StatusCodesFactory factory = new StatusCodesFactory();
+			StatusCodesCollection descending = factory.GetAll("Code desc", null, null);
+			StatusCodesCollection byDefault = factory.GetAll("Code", null, null);
+
+			Assert.Greater(byDefault.Count, 1);
+			Assert.AreEqual(byDefault.Count, descending.Count);
+			for (int i = 0; i < byDefault.Count; i++)
+				Assert.AreEqual(byDefault[i].Code, descending[descending.Count - 1 - i].Code);
+		}
+
+		[Test]
 		public void FetchTest()
 		{
 			StatusCodes b = Fetch();
