@@ -318,8 +318,7 @@ namespace DrameMex
 			// Unlike Fetch, no empty or null check is made here. A null argument makes PadRight
 			// throw NullReferenceException.
 			pUdffile = pUdffile.PadRight(5, ' ');
-			// The property names here are upper case, while Fetch uses mixed case such as
-			// "Udffile". They are used as written.
+			// The property names are the mapped ones, as in Fetch.
 			l_Criteria.Add(Expression.Eq("Udffile", pUdffile));
 			pUdfname = pUdfname.PadRight(20, ' ');
 			l_Criteria.Add(Expression.Eq("Udfname", pUdfname));

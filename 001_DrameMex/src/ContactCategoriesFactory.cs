@@ -281,8 +281,7 @@ namespace DrameMex
             /* Add the primary columns, if required
 			   ------------------------------------ */
             pCategorytype = pCategorytype.PadRight(6, ' ');
-            // These criteria use upper-case names, while Fetch uses "Categorytype" and similar.
-            // They only work if the mapping exposes properties under these exact names.
+            // These criteria use the mapped names, as Fetch does.
             criteria.Add(Restrictions.Eq("Categorytype", pCategorytype));
 
             // There is no null check here. A null argument throws NullReferenceException from

@@ -259,8 +259,7 @@ namespace DrameMex
         {
             ICriteria criteria = GetBasicCriteria();
 
-            // The property names here are upper case, while AssignNo is mixed case. Each must
-            // match the mapped property name exactly.
+            // Each name must match the mapped property name exactly.
             criteria.Add(Restrictions.Eq("Actionid", pActionid));
 
             criteria.Add(Restrictions.Eq("AssignNo", pAssignNo));

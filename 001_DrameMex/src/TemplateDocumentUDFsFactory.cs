@@ -232,8 +232,7 @@ System.Diagnostics.Debug.Assert(!string.IsNullOrEmpty(pUdfcode),"Primary Key Val
 			
 			pDocument = pDocument.PadRight(10, ' ');//enforce size for 'DOCUMENT'
 		
-			// Matches on "DOCUMENT" and "UDFCODE" as property names, unlike Fetch, which uses
-			// "Document" and "Udfcode".
+			// Matches on the mapped "Document" and "Udfcode", as Fetch does.
 			criteria.Add(Expression.Eq("Document",pDocument));
 			
 		

@@ -278,8 +278,7 @@ namespace DrameMex
       // Unlike Fetch, there is no null or empty check here. A null argument fails at PadRight with
       // NullReferenceException, and an empty one matches all-blank values.
       pUdwkcode = pUdwkcode.PadRight(4, ' ');
-      // Property names in these lookups are upper case, while Fetch uses the mixed-case names.
-      // Both must match the mapping.
+      // Property names in these lookups are the mapped ones, as in Fetch.
       lCrit.Add(Restrictions.Eq("Udwkcode", pUdwkcode));
       pUduvcode = pUduvcode.PadRight(30, ' ');
       lCrit.Add(Restrictions.Eq("Uduvcode", pUduvcode));
